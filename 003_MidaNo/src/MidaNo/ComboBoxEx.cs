@@ -1,0 +1,80 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+
+namespace MidaNo
+{
+    //.Net 1.1  doesnt have its own ComboBox with ImageBox
+
+    public class ComboBoxEx : System.Windows.Forms.ComboBox
+
+    {
+        private ImageList imageList;
+
+        public ImageList ImageList
+        {
+            get { return imageList; }
+            set { imageList = value; }
+        }
+
+        public ComboBoxEx()
+        {
+            // Owner drawing makes OnDrawItem run for every entry, so images can be drawn beside
+            // text.
+            DrawMode = DrawMode.OwnerDrawFixed;
+        }
+
+        protected override void OnDrawItem(DrawItemEventArgs ea)
+        {
+
+            ea.DrawBackground();
+            ea.DrawFocusRectangle();
+
+            Font ff = new Font("Microsoft Sans Serif", 8.75f);
+            ComboBoxExItem it;
+            // Read before the try block, so drawing throws here if ImageList was never assigned.
+            Size bounds = imageList.ImageSize;
+            Rectangle bounds2 = ea.Bounds;
+
+
+            StringFormat format = new StringFormat(StringFormatFlags.NoClip);
+            format.LineAlignment = StringAlignment.Near;
+            format.Trimming = StringTrimming.None;
+
+
+            try
+            {
+                // Throws when the entry is not a ComboBoxExItem or Index is -1; the catch then
+                // draws plain text.
+                it = (ComboBoxExItem)Items[ea.Index];
+                if (it.ImageIndex != -1)
+                {
+                    imageList.Draw(ea.Graphics, bounds2.Left, bounds2.Top, it.ImageIndex);
+                    // Text starts one image width to the right, e.g. 16 pixels after a 16x16
+                    // image.
+                    ea.Graphics.DrawString(it.Text, ff, new SolidBrush(ea.ForeColor), bounds2.Left + bounds.Width, bounds2.Top, format);
+                }
+                else
+                {
+                    ea.Graphics.DrawString(it.Text, ea.Font, new SolidBrush(ea.ForeColor), bounds2.Left, bounds2.Top);
+                }
+            }
+            catch
+            {
+                if (ea.Index != -1)
+                {
+                    ea.Graphics.DrawString(Items[ea.Index].ToString(), ea.Font, new SolidBrush(ea.ForeColor),
+                                           bounds2.Left, bounds2.Top);
+                }
+                else
+                {
+                    // Index -1 means no entry, such as the edit area, so the control's current
+                    // text is drawn.
+                    ea.Graphics.DrawString(this.Text, ea.Font,
+                                           new SolidBrush(ea.ForeColor), bounds2.Left, bounds2.Top);
+                }
+            }
+            base.OnDrawItem(ea);
+        }
+    }
+}

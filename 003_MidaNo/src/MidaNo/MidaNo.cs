@@ -1,0 +1,33 @@
+using System.Data.SQLite;
+using System.Windows.Forms;
+using Eksplorer;
+using Count;
+using System.Xml.Serialization;
+using PAA;
+using OdlaczaczTekstu;
+using PAA.Parametry;
+using PAA.Opisy;
+using PAA.Autonumeracja;
+using PAA.PolaczenieZRysunkami;
+using PAA.MenuGlowne;
+
+namespace MidaNo
+{
+    /// <summary>
+    /// Holds the database link, explorer panel and description texts; the constructor sets none of
+    /// them, so callers must assign each.
+    /// </summary>
+    public class MidaNo
+    {
+        public SQL sq;
+        public PanelExplorer paA_PanelExplorer1;
+        public Multilangue tekstyopisow;
+
+        public MidaNo()
+        {
+
+        }
+
+
+    }
+}
