@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Globalization;
 using Microsoft.Win32;
+using MidaNo;
 using System.Security.Cryptography;
 
 

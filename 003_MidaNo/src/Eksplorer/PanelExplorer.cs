@@ -350,7 +350,7 @@ namespace Eksplorer
                 // The company tab is left out when SelectedText contains the user-libraries text
                 // from tekstyopisow.
                 if (panel_wyswietlanie.TabControl_Haupt.TabPages.IndexOfKey("OFirmiE/") < 0 && panel_wyswietlanie.TabPaege_OFirmie != null &&
-                    SelectedText.IndexOf(tekstyopisow.sync_Biblioteki_użytkowników_w_serwisie_wwwgarbeliopl) < 0)
+                    SelectedText.IndexOf(tekstyopisow.sync_Biblioteki_użytkowników_w_serwisie_wwwarchispacepl) < 0)
                 {
                     panel_wyswietlanie.TabControl_Haupt.TabPages.Add(panel_wyswietlanie.TabPaege_OFirmie);
                 }
@@ -370,7 +370,7 @@ namespace Eksplorer
 
                 // The help tab appears only for a root node whose SelectedText contains the
                 // user-libraries text. It is added once.
-                if (tr.Parent == null & SelectedText.IndexOf(tekstyopisow.sync_Biblioteki_użytkowników_w_serwisie_wwwgarbeliopl) >= 0)
+                if (tr.Parent == null & SelectedText.IndexOf(tekstyopisow.sync_Biblioteki_użytkowników_w_serwisie_wwwarchispacepl) >= 0)
                 {
                     TabPage pomoc = new TabPage();
                     panel_wyswietlanie.CreateTabPage_Pomoc(ref pomoc);
@@ -753,7 +753,7 @@ namespace Eksplorer
                 if (this.tabControl1.SelectedIndex > 0)
                 {
                     MidaNo.ComboBoxExItem cbi = (MidaNo.ComboBoxExItem)panel_control.DataBaseComboBox.SelectedItem;
-                    if (cbi.Text.IndexOf(tekstyopisow.sync_Biblioteki_użytkowników_w_serwisie_wwwgarbeliopl) >=0)
+                    if (cbi.Text.IndexOf(tekstyopisow.sync_Biblioteki_użytkowników_w_serwisie_wwwarchispacepl) >=0)
                     { 
                         panel_wyswietlanie.AddEmptyPage();
                     }

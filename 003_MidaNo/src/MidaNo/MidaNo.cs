@@ -1,15 +1,7 @@
 using System.Data.SQLite;
 using System.Windows.Forms;
 using Eksplorer;
-using Count;
 using System.Xml.Serialization;
-using PAA;
-using OdlaczaczTekstu;
-using PAA.Parametry;
-using PAA.Opisy;
-using PAA.Autonumeracja;
-using PAA.PolaczenieZRysunkami;
-using PAA.MenuGlowne;
 
 namespace MidaNo
 {

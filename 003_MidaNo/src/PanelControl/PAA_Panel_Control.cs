@@ -13,6 +13,7 @@ using System.Drawing;
 using ClassDefinition;
 using MidaNo;
 using AP2;
+using Rejestr = MidaNo.Rejestr;
 
 using Eksplorer;
 using Wyswietlanie;
@@ -88,7 +89,7 @@ namespace PanelControl {
             DisplayName("Panel Powitalny"),
             Category("Appearance")
         ]
-        public Wyswietlanie.StartUP PanelPowitalny {
+        public StartUP PanelPowitalny {
             set { ssup = value; }
             get { return ssup; }
         }
@@ -160,7 +161,7 @@ namespace PanelControl {
         #region START
         public PAA_Panel_Control() {
             InitializeComponent();
-            ssup = new Wyswietlanie.StartUP();
+            ssup = new StartUP();
             // Copies the field's current value, false, into the static flag; later changes to
             // runningFromEXE are not copied there.
             Wyswietlanie.Panel_Wyswietlanie.runningFromEXE = runningFromEXE;
@@ -588,7 +589,7 @@ namespace PanelControl {
                 
                 #region inicjalizacja zmiennych
 
-                ssup = new Wyswietlanie.StartUP();
+                ssup = new StartUP();
                 tekstyopisow = new Multilangue();
                 KasowanieTempa();
                 // Texts are loaded before the combo is filled, since the favourites and sync
@@ -982,7 +983,7 @@ namespace PanelControl {
                 MidaNo.CoNowego con = new CoNowego(tekstyopisow.sync_co_nowego_w_tej_wersji_programu);
                 con.ShowDialog();
                 if (DataBaseComboBox.Items.Count == 2) {
-                    Wyswietlanie.Ustawienia u = new Wyswietlanie.Ustawienia();
+                    Ustawienia u = new Ustawienia();
                     u.runningFromEXE = runningFromEXE;
                     u.selectedTab = 1;
 
@@ -1725,7 +1726,7 @@ namespace PanelControl {
 
         #region ustawienia
         private void Ustawienia_Click(object sender, EventArgs e) {
-            Wyswietlanie.Ustawienia ust = new Wyswietlanie.Ustawienia();
+            Ustawienia ust = new Ustawienia();
             ust.runningFromEXE = runningFromEXE;
             Rejestr rejestr = new Rejestr();
             String temp_lang = rejestr.Program_Language;

@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using Autodesk.AutoCAD.ApplicationServices;
 using Microsoft.Win32;
 using MidaNo;
-using MidaNo.NarzFormy;
 using ProgZew;
 
 namespace PanelControl

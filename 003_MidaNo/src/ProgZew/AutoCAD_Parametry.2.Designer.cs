@@ -6,6 +6,7 @@ using System.IO;
 using System.Data;
 using AP2;
 using MidaNo;
+using Rejestr = AP2.Rejestr;
 
 
 /* Kod odpowiedzialny za:

@@ -6,7 +6,6 @@ namespace Wyswietlanie_Typy
     using System.Reflection;
     using System.Windows.Forms;
     using AP2;
-    using DataGridViewLib;
     using FlatTabControl;
     using MidaNo;
     using Wyswietlanie;

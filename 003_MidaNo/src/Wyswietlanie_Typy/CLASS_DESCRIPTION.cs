@@ -5,7 +5,6 @@ namespace Wyswietlanie_Typy
     using System.Reflection;
     using System.Windows.Forms;
     using AP2;
-    using DataGridViewLib;
     using FlatTabControl;
     using MidaNo;
     using Wyswietlanie;
@@ -65,7 +64,7 @@ namespace Wyswietlanie_Typy
 
             sq.GetDescriptionHTML(ref act_id, ref dt);
             string s = (string)dt.Rows[0][0];
-            MidaNo.SYMEZA_RichTextBox rtb = new MidaNo.SYMEZA_RichTextBox();
+            SYMEZA_RichTextBox rtb = new SYMEZA_RichTextBox();
 
             rtb.AppendText(s);
             TabPage tp = new TabPage();

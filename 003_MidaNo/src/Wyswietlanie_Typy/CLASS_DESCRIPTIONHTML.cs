@@ -6,7 +6,6 @@ namespace Wyswietlanie_Typy
     using System.Reflection;
     using System.Windows.Forms;
     using AP2;
-    using DataGridViewLib;
     using MidaNo;
     using Wyswietlanie;
     using System.IO;
@@ -102,7 +101,7 @@ namespace Wyswietlanie_Typy
             sq.GetDescriptionHTML(ref act_id, ref dt);
             string s = (string)dt.Rows[0][0];
             string srt = "";
-            MidaNo.Language.GetApplicationPaths("Temp", ref srt);
+            Language.GetApplicationPaths("Temp", ref srt);
             srt += @"helper.htm";
 
             System.IO.StreamReader ss;

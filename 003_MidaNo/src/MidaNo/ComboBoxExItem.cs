@@ -1,8 +1,8 @@
 using System.Windows.Forms;
 
-namespace AP2
+namespace MidaNo
 {
-    internal class ComboBoxExItem
+    public class ComboBoxExItem
     {
 
         private string _text;
