@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
 
@@ -25,6 +26,38 @@ namespace Tests
         {
             using (RegistryKey k = Registry.LocalMachine.CreateSubKey(MachineKey))
                 k.SetValue("ProgramInstallFolder", folder);
+        }
+
+        /// <summary>Where the build copies the program's install data (AppData\).</summary>
+        public static string InstallFolder
+        {
+            get { return Path.GetDirectoryName(typeof(Setup).Assembly.Location); }
+        }
+
+        /// <summary>
+        /// Starts the desktop program's main window as Program.Main does (install folder, the
+        /// form shown, its start run), in the given program language, with the "what's new"
+        /// notice already seen.
+        /// </summary>
+        public static AP2.PAA_StartForm StartProgram(string language)
+        {
+            SetInstallFolder(InstallFolder);
+            MidaNo.Rejestr rejestr = new MidaNo.Rejestr();
+            rejestr.Program_Language = language;
+            rejestr.SetNewsViewed();
+            AP2.PAA_StartForm form = new AP2.PAA_StartForm();
+            form.Show();
+            for (int i = 0; i < 20; i++)
+                Application.DoEvents();
+            return form;
+        }
+
+        /// <summary>Closes the window as the user would (stops the mail worker).</summary>
+        public static void Close(Form form)
+        {
+            form.Close();
+            form.Dispose();
+            Application.DoEvents();
         }
     }
 }

@@ -162,9 +162,6 @@ namespace PanelControl {
         public PAA_Panel_Control() {
             InitializeComponent();
             ssup = new StartUP();
-            // Copies the field's current value, false, into the static flag; later changes to
-            // runningFromEXE are not copied there.
-            Wyswietlanie.Panel_Wyswietlanie.runningFromEXE = runningFromEXE;
         }
         /// <summary>
         /// Only requests the mail worker to stop; it does not wait for it.
@@ -386,7 +383,7 @@ namespace PanelControl {
                         aaa.kod = key;
                         aaa.typ = 0;
                         if (folder != null && File.Exists(folder)) {
-                            if (aaa.kod == "Sync") {
+                            if (string.Equals(aaa.kod, "Sync", StringComparison.OrdinalIgnoreCase)) {
                                 InstaledDataBaseList.Add(aaa);
                             } else {
 
@@ -481,15 +478,18 @@ namespace PanelControl {
             ArrayList sortitemlist = new ArrayList();
             ArrayList cloneitemlist = new ArrayList();
             DBItem SyncItem = new DBItem();
+            bool jestSync = false;
             for (int i = 0; i < InstaledDataBaseList.Count; i++) {
                 DBItem dbitem = (DBItem)InstaledDataBaseList[i];
 
-                // The entry with the fixed web name is held back from the sort and appended last;
-                // when there is none, a default DBItem with null fields is appended in its place.
+                // The entry with the fixed web name is held back from the sort and appended last,
+                // when there is one.
                 if (dbitem.nazwa != "Archispace - web")
                     sortitemlist.Add(dbitem.nazwa);
-                else
+                else {
                     SyncItem = (DBItem)InstaledDataBaseList[i];
+                    jestSync = true;
+                }
                 
                 cloneitemlist.Add(dbitem);
             }
@@ -506,7 +506,8 @@ namespace PanelControl {
                     InstaledDataBaseList.Add(ff);
 
             }
-            InstaledDataBaseList.Add(SyncItem);
+            if (jestSync)
+                InstaledDataBaseList.Add(SyncItem);
         }
 
         private void UpdateDataBaseList(ref ArrayList InstaledDataBaseList) {
@@ -530,7 +531,12 @@ namespace PanelControl {
 
             Rejestr rejestr = new Rejestr();
             try {
-                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\SYMEZA\\Archispace Assistant\\DataBase");
+                // Each entry is deleted through the key it is read and rewritten with, so no
+                // cached handle of a deleted entry is reused below (Mono's registry keeps them).
+                Microsoft.Win32.RegistryKey baza = rejestr.GetKey("c", "DataBase");
+                foreach (string kod in baza.GetSubKeyNames()) {
+                    baza.DeleteSubKeyTree(kod);
+                }
 
             } catch {
             }
@@ -577,25 +583,27 @@ namespace PanelControl {
 
         }
         public void InicjalizacjaKomponentow() {
+            // The host has set runningFromEXE by now; the display panel reads it from here on.
+            Wyswietlanie.Panel_Wyswietlanie.runningFromEXE = runningFromEXE;
             try {
-                #region news
-                try {
-                    CheckNews();
-                } catch { }
-                #endregion
                 // Registry and marker files are reconciled before ListaBazDanychComboBox_Wczytaj
                 // reads the registry.
                 this.ScanRegistryForProducerCatalog();
                 
                 #region inicjalizacja zmiennych
 
-                ssup = new StartUP();
                 tekstyopisow = new Multilangue();
                 KasowanieTempa();
                 // Texts are loaded before the combo is filled, since the favourites and sync
                 // labels come from tekstyopisow.
                 LadowanieJezykaAplikacji(true);
                 ListaBazDanychComboBox_Wczytaj();
+                #region news
+                // Needs the texts and the combo items, so it runs after both are loaded.
+                try {
+                    CheckNews();
+                } catch { }
+                #endregion
                 panel_eksplorer.TabPage_ULUBIONE = new TabPage();
                 panel_eksplorer.TabPage_ULUBIONE.Controls.Add(panel_eksplorer.TR_View_Ulubione);
 
@@ -872,11 +880,11 @@ namespace PanelControl {
         }
         /// <summary>
         /// Returns the DyskiIkony index for the drive of a path: 1 fixed, 2 removable, 3 network, 4
-        /// CD, 0 otherwise. The path needs a backslash: "D:\lib\cat.db" gives "D:".
+        /// CD, 0 otherwise, from the drive that holds the path's root: "D:\lib\cat.db" gives "D:\".
         /// </summary>
         private int PodajLitereDysku(string DB_path) {
             int k = 0;
-            string aaa = DB_path.Substring(0, DB_path.IndexOf("\\"));
+            string aaa = Path.GetPathRoot(DB_path);
             DriveInfo drive = new DriveInfo(aaa);
             switch (drive.DriveType) {
                 case DriveType.Fixed:
