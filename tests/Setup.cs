@@ -52,6 +52,20 @@ namespace Tests
             return form;
         }
 
+        /// <summary>
+        /// Removes every registered library (through the key the program reads them with) and
+        /// their marker files, so a test starts with only its own.
+        /// </summary>
+        public static void ClearLibraries()
+        {
+            RegistryKey baza = new MidaNo.Rejestr().GetKey("c", "DataBase");
+            foreach (string kod in baza.GetSubKeyNames())
+                baza.DeleteSubKeyTree(kod);
+            if (Directory.Exists(Katalog.Markery))
+                foreach (string f in Directory.GetFiles(Katalog.Markery))
+                    File.Delete(f);
+        }
+
         /// <summary>Closes the window as the user would (stops the mail worker).</summary>
         public static void Close(Form form)
         {

@@ -9,6 +9,7 @@ namespace Tests
         [Fact]
         public void Start_joins_the_panels_loads_the_texts_and_fills_the_library_combo()
         {
+            Setup.ClearLibraries();
             AP2.PAA_StartForm form = Setup.StartProgram("en");
             try
             {

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -21,6 +22,18 @@ namespace FlatTabControl
                     page.BackColor = value;
                 }
                 Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// Mono's TabControl moves the focus away from a page being removed before it updates
+        /// its selected index; entering the control then would read a page that is gone.
+        /// </summary>
+        protected override void OnEnter(EventArgs e)
+        {
+            if (SelectedIndex < Controls.Count)
+            {
+                base.OnEnter(e);
             }
         }
 

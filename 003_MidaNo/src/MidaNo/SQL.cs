@@ -219,7 +219,7 @@ FROM kkp_string s";
         {
             System.Data.DataTable dt = new DataTable();
             string CommandText = @"SELECT t.*,
-            (SELECT s.value FROM kkp_string s INNER JOIN kkp_lang l ON (l.langid = s.langid) WHERE s.objid = t.objid and s.field = 'name' ORDER BY l.abbr = @lang desc LIMIT 0) as nazwa FROM kkp_tree t WHERE t.parentid IS NULL;";
+            (SELECT s.value FROM kkp_string s INNER JOIN kkp_lang l ON (l.langid = s.langid) WHERE s.objid = t.objid and s.field = 'name' ORDER BY l.abbr = @lang desc LIMIT 1) as nazwa FROM kkp_tree t WHERE t.parentid IS NULL;";
 
             System.Data.SQLite.SQLiteDataAdapter da = new SQLiteDataAdapter(CommandText, this.sqlconn);
             da.SelectCommand.Parameters.AddWithValue("@lang", this.ActualLang ?? "");
@@ -236,7 +236,7 @@ FROM kkp_string s";
         public void GetNodeTree(long NodeId, ref System.Data.DataTable dt)
         {
             string CommandText = @"SELECT t.*,
-  (SELECT s.value FROM kkp_string s INNER JOIN kkp_lang l ON (l.langid = s.langid) WHERE s.objid = t.objid and s.field = 'name' ORDER BY l.abbr = @lang desc LIMIT 0) as nazwa FROM kkp_tree t WHERE   t.parentid = " + NodeId.ToString() + " order by t.priority, nazwa;";
+  (SELECT s.value FROM kkp_string s INNER JOIN kkp_lang l ON (l.langid = s.langid) WHERE s.objid = t.objid and s.field = 'name' ORDER BY l.abbr = @lang desc LIMIT 1) as nazwa FROM kkp_tree t WHERE   t.parentid = " + NodeId.ToString() + " order by t.priority, nazwa;";
 
             System.Data.SQLite.SQLiteDataAdapter da = new SQLiteDataAdapter(CommandText, this.sqlconn);
             da.SelectCommand.Parameters.AddWithValue("@lang", this.ActualLang ?? "");
@@ -386,7 +386,7 @@ WHERE t.nodeid=" + IdWezla.ToString() + ";";
         {
             string CommandText = @"SELECT ol.objid,
 (SELECT s.value FROM kkp_string s INNER JOIN kkp_lang l ON (l.langid = s.langid) WHERE s.objid = ol.objid and s.field = 'desc' ORDER BY l.abbr = @lang desc LIMIT 1) as desc_opis
-FROM obj_obj_link ol ON (ol.objid = t.objid)
+FROM obj_obj_link ol
 WHERE
 ol.objid = @id ;";
 
@@ -401,7 +401,7 @@ ol.objid = @id ;";
         {
             string CommandText = @"SELECT ol.objid, ol.linkid, tp.class,
   (SELECT s.value FROM kkp_string s INNER JOIN kkp_lang l ON (l.langid = s.langid) WHERE s.objid = ol.linkid and s.field = 'name' ORDER BY l.abbr = @lang desc LIMIT 1) as nazwa
-FROM obj_obj_link ol ON (ol.objid = t.objid)
+FROM obj_obj_link ol
  INNER JOIN kkp_obj o ON (o.objid = ol.linkid)
   INNER JOIN kkp_type tp ON (tp.typeid = o.typeid)
 WHERE
@@ -469,9 +469,9 @@ WHERE t.nodeid = " + this.ActualFirstLevelTyp + " AND o.typeid=29 ORDER BY l.lan
             try
             {
                 string CommandText = @"SELECT
-(SELECT s.value FROM kkp_string s INNER JOIN kkp_lang l ON (l.langid = s.langid) WHERE s.objid = dtv.paramid and s.field = 'name' ORDER BY l.abbr = @lang desc LIMIT 0) as param,
-(SELECT s.value FROM kkp_string s INNER JOIN kkp_lang l ON (l.langid = s.langid) WHERE s.objid = dtv.unitid and s.field = 'name' ORDER BY l.abbr = @lang desc LIMIT 0) as unit_name,
-(SELECT s.value FROM kkp_string s INNER JOIN kkp_lang l ON (l.langid = s.langid) WHERE s.objid = ol.linkid and s.field = 'name' ORDER BY l.abbr = @lang desc LIMIT 0) as value
+(SELECT s.value FROM kkp_string s INNER JOIN kkp_lang l ON (l.langid = s.langid) WHERE s.objid = dtv.paramid and s.field = 'name' ORDER BY l.abbr = @lang desc LIMIT 1) as param,
+(SELECT s.value FROM kkp_string s INNER JOIN kkp_lang l ON (l.langid = s.langid) WHERE s.objid = dtv.unitid and s.field = 'name' ORDER BY l.abbr = @lang desc LIMIT 1) as unit_name,
+(SELECT s.value FROM kkp_string s INNER JOIN kkp_lang l ON (l.langid = s.langid) WHERE s.objid = ol.linkid and s.field = 'name' ORDER BY l.abbr = @lang desc LIMIT 1) as value
 FROM obj_obj_link ol
 INNER JOIN obj_td_value dtv ON (dtv.objid = ol.linkid)
 WHERE ol.objid = @id ;";
@@ -516,7 +516,7 @@ FROM kkp_string s
 INNER JOIN kkp_obj ob ON (ob.objid = s.objid)
 INNER JOIN kkp_lang la ON (la.langid = s.langid)
 INNER JOIN kkp_type tp ON (ob.typeid = tp.typeid)
-WHERE tp.renderable = ""true"";
+WHERE tp.renderable = ""true""
 ORDER BY la.priority";
 
                 System.Data.SQLite.SQLiteDataAdapter da = new SQLiteDataAdapter(CommandText, this.sqlconn);
@@ -733,7 +733,7 @@ FROM obj_drawing_type t";
         {
             System.Data.DataTable dt = new System.Data.DataTable();
             string CommandText = @"SELECT
-(SELECT s.value FROM kkp_string s INNER JOIN kkp_lang l ON (l.langid = s.langid) WHERE s.objid = t.objid and s.field = 'name' ORDER BY l.abbr = @lang desc LIMIT 0) as nazwa
+(SELECT s.value FROM kkp_string s INNER JOIN kkp_lang l ON (l.langid = s.langid) WHERE s.objid = t.objid and s.field = 'name' ORDER BY l.abbr = @lang desc LIMIT 1) as nazwa
 FROM kkp_tree t
 WHERE t.nodeid=" + ObjID.ToString();
 
@@ -989,7 +989,7 @@ WHERE
         {
             string CommandText = @"SELECT ol.objid, ol.linkid, tp.class,
   (SELECT s.value FROM kkp_string s INNER JOIN kkp_lang l ON (l.langid = s.langid) WHERE s.objid = ol.linkid and s.field = 'name' ORDER BY l.abbr = @lang desc LIMIT 1) as nazwa
-FROM obj_obj_link ol ON (ol.objid = t.objid)
+FROM obj_obj_link ol
  INNER JOIN kkp_obj o ON (o.objid = ol.linkid)
   INNER JOIN kkp_type tp ON (tp.typeid = o.typeid)
 WHERE

@@ -1892,6 +1892,10 @@ namespace PanelControl {
                     // previous tab is found by Name and the previous node by Name in the rebuilt
                     // tree.
                     DB_Connect_Click(null, null);
+                    // The old tab left the control with the rebuild; without a tab of the same
+                    // Name (a root named in another language) the node is sought in the one now
+                    // selected.
+                    tab2 = panel_eksplorer.tabControl1.SelectedTab;
                     if (tab != null) {
                         int tabindex = panel_eksplorer.tabControl1.TabPages.IndexOfKey(tab.Name);
                         if (tabindex >= 0) {
