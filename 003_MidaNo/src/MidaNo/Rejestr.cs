@@ -237,6 +237,21 @@ namespace MidaNo
             }
         }
 
+        /// <summary>
+        /// The web and update services' addresses are fixed in the code. ProgramConfig\ServiceAddress,
+        /// when set (e.g. "http://127.0.0.1:8080"), points them at another server: it replaces the
+        /// scheme and host of the given address, the path and query stay.
+        /// </summary>
+        public static string AdresSerwisu(string adres)
+        {
+            string serwer = Convert.ToString(new Rejestr().GetKey("c", "ProgramConfig").GetValue("ServiceAddress", ""));
+            if (serwer.Length == 0)
+            {
+                return adres;
+            }
+            return serwer.TrimEnd('/') + new Uri(adres).PathAndQuery;
+        }
+
         public static string ProgramInstallFolder
         {
             get
