@@ -45,6 +45,8 @@ namespace Tests
             MidaNo.Rejestr rejestr = new MidaNo.Rejestr();
             rejestr.Program_Language = language;
             rejestr.SetNewsViewed();
+            // A new start of the program: the mail worker's stop flag of the last one is gone.
+            PanelControl.Worker.ResetStopFlag();
             AP2.PAA_StartForm form = new AP2.PAA_StartForm();
             form.Show();
             for (int i = 0; i < 20; i++)
@@ -53,14 +55,16 @@ namespace Tests
         }
 
         /// <summary>
-        /// Removes every registered library (through the key the program reads them with) and
-        /// their marker files, so a test starts with only its own.
+        /// Removes every registered library (through the key the program reads them with), their
+        /// marker files and the last opened one, so a test starts with only its own.
         /// </summary>
         public static void ClearLibraries()
         {
             RegistryKey baza = new MidaNo.Rejestr().GetKey("c", "DataBase");
             foreach (string kod in baza.GetSubKeyNames())
                 baza.DeleteSubKeyTree(kod);
+            // Nor the last opened one, which the start would list.
+            new MidaNo.Rejestr().DB_Path = "";
             if (Directory.Exists(Katalog.Markery))
                 foreach (string f in Directory.GetFiles(Katalog.Markery))
                     File.Delete(f);

@@ -790,6 +790,7 @@ namespace Wyswietlanie
 				string tempDir = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
 					+ @"\SYMEZA\Archispace Assistant\Temp";
 				tempDir = tempDir + @"\";
+				Directory.CreateDirectory(tempDir);
 				StreamWriter sw = new StreamWriter(tempDir+fileName+"help", false);
 				sw.Write(strPageEncoding);
 				sw.Write(allContent);

@@ -101,6 +101,9 @@ namespace Wyswietlanie
             // ArrText values.
             if (picPath.IndexOf("nopic.jpg") > 0 & thumbPath.IndexOf("nopic.jpg") > 0)
             {
+                // GDI+ opens the path as given, so the backslashes the path was built with become
+                // this system's separator.
+                thumbPath = thumbPath.Replace('\\', System.IO.Path.DirectorySeparatorChar);
                 Image imTemp = Image.FromFile(thumbPath, true);
                 if (imTemp.Width > 100)
                 {
@@ -123,7 +126,7 @@ namespace Wyswietlanie
                     PictureBox temp = new PictureBox();
                     // PictureBox.Load keeps the file open; the clone is detached from it so
                     // disposing the PictureBox releases the file on disk.
-                    temp.Load(thumbPath); //this picture is locked!
+                    temp.Load(thumbPath.Replace('\\', System.IO.Path.DirectorySeparatorChar)); //this picture is locked!
                     Image temp2 = (Image)temp.Image.Clone();
                     temp.Dispose();
                     ListViewButton tbs = new ListViewButton();
@@ -166,9 +169,10 @@ namespace Wyswietlanie
                         tbs.ArrText[3] = thumbPath;
                     }
                     tbs.ArrText[4] = FullTreePath;
-                    // Item folder, taken from the thumbnail path without its file name; it is
-                    // combined with the button Name to form the item file path.
-                    tbs.ArrText[5] = thumbPath.Substring(0, thumbPath.LastIndexOf('\\'));
+                    // Item folder (the one PicPath searched, even when only the full image is
+                    // there and the thumbnail is the placeholder); it is combined with the button
+                    // Name to form the item file path.
+                    tbs.ArrText[5] = Path_BazaDanychOBJ + dr_podobiekty["linkid"].ToString();
                     tbs.ArrText[6] = dr_podobiekty["linkid"].ToString();
                     if (TreeNodeID != null)
                     {
@@ -519,7 +523,7 @@ namespace Wyswietlanie
                 {
                     //okno podgladu
                     PreviewWindowForm form1 = new PreviewWindowForm();
-                    form1.pictureBox1.Tag = tbs.ArrText[3];
+                    form1.pictureBox1.Tag = tbs.ArrText[3].Replace('\\', System.IO.Path.DirectorySeparatorChar);
                     form1.FullWindow_Click(null, null);
                     form1.Text = tbs.ArrText[2];
                     form1.ShowDialog();

@@ -132,15 +132,16 @@ namespace Wyswietlanie_Typy
             wBrowser.AllowWebBrowserDrop = false;
             wBrowser.IsWebBrowserContextMenuEnabled = false;
             wBrowser.WebBrowserShortcutsEnabled = false;
-            wBrowser.Navigate("about:blank");
-
-            wBrowser.Document.OpenNew(true);
-
-            wBrowser.Document.Write(head + s + foot);
+            wBrowser.DocumentText = head + s + foot;
 
             wBrowser.AllowNavigation = false;
 
-            wBrowser.Document.Click += new HtmlElementEventHandler(ActiveElement_Click);
+            // The document exists once loaded (never where the browser has no engine).
+            wBrowser.DocumentCompleted += delegate
+            {
+                wBrowser.Document.Click -= new HtmlElementEventHandler(ActiveElement_Click);
+                wBrowser.Document.Click += new HtmlElementEventHandler(ActiveElement_Click);
+            };
             wBrowser.Invalidate();
 
 

@@ -140,7 +140,7 @@ namespace Wyswietlanie_Typy
                 Control C1 = Tbp.Controls[0];
                 string name = C1.GetType().ToString();
 
-                if (name == "AP2.Picture_Lista")
+                if (name == "Wyswietlanie.Picture_Lista")
                 {
                     Wyswietlanie.Picture_Lista a1 = (Wyswietlanie.Picture_Lista)C1;
                     Wyswietlanie.ListViewButton b1 = (Wyswietlanie.ListViewButton)a1.flowLayoutPanel1.Controls[0];

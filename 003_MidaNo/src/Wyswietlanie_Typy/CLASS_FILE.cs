@@ -150,7 +150,9 @@ namespace Wyswietlanie_Typy
                     string source = tmp2[0];
                     string fileType = tmp2[1];
 
-                    FileInfo fi = new FileInfo(tmp2[0]);
+                    // The name is taken at this system's separator, so the path's backslashes
+                    // become that first.
+                    FileInfo fi = new FileInfo(tmp2[0].Replace('\\', Path.DirectorySeparatorChar));
 
                     string TempPath = "";
                     Language.GetApplicationPaths("Temp", ref TempPath);

@@ -168,14 +168,12 @@ table.std tr td {padding:3px;}
 
                 string table = CreateTableHTML(techChatnelsData, id);
                 WebBrowser wBrowser = new WebBrowser();
-                wBrowser.Navigate("about:blank");
 
                 table = "<BODY BGCOLOR=\"#F5F5F5\">" + table;
 
                 string tableE = @"</body></html>";
 
-                wBrowser.Document.OpenNew(true);
-                wBrowser.Document.Write(head + table + tableE);
+                wBrowser.DocumentText = head + table + tableE;
 
                 wBrowser.Invalidate();
                 page.Controls.Add(wBrowser);

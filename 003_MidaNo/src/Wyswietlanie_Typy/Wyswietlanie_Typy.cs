@@ -312,10 +312,9 @@ namespace Wyswietlanie_Typy
                 {
                     Control cx = tp.Controls[0];
                     string BType = cx.GetType().ToString();
-                    // The type name is compared as a string, so this branch only runs while
-                    // Picture_Lista reports its full name as "AP2.Picture_Lista"; renaming or
-                    // moving that type silently disables the preview update.
-                    if (BType == "AP2.Picture_Lista")
+                    // The type name is compared as a string: renaming or moving Picture_Lista
+                    // silently disables the preview update.
+                    if (BType == "Wyswietlanie.Picture_Lista")
                     {
                         Wyswietlanie.Picture_Lista pl = (Wyswietlanie.Picture_Lista)cx;
                         // Takes the first button in the list as the preview for the newly selected
@@ -470,10 +469,10 @@ namespace Wyswietlanie_Typy
                     DataTable dtTypy = new DataTable();
                     string ID = type["linkid"].ToString();
                     sq.TypyRysunkow(ref ID, ref dtTypy);
-                    // Same lookup as in the detail drawings, but the group key is column 3 here,
-                    // and it must equal a name returned by GrupyTypowRysunkow_II for this pattern
-                    // or the indexer throws on -1.
-                    TabPage TBPage2_2 = TBCnt2.TabPages[TBCnt2.TabPages.IndexOfKey(dtTypy.Rows[0][3].ToString())];
+                    // Same lookup as in the detail drawings: the group key is the platform's api
+                    // name (column 2), which must equal a name returned by GrupyTypowRysunkow_II
+                    // for this pattern or the indexer throws on -1.
+                    TabPage TBPage2_2 = TBCnt2.TabPages[TBCnt2.TabPages.IndexOfKey(dtTypy.Rows[0][2].ToString())];
                     Wyswietlanie.Picture_Lista pl2 = (Wyswietlanie.Picture_Lista)TBPage2_2.Controls[0];
 
                     DataRow rMatKonf = type;
@@ -524,7 +523,7 @@ namespace Wyswietlanie_Typy
                     Control cx = tp.Controls[0];
 
                     string BType = cx.GetType().ToString();
-                    if (BType == "AP2.Picture_Lista")
+                    if (BType == "Wyswietlanie.Picture_Lista")
                     {
                         Wyswietlanie.Picture_Lista pl = (Wyswietlanie.Picture_Lista)cx;
                         Wyswietlanie.ListViewButton lvb = (Wyswietlanie.ListViewButton)pl.flowLayoutPanel1.Controls[0];
@@ -554,7 +553,7 @@ namespace Wyswietlanie_Typy
                         TabPage avs = (TabPage)cy;
                         Control cz = avs.Controls[0];
                         BType = cz.GetType().ToString();
-                        if (BType == "AP2.Picture_Lista")
+                        if (BType == "Wyswietlanie.Picture_Lista")
                         {
                             Wyswietlanie.Picture_Lista pl = (Wyswietlanie.Picture_Lista)cz;
                             Wyswietlanie.ListViewButton lvb = (Wyswietlanie.ListViewButton)pl.flowLayoutPanel1.Controls[0];
