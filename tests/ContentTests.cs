@@ -12,7 +12,7 @@ namespace Tests
     /// <summary>The content pane's tabs for a node of a small catalogue with one object of each kind.</summary>
     public class ContentTests
     {
-        static AP2.PAA_StartForm Otworz(out Katalog k)
+        internal static AP2.PAA_StartForm Otworz(out Katalog k)
         {
             Setup.ClearLibraries();
             k = Katalog.Przyklad("tresc");
@@ -21,20 +21,25 @@ namespace Tests
         }
 
         /// <summary>Selects the node in the catalogue tree as a user does.</summary>
-        static TabControl Wybierz(AP2.PAA_StartForm form, string nodeid)
+        internal static TabControl Wybierz(AP2.PAA_StartForm form, string nodeid)
         {
-            TreeView tv = (TreeView)form.asystent.PanelEksplorera.tabControl1.TabPages[0].Controls[0];
-            tv.SelectedNode = tv.Nodes.Find(nodeid, true)[0];
-            Application.DoEvents();
-            return form.asystent.PanelWyswietlania.TabControl_Haupt;
+            return Wybierz(form.asystent, nodeid);
         }
 
-        static TabPage Zakladka(TabControl tc, string tekst)
+        internal static TabControl Wybierz(AP2.Asystent asystent, string nodeid)
+        {
+            TreeView tv = (TreeView)asystent.PanelEksplorera.tabControl1.TabPages[0].Controls[0];
+            tv.SelectedNode = tv.Nodes.Find(nodeid, true)[0];
+            Application.DoEvents();
+            return asystent.PanelWyswietlania.TabControl_Haupt;
+        }
+
+        internal static TabPage Zakladka(TabControl tc, string tekst)
         {
             return tc.TabPages.Cast<TabPage>().First(t => t.Text.Trim() == tekst);
         }
 
-        static T Kontrolka<T>(Control c) where T : Control
+        internal static T Kontrolka<T>(Control c) where T : Control
         {
             foreach (Control d in c.Controls)
             {
@@ -45,7 +50,7 @@ namespace Tests
             return null;
         }
 
-        static ListViewButton[] Przyciski(TabPage strona)
+        internal static ListViewButton[] Przyciski(TabPage strona)
         {
             return Kontrolka<Picture_Lista>(strona).flowLayoutPanel1.Controls.Cast<ListViewButton>().ToArray();
         }
@@ -179,7 +184,7 @@ namespace Tests
                 platformy.SelectedTab = Zakladka(platformy, "Revit");
                 Assert.Equal("Drzwi wewnętrzne - Drzwi 80 Revit", panel.picPreview1.label1.Text);
 
-                Assert.Equal("Detal progu", Przyciski(Zakladka(Kontrolka<TabControl>(Zakladka(tc, "Detale")), "AutoCAD")).Single().TeBo.Text);
+                Assert.Equal(new[] { "Detal progu", "Detal ZIP" }, Przyciski(Zakladka(Kontrolka<TabControl>(Zakladka(tc, "Detale")), "AutoCAD")).Select(p => p.TeBo.Text).ToArray());
                 TabPage[] wzory = tc.TabPages.Cast<TabPage>().Where(t => t.Text == "Wzory ułożeń").ToArray();
                 Assert.Contains(wzory, w => Kontrolka<Picture_Lista>(w) != null && Przyciski(w).Single().TeBo.Text == "Wzór drzwi");
                 // A laying pattern: its drawings per platform and its description.

@@ -120,8 +120,20 @@ namespace Tests
         {
             Obiekt(objid, typeid, pl, en);
             Sql("INSERT INTO obj_drawing VALUES (@p0, 3101, @p1)", objid, platforma + 100);
-            Sql("INSERT INTO obj_file VALUES (@p0, @p1, @p2)", objid, pl, rozszerzenie == "dwg" ? 3002 : 3003);
-            File.WriteAllText(Path.Combine(Objdata(objid), objid.ToString()), "drawing " + objid);
+            Sql("INSERT INTO obj_file VALUES (@p0, @p1, (SELECT objid FROM obj_file_type WHERE extension = @p2))", objid, pl, rozszerzenie);
+            string plik = Path.Combine(Objdata(objid), objid.ToString());
+            if (rozszerzenie == "zip")
+            {
+                // An archive of the drawing and the files it refers to.
+                using (Ionic.Zip.ZipFile zip = new Ionic.Zip.ZipFile())
+                {
+                    zip.AddEntry(objid + ".dwg", "drawing " + objid);
+                    zip.AddEntry("tekstura.jpg", "texture");
+                    zip.Save(plik);
+                }
+            }
+            else
+                File.WriteAllText(plik, "drawing " + objid);
             Obraz(objid, "thumb", 80, 60);
             Obraz(objid, "full", 400, 300);
         }
@@ -139,7 +151,7 @@ namespace Tests
             Tekst(1000, "city", "Kraków", "Cracow");
             Tekst(1000, "email", "biuro@producent.example", "office@producent.example");
             // Dictionaries: file types, a drawing type, two platforms with a version each.
-            Sql("INSERT INTO obj_file_type VALUES (3001, 'pdf', 'pdf'), (3002, 'dwg', 'dwg'), (3003, 'rfa', 'rfa')");
+            Sql("INSERT INTO obj_file_type VALUES (3001, 'pdf', 'pdf'), (3002, 'dwg', 'dwg'), (3003, 'rfa', 'rfa'), (3004, 'zip', 'zip')");
             Sql("INSERT INTO obj_drawing_type VALUES (3101, 'front', 0)");
             Sql("INSERT INTO obj_drawing_platform VALUES (3301, 'AutoCAD'), (3302, 'Revit')");
             Sql("INSERT INTO obj_drawing_platform_version VALUES (3401, 3301, 'AutoCAD2007'), (3402, 3302, 'Revit2010')");
@@ -172,6 +184,7 @@ namespace Tests
             Rysunek(2006, 9, "Drzwi 80", "Door 80", 3301, "dwg");
             Rysunek(2007, 9, "Drzwi 80 Revit", "Door 80 Revit", 3302, "rfa");
             Rysunek(2008, 10, "Detal progu", "Sill detail", 3301, "dwg");
+            Rysunek(2015, 10, "Detal ZIP", "ZIP detail", 3301, "zip");
             Rysunek(2009, 11, "Wzór drzwi", "Door pattern", 3301, "dwg");
             Obiekt(2010, 13, "Jodełka", "Herringbone");
             Tekst(2010, "desc", "Układ w jodełkę", "Herringbone layout");
@@ -182,7 +195,7 @@ namespace Tests
             Obraz(2013, "thumb", 80, 60);
             Obraz(2013, "full", 1200, 900);
             Link(2012, 2013, 1);
-            foreach (long o in new long[] { 2001, 2002, 2003, 2004, 2005, 2006, 2007, 2008, 2009, 2010, 2012 })
+            foreach (long o in new long[] { 2001, 2002, 2003, 2004, 2005, 2006, 2007, 2008, 2009, 2010, 2012, 2015 })
                 Link(1003, o, (int)(o - 2000));
             // The company tab: the producer's own description.
             Obiekt(2014, 4, null, null);

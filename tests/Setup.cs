@@ -41,17 +41,40 @@ namespace Tests
         /// </summary>
         public static AP2.PAA_StartForm StartProgram(string language)
         {
+            Przygotuj(language);
+            AP2.PAA_StartForm form = new AP2.PAA_StartForm();
+            form.Show();
+            for (int i = 0; i < 20; i++)
+                Application.DoEvents();
+            return form;
+        }
+
+        /// <summary>
+        /// The assistant as AutoCAD's palette holds it (runningFromEXE false), in a window named
+        /// as the palette control.
+        /// </summary>
+        public static Form StartPalette(string language, out AP2.Asystent asystent)
+        {
+            Przygotuj(language);
+            Form host = new Form();
+            host.Name = "Paleta_Asystenta";
+            host.Size = new System.Drawing.Size(500, 700);
+            asystent = new AP2.Asystent(host, false, null);
+            host.Show();
+            asystent.Uruchom();
+            for (int i = 0; i < 20; i++)
+                Application.DoEvents();
+            return host;
+        }
+
+        static void Przygotuj(string language)
+        {
             SetInstallFolder(InstallFolder);
             MidaNo.Rejestr rejestr = new MidaNo.Rejestr();
             rejestr.Program_Language = language;
             rejestr.SetNewsViewed();
             // A new start of the program: the mail worker's stop flag of the last one is gone.
             PanelControl.Worker.ResetStopFlag();
-            AP2.PAA_StartForm form = new AP2.PAA_StartForm();
-            form.Show();
-            for (int i = 0; i < 20; i++)
-                Application.DoEvents();
-            return form;
         }
 
         /// <summary>

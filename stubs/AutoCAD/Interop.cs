@@ -1,6 +1,7 @@
 // Stand-in for AutoCAD's COM application object and its menu groups (AutoCAD itself can't be
-// had here). A menu file is read as the XML of a .cui file: the MenuGroup element's Name gives
-// the group, each PopMenu's Name element a menu; menus put on the menu bar are listed in order.
+// had here). Commands sent through it reach the active drawing. A menu file is read as the XML
+// of a .cui file: the MenuGroup element's Name gives the group, each PopMenu's Name element a
+// menu; menus put on the menu bar are listed in order.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,8 +13,29 @@ namespace Autodesk.AutoCAD.Interop
     {
         public AcadMenuGroups MenuGroups { get; } = new AcadMenuGroups();
 
+        /// <summary>The active drawing, as the .NET API's MdiActiveDocument.</summary>
+        public AcadDocument ActiveDocument
+        {
+            get { return new AcadDocument(ApplicationServices.Application.DocumentManager.MdiActiveDocument); }
+        }
+
         /// <summary>Names of the menus on the menu bar, left to right.</summary>
         public List<string> MenuBar { get; } = new List<string>();
+    }
+
+    public class AcadDocument
+    {
+        readonly ApplicationServices.Document document;
+
+        internal AcadDocument(ApplicationServices.Document document)
+        {
+            this.document = document;
+        }
+
+        public void SendCommand(string command)
+        {
+            document.SendStringToExecute(command, true, false, true);
+        }
     }
 
     public class AcadMenuGroups

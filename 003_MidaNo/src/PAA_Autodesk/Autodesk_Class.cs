@@ -1,6 +1,6 @@
 namespace PAA_Autodesk
 {
-    class Autodesk_Class
+    public class Autodesk_Class
     {
         public void Minimalize_PAA_Window()
         {
@@ -10,21 +10,7 @@ namespace PAA_Autodesk
         //wysy³a komendê do ACAD automatycznie
         public bool SendToACAD_DLL(string filepath, ProgZew.ACAD_block_params pars)
         {
-            char esc = (char)27;
-            char enter = (char)13;
-
-            // The command string cancels any running command with two ESC characters, makes layer
-            // 0 current, then answers the -INSERT prompts for path, X, Y, Z scale and rotation,
-            // each answer ended by a carriage return.
-            string komunikat =
-                esc + esc + "_-LAYER" + enter + "_MAKE 0" + enter + enter +
-                "_-INSERT " + "\"" + filepath + "\"" + enter + "_X " + pars.skalaX.ToString() + enter +
-                "_Y " + pars.skalaY.ToString() + enter + "_Z " + pars.skalaZ.ToString() + enter + "_ROTATE " + pars.Obrot + enter;
-
-            // Numbers formatted under a comma-decimal culture would be read by the command line as
-            // separators, so every comma becomes a dot; a comma inside the file path is replaced
-            // too.
-            komunikat = komunikat.Replace(',', '.');
+            string komunikat = KomendaWstawienia(filepath, pars);
 
             Autodesk.AutoCAD.ApplicationServices.Document doc;
             // Throws if no drawing is open, because MdiActiveDocument is then null.
@@ -36,6 +22,29 @@ namespace PAA_Autodesk
             // Always returns true; the command is queued and runs later, so its outcome is not
             // known here.
             return true;
+        }
+
+        /// <summary>
+        /// The command line input that inserts the file as a block with the given parameters.
+        /// </summary>
+        public static string KomendaWstawienia(string filepath, ProgZew.ACAD_block_params pars)
+        {
+            char esc = (char)27;
+            char enter = (char)13;
+
+            // The command string cancels any running command with two ESC characters, makes layer
+            // 0 current, then answers the -INSERT prompts for path, X, Y, Z scale and rotation,
+            // each answer ended by a carriage return.
+            string komunikat =
+                esc.ToString() + esc + "_-LAYER" + enter + "_MAKE 0" + enter + enter +
+                "_-INSERT " + "\"" + filepath + "\"" + enter + "_X " + pars.skalaX.ToString() + enter +
+                "_Y " + pars.skalaY.ToString() + enter + "_Z " + pars.skalaZ.ToString() + enter + "_ROTATE " + pars.Obrot + enter;
+
+            // Numbers formatted under a comma-decimal culture would be read by the command line as
+            // separators, so every comma becomes a dot; a comma inside the file path is replaced
+            // too.
+            komunikat = komunikat.Replace(',', '.');
+            return komunikat;
         }
 
         private static void oldsetblockparameters(out string Obrot, out double skalaX, out double skalaY, out double skalaZ)
@@ -82,8 +91,8 @@ namespace PAA_Autodesk
                 skalaAll = 1;
             }
 
-            // Centimetres are the base unit: "mm" multiplies by 10 and "m" divides by 10, so a
-            // scale of 2 becomes 20 or 0.2; any other unit leaves it unchanged.
+            // Centimetres are the base unit: "mm" multiplies by 10 and "m" divides by 100, so a
+            // scale of 2 becomes 20 or 0.02; any other unit leaves it unchanged.
             switch (Parametr_Jesnostka)
             {
                 case "mm":
@@ -92,7 +101,7 @@ namespace PAA_Autodesk
                 case "cm":
                     break;
                 case "m":
-                    skalaAll /= 10;
+                    skalaAll /= 100;
                     break;
             }
         }

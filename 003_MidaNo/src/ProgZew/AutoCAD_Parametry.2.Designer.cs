@@ -246,9 +246,9 @@ namespace ProgZew
                         result.skalaZ *= 10;
                         break;
                     case "m":
-                        result.skalaX /= 10;
-                        result.skalaY /= 10;
-                        result.skalaZ /= 10;
+                        result.skalaX /= 100;
+                        result.skalaY /= 100;
+                        result.skalaZ /= 100;
                         break;
                 }
             return result;
@@ -256,7 +256,7 @@ namespace ProgZew
         }
 
 
-        private void PobierzUstawienia()
+        internal void PobierzUstawienia()
         {
             try
             {

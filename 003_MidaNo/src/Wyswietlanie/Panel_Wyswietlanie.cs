@@ -319,7 +319,9 @@ namespace Wyswietlanie
 				//	zestawia ścieżkę do nowego pliku
 				try
 				{
-					FileInfo fi = new FileInfo(filePathOrg);
+					// The name is taken at this system's separator, so the path's backslashes
+					// become that first.
+					FileInfo fi = new FileInfo(filePathOrg.Replace('\\', Path.DirectorySeparatorChar));
 					string TempFolder = "";
 					MidaNo.Language.GetApplicationPaths("Temp",ref TempFolder);
 					if(! Directory.Exists(TempFolder))
@@ -1071,7 +1073,7 @@ namespace Wyswietlanie
 				SF.Title = "SYMEZA Archispace Assistant " + this.tekstyopisow.zapisz_jako;
 				ToolStripMenuItem TSMI = (ToolStripMenuItem) sender;
 				ContextMenuStrip CMS = (ContextMenuStrip)(object)TSMI.GetCurrentParent();
-				FlowLayoutPanel FLP = (FlowLayoutPanel)(object)CMS.SourceControl;
+				FlowLayoutPanel FLP = (FlowLayoutPanel)(object)(CMS.SourceControl ?? CMS.Tag);
 			
 				for(int i=0;i<FLP.Controls.Count;i++)
 				{
@@ -1200,6 +1202,10 @@ namespace Wyswietlanie
 					zipIsError = true;
 				}
 			}
+			else if(platforma == "Revit")
+			{
+				ok = Revit_Insert(filePathOrg,rozsz);
+			}
 			else
 			{
 				ok = AutoCAD_Insert(filePathOrg,rozsz);
@@ -1277,7 +1283,7 @@ namespace Wyswietlanie
 
 				ToolStripMenuItem TSMI = (ToolStripMenuItem) sender;
 				ContextMenuStrip CMS = (ContextMenuStrip)(object)TSMI.GetCurrentParent();
-				FlowLayoutPanel FLP = (FlowLayoutPanel)(object)CMS.SourceControl;
+				FlowLayoutPanel FLP = (FlowLayoutPanel)(object)(CMS.SourceControl ?? CMS.Tag);
 			
 				for(int i=0;i<FLP.Controls.Count;i++)
 				{
@@ -1302,7 +1308,7 @@ namespace Wyswietlanie
 
 				ToolStripMenuItem TSMI = (ToolStripMenuItem) sender;
 				ContextMenuStrip CMS = (ContextMenuStrip)(object)TSMI.GetCurrentParent();
-				FlowLayoutPanel FLP = (FlowLayoutPanel)(object)CMS.SourceControl;
+				FlowLayoutPanel FLP = (FlowLayoutPanel)(object)(CMS.SourceControl ?? CMS.Tag);
 			
 				for(int i=0;i<FLP.Controls.Count;i++)
 				{
@@ -1330,7 +1336,7 @@ namespace Wyswietlanie
 
 				ToolStripMenuItem TSMI = (ToolStripMenuItem) sender;
 				ContextMenuStrip CMS = (ContextMenuStrip)(object)TSMI.GetCurrentParent();
-				FlowLayoutPanel FLP = (FlowLayoutPanel)(object)CMS.SourceControl;
+				FlowLayoutPanel FLP = (FlowLayoutPanel)(object)(CMS.SourceControl ?? CMS.Tag);
 				
 				if(panel_ostatnio_uzywane!=null)
 				{

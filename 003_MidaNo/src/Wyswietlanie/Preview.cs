@@ -268,6 +268,9 @@ namespace Wyswietlanie
                             break;
                     }
                     ownerForm.MenuPodreczne.Show(tbs.Parent, tbs.Location);
+                    // Mono's Show does not record the control as SourceControl; the menu's
+                    // handlers take it from Tag then.
+                    ownerForm.MenuPodreczne.Tag = tbs.Parent;
                     #endregion
                 }
                 // Stores which button the context menu was opened for.
@@ -391,8 +394,8 @@ namespace Wyswietlanie
                             try
                             {
                                 // ZIP archives are unpacked first; the extracted file is inserted
-                                // as .dwg. When InsertFromZip returns false, isInsert is set to
-                                // true, so the recent-items step runs anyway.
+                                // as .dwg. When InsertFromZip returns false (the folder choice was
+                                // cancelled), nothing follows: no recent item, no message.
                                 if (rozsz.ToUpper() == ".ZIP")
                                 {
                                     if (ownerForm.InsertFromZip(tbs.Name, ref fullFilename, ref rozsz))
@@ -406,7 +409,7 @@ namespace Wyswietlanie
                                     }
                                     else
                                     {
-                                        isInsert = true;
+                                        messageShowed = true;
                                     }
                                 }
                                 else
