@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
+using Autodesk.AutoCAD.Samples.DockingPalette;
+using Autodesk.AutoCAD.Windows;
 using Microsoft.Win32;
 using Xunit;
 
@@ -50,22 +53,30 @@ namespace Tests
         }
 
         /// <summary>
-        /// The assistant as AutoCAD's palette holds it (runningFromEXE false), in a window named
-        /// as the palette control.
+        /// The assistant in AutoCAD: the plug-in's "paa" command builds the palette set holding
+        /// Paleta_Asystenta (a new AutoCAD session: the last test's set is dropped).
         /// </summary>
         public static Form StartPalette(string language, out AP2.Asystent asystent)
         {
             Przygotuj(language);
-            Form host = new Form();
-            host.Name = "Paleta_Asystenta";
-            host.Size = new System.Drawing.Size(500, 700);
-            asystent = new AP2.Asystent(host, false, null);
-            host.Show();
-            asystent.Uruchom();
+            if (Paleta != null)
+                Paleta.Window.Dispose();
+            Paleta = null;
+            ObslugaPalety.DoIt();
+            asystent = ((DockingPalette.Paleta_Asystenta)Paleta[0]).asystent;
             for (int i = 0; i < 20; i++)
                 Application.DoEvents();
-            return host;
+            return Paleta.Window;
         }
+
+        /// <summary>The plug-in's one palette set of the session (null before "paa").</summary>
+        public static PaletteSet Paleta
+        {
+            get { return (PaletteSet)PoleZestawu.GetValue(null); }
+            set { PoleZestawu.SetValue(null, value); }
+        }
+
+        static readonly FieldInfo PoleZestawu = typeof(ObslugaPalety).GetField("ps", BindingFlags.NonPublic | BindingFlags.Static);
 
         static void Przygotuj(string language)
         {

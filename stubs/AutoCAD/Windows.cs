@@ -79,6 +79,12 @@ namespace Autodesk.AutoCAD.Windows
 
         public void Add(string name, Control control)
         {
+            // In AutoCAD a palette's control has no .NET parent: code that climbs to its top
+            // control finds the palette control itself. The window here goes by its name.
+            if (Count == 0)
+            {
+                window.Name = control.Name;
+            }
             TabPage page = new TabPage(name);
             control.Dock = DockStyle.Fill;
             page.Controls.Add(control);

@@ -13,14 +13,16 @@ namespace AP2
         public readonly Eksplorer.PanelExplorer PanelEksplorera = new Eksplorer.PanelExplorer();
         public readonly Wyswietlanie.Panel_Wyswietlanie PanelWyswietlania = new Wyswietlanie.Panel_Wyswietlanie();
         public readonly OstatnioUzywane.PAA_Panel_OstatnioUzywane PanelOstatnioUzywane = new OstatnioUzywane.PAA_Panel_OstatnioUzywane();
-        private readonly SplitContainer podzial = new SplitContainer();
 
         /// <param name="runningFromEXE">true in the desktop program, false inside AutoCAD.</param>
         /// <param name="ikona">The tray icon for the mail notice, or null for none.</param>
         public Asystent(Control host, bool runningFromEXE, NotifyIcon ikona)
         {
-            podzial.Dock = DockStyle.Fill;
+            SplitContainer podzial = new SplitContainer();
             podzial.Orientation = Orientation.Horizontal;
+            podzial.Size = host.ClientSize;
+            podzial.SplitterDistance = podzial.Height * 2 / 5;
+            podzial.Dock = DockStyle.Fill;
             PanelEksplorera.Dock = DockStyle.Fill;
             PanelWyswietlania.Dock = DockStyle.Fill;
             podzial.Panel1.Controls.Add(PanelEksplorera);
@@ -53,7 +55,6 @@ namespace AP2
         /// </summary>
         public void Uruchom()
         {
-            podzial.SplitterDistance = podzial.Height * 2 / 5;
             PanelKontrolny.PanelPowitalny.Show();
             PanelKontrolny.PanelPowitalny.Refresh();
             PanelKontrolny.InicjalizacjaKomponentow();

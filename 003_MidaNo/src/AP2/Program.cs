@@ -1,10 +1,11 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
 namespace AP2
 {
-    static class Program
+    public static class Program
     {
         [STAThread]
         static void Main()
@@ -18,7 +19,7 @@ namespace AP2
         /// <summary>
         /// The code reads the install folder (the one holding AppData\) only from HKLM
         /// ...\ProgramConfig\ProgramInstallFolder; when that is not set, it is pointed at the
-        /// program's own folder.
+        /// program's own folder (also from the AutoCAD palette, which loads it from there).
         /// </summary>
         public static void UstawFolderInstalacji()
         {
@@ -28,7 +29,7 @@ namespace AP2
                 {
                     using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\SYMEZA\Archispace Assistant\ProgramConfig"))
                     {
-                        key.SetValue("ProgramInstallFolder", Application.StartupPath);
+                        key.SetValue("ProgramInstallFolder", Path.GetDirectoryName(typeof(Program).Assembly.Location));
                     }
                 }
                 catch
