@@ -135,12 +135,12 @@ namespace MidaNo
                         sq.sqlite_cmd.CommandText = "UPDATE db_user SET user_login = @login, user_passwd = @passwd";
 
                         // A default DateTime means no sync time is known, so the stored last-sync
-                        // value is left unchanged. The check compares formatted text, so it
-                        // depends on the current culture's date format.
-                        if (usacc.lastSyncData.ToString() != "0001-01-01 00:00:00")
+                        // value is left unchanged. The time is written in the fixed format
+                        // SQLite reads back as a DateTime, whatever the culture.
+                        if (usacc.lastSyncData.ToString("yyyy-MM-dd HH:mm:ss") != "0001-01-01 00:00:00")
                         {
                             sq.sqlite_cmd.CommandText += ", user_last_sync = @lastsync";
-                            sq.sqlite_cmd.Parameters.AddWithValue("@lastsync", usacc.lastSyncData.ToString());
+                            sq.sqlite_cmd.Parameters.AddWithValue("@lastsync", usacc.lastSyncData.ToString("yyyy-MM-dd HH:mm:ss"));
                         }
 
                         sq.sqlite_cmd.CommandText += " WHERE user_login = @login";
@@ -165,7 +165,7 @@ namespace MidaNo
         /// Column index 2 is read as the last-sync time and must come back from SQLite as a
         /// DateTime.
         /// </summary>
-        public void Sync_Get_DateTime(SQL sq, ref UserAccout usacc)
+        public void Sync_Get_DateTime(SQL sq, ref UserAccout usacc, bool wstaw = true)
         {
             DataTable tbl = new DataTable();
 
@@ -185,12 +185,12 @@ namespace MidaNo
             {
                 usacc.lastSyncData = (DateTime)tbl.Rows[0][2];
             }
-            else
+            else if (wstaw)
             {
-                // If the login has no row, one is created and the lookup is repeated. The
-                // recursion stops only once the insert has produced a row for this login.
+                // If the login has no row, one is created and the lookup is repeated once. When
+                // the insert fails, the last-sync time stays unknown (default).
                 Sync_Set_DateTime(sq, ref usacc);
-                Sync_Get_DateTime(sq, ref usacc);
+                Sync_Get_DateTime(sq, ref usacc, false);
             }
         }
 

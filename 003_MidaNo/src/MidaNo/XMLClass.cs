@@ -15,7 +15,7 @@ namespace MidaNo
 
             settings.IgnoreWhitespace = true;
 
-            string adress = "https://www.sync-service.example/as/mail";
+            string adress = Rejestr.AdresSerwisu("https://www.sync-service.example/as/mail");
             string parametrs = "sessId=" + userAcc.sessId + "&date=" + mail_Info.lastSyncTime;
             string data = PanelControl.NetConnection.SendData(adress, parametrs);
             // The reply string is encoded back to UTF-8 bytes so XmlDocument.Load can read it as a
@@ -46,7 +46,7 @@ namespace MidaNo
             XmlReaderSettings settings = new XmlReaderSettings();
             settings.IgnoreWhitespace = true;
 
-            string adress = "https://www.sync-service.example/as/sync";
+            string adress = Rejestr.AdresSerwisu("https://www.sync-service.example/as/sync");
             string parametrs = "sessId=" + userAcc.sessId + "&date=" + userAcc.lastSyncData;
             string data = PanelControl.NetConnection.SendData(adress, parametrs);
             Stream XMLfile = new MemoryStream(Encoding.UTF8.GetBytes(data));
@@ -106,7 +106,7 @@ namespace MidaNo
             XmlReaderSettings settings = new XmlReaderSettings();
             settings.IgnoreWhitespace = true;
 
-            string adress = "http://www.sync-service.example/as/getdicts";
+            string adress = Rejestr.AdresSerwisu("http://www.sync-service.example/as/getdicts");
             string parametrs = " ";
             string data = PanelControl.NetConnection.SendData(adress, parametrs);
             Stream XMLfile = new MemoryStream(Encoding.UTF8.GetBytes(data));

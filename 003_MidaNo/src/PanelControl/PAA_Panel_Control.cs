@@ -330,6 +330,9 @@ namespace PanelControl {
                     } catch {
                     }
                     ListaBazDanychComboBox_Wczytaj();
+                    // The reload selects the library before relabelling it, so the Sync button
+                    // is set again for the selected item, as at the start.
+                    BibliotekiUzytkownikowWWWKlawiszOnOf(DataBaseComboBox);
                 }
                 sq.Path_BazaDanych = OldDBpath;
             }//sq=null

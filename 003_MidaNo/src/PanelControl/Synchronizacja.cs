@@ -346,10 +346,8 @@ namespace PanelControl
                 Application.DoEvents();
                 DB_HeaderClass header = (DB_HeaderClass)o;//header
 
-                // A header whose DataTime_deleted is left at default(DateTime) gives a zero span
-                // here, so it passes this test.
-                TimeSpan span = new DateTime() - header.DataTime_deleted;
-                if (span.Seconds >= 0 && span.Minutes >= 0 && displaytypes.IndexOf(header.typeid) >= 0)
+                // A header whose DataTime_deleted is left at default(DateTime) is not deleted.
+                if (header.DataTime_deleted == new DateTime() && displaytypes.IndexOf(header.typeid) >= 0)
                 {
                     total++;
                 }
@@ -371,13 +369,12 @@ namespace PanelControl
                 settings.IgnoreWhitespace = true;
 
 
-                TimeSpan span = new DateTime() - header.DataTime_deleted;
-                if (span.Seconds >= 0 && span.Minutes >= 0 && displaytypes.IndexOf(header.typeid) >= 0)
+                if (header.DataTime_deleted == new DateTime() && displaytypes.IndexOf(header.typeid) >= 0)
                 {
                     this.ProgressDesc.Invalidate();
                     this.ProgressDesc.Refresh();
 
-                    string URI = "https://www.cad-library.example/as/dl?token=" + userAcc.token + "&objId=" + header.objid.ToString();
+                    string URI = Rejestr.AdresSerwisu("https://www.cad-library.example/as/dl?token=" + userAcc.token + "&objId=" + header.objid.ToString());
 
                     String path_to = " ";
                     Rejestr rejestr = new Rejestr();
@@ -453,7 +450,7 @@ namespace PanelControl
                         // the object folder path.
                         string scirFile = draw.path_full.Substring(draw.path_full.LastIndexOf("/"), draw.path_full.Length - draw.path_full.LastIndexOf("/"));
                         string path_inner = path_to + header.objid.ToString() + scirFile;
-                        string URI = "https://www.cad-library.example/" + draw.path_full;
+                        string URI = Rejestr.AdresSerwisu("https://www.cad-library.example/" + draw.path_full);
                         // Entries whose resolved path is not strictly below the object's own
                         // folder are skipped, though still counted on the bar.
                         if (!IsInsideFolder(path_to + header.objid.ToString(), path_inner))
@@ -503,7 +500,7 @@ namespace PanelControl
                         // be present together.
                         scirFile = draw.path_thumb.Substring(draw.path_thumb.LastIndexOf("/"), draw.path_thumb.Length - draw.path_thumb.LastIndexOf("/"));
                         path_inner = path_to + header.objid.ToString() + scirFile;
-                        URI = "https://www.cad-library.example/" + draw.path_thumb;
+                        URI = Rejestr.AdresSerwisu("https://www.cad-library.example/" + draw.path_thumb);
                         if (IsInsideFolder(path_to + header.objid.ToString(), path_inner))
                         {
                             dalej = false;
@@ -605,13 +602,9 @@ namespace PanelControl
                         DB_HeaderClass header = (DB_HeaderClass)o;//header
                         string path_inner = path_to + header.objid.ToString();
                         DirectoryInfo di2 = new DirectoryInfo(path_inner);
-                        DateTime dt = new DateTime();
-                        TimeSpan ts = new TimeSpan();
-                        ts = dt - header.DataTime_deleted;
-                        // Headers whose span is negative in both the seconds and minutes
-                        // components have their folder deleted recursively. Every other header
-                        // gets a folder if it has none.
-                        if ((ts.Seconds < 0 && ts.Minutes < 0))
+                        // Deleted headers (a deletion time set) have their folder deleted
+                        // recursively. Every other header gets a folder if it has none.
+                        if (header.DataTime_deleted != new DateTime())
                         {
                             if (di2.Exists)
                             {
@@ -1034,11 +1027,9 @@ namespace PanelControl
                         DB_HeaderClass header = (DB_HeaderClass)o;//header
 
 
-                        // Rows are inserted only for headers whose span is zero both in seconds
-                        // and minutes. kkp_obj is then filled once for the whole list after the
-                        // loop.
-                        TimeSpan span = datte - header.DataTime_deleted;
-                        if (span.Seconds == 0 && span.Minutes == 0)
+                        // Rows are inserted only for headers with no deletion time. kkp_obj is
+                        // then filled once for the whole list after the loop.
+                        if (header.DataTime_deleted == datte)
                         {
                             db.InsertStringInToDataBase(sq, header.objid, header.ArrLi_stringi, "kkp_string");
                             db.InsertDataInTree(sq, header.objid, header.ArrLi_nody, "kkp_tree");
