@@ -16,6 +16,7 @@ namespace DockingPalette
             Name = "Paleta_Asystenta";
             Size = new System.Drawing.Size(400, 600);
             AP2.Program.UstawFolderInstalacji();
+            AP2.Program.UstawBibliotekeUzytkownika();
             asystent = new AP2.Asystent(this, false, null);
         }
 
