@@ -59,6 +59,8 @@ namespace Tests
         public static void ClearLibraries()
         {
             RegistryKey baza = new MidaNo.Rejestr().GetKey("c", "DataBase");
+            // The start would otherwise offer the library opened last (PathDB), now unregistered.
+            new MidaNo.Rejestr().GetKey("c", "ProgramConfig").DeleteValue("PathDB", false);
             foreach (string kod in baza.GetSubKeyNames())
                 baza.DeleteSubKeyTree(kod);
             if (Directory.Exists(Katalog.Markery))

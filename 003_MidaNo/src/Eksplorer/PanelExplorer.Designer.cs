@@ -112,6 +112,7 @@ namespace Eksplorer
             this.TR_View_Ulubione.MouseDown += new System.Windows.Forms.MouseEventHandler(this.TR_View_Ulubione_MouseDown);
             this.TR_View_Ulubione.DragEnter += new System.Windows.Forms.DragEventHandler(this.TR_View_Ulubione_DragEnter);
             this.TR_View_Ulubione.ItemDrag += new System.Windows.Forms.ItemDragEventHandler(this.TR_View_Ulubione_ItemDrag);
+            this.TR_View_Ulubione.AfterLabelEdit += new System.Windows.Forms.NodeLabelEditEventHandler(this.TR_View_Ulubione_AfterLabelEdit);
             // 
             // Ulubione_ToolStrip
             // 

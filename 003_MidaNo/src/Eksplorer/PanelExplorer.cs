@@ -154,9 +154,9 @@ namespace Eksplorer
                 sq.ActualLang = ((TreeNode)tr).SelectedImageKey;
                 panel_wyswietlanie.AddEmptyPage();
                 DataTable PogrupowanieTypow = new DataTable();
-                // A name with a dash after its first character only gets an empty page.
+                // A folder (its name starts with "[") only gets an empty page.
                 // Convert.ToInt64 below would throw on it.
-                if (tr.Name.IndexOf("-") > 0)
+                if (tr.Name.IndexOf("[") == 0)
                 {
                     panel_wyswietlanie.AddEmptyPage(); goto Koniec;
                 }
@@ -609,7 +609,7 @@ namespace Eksplorer
                                 // The dragged node is removed first and a clone is added.
                                 // TreeNode.Clone copies the whole subtree, so folder contents move
                                 // with it.
-                                targetNode.TreeView.Nodes.Remove(targetNode);
+                                targetNode.Remove();
                                 targetNode2.Nodes.Add((TreeNode)targetNode.Clone());
                             }
 
@@ -668,6 +668,13 @@ namespace Eksplorer
                 tn.SelectedImageKey = sq.ActualLang;
             }
 
+            // Saved favourites not shown yet in this run are read first, so the save below keeps
+            // them.
+            if (TR_View_Ulubione.Nodes.Count == 0)
+            {
+                TreeNode zapisane = new AP2.LoadClose().OdczytUlubionych();
+                if (zapisane != null) { TR_View_Ulubione.Nodes.Add(zapisane); }
+            }
             // New favourites always go under the first root node. With no roots, a root folder is
             // created first.
             if (TR_View_Ulubione.Nodes.Count > 0)
@@ -973,6 +980,13 @@ namespace Eksplorer
             // BeginEdit throws unless LabelEdit is true, so it is set first.
             TR_View_Ulubione.LabelEdit = true;
             tr2.BeginEdit();
+            ZapiszZmiany();
+        }
+
+        // A renamed folder is saved with its new text, which the tree sets only after this event.
+        private void TR_View_Ulubione_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
+        {
+            if (e.Label != null) { e.Node.Text = e.Label; }
             ZapiszZmiany();
         }
 

@@ -158,7 +158,7 @@ namespace OstatnioUzywane
                 {
                     imagepath = imagepath.Replace("full.", "thumb.");
                 }
-                Image img2 = Image.FromFile(imagepath);
+                Image img2 = Image.FromFile(imagepath.Replace('\\', Path.DirectorySeparatorChar));
 
                 bool jest = false;
 
@@ -230,23 +230,23 @@ namespace OstatnioUzywane
             Microsoft.Win32.RegistryKey rk = Reg.GetKey("c","LastUsed");
 
             string[] ssk = rk.GetSubKeyNames();
+            // Sorted by name, as Windows lists them (Mono lists them in no order).
+            Array.Sort(ssk);
             // Subkeys are read from last to first because each add puts its button at the front.
-            // Read in the order GetSubKeyNames returns Btn00, Btn01, Btn02, they are added as
+            // Read in the sorted order Btn00, Btn01, Btn02, they are added as
             // Btn02, Btn01, Btn00 and shown as Btn00, Btn01, Btn02, which is the saved order.
             for (int x = ssk.Length - 1; x >= 0; x--)
             {
                 string sk = ssk[x];
                 Microsoft.Win32.RegistryKey k = rk.OpenSubKey(sk);
                 string[] svn = k.GetValueNames();
-                string[] CountArrTxt = new string[svn.Length];
-                int z = 0;
-                // Values go into the array in the order GetValueNames returns them, not by the
-                // index in their names. Each subkey must hold at least three values, because slots
-                // 1 and 2 build the tooltip.
+                string[] CountArrTxt = new string[10];
+                // Each value goes to the slot its name ends with (Btn00_arr_txt7 to slot 7),
+                // whatever order GetValueNames returns them in; unsaved (null) slots stay null.
+                // Slots 1 and 2 build the tooltip.
                 foreach (string sv in svn)
                 {
-                    CountArrTxt[z] = (string)k.GetValue(sv);
-                    z++;
+                    CountArrTxt[Convert.ToInt32(sv.Substring(sv.LastIndexOf("arr_txt") + 7))] = (string)k.GetValue(sv);
                 }
                 {
                     Image img = null;
@@ -341,7 +341,7 @@ namespace OstatnioUzywane
                             {
                                 if (LVB.PiBo.Image == null)
                                 {
-                                    LVB.PiBo.Image = Image.FromFile(LVB.ImageKey);
+                                    LVB.PiBo.Image = Image.FromFile(LVB.ImageKey.Replace('\\', Path.DirectorySeparatorChar));
                                     LVB.PiBo.SizeMode = PictureBoxSizeMode.Zoom;
                                 }
                             }
@@ -466,8 +466,8 @@ namespace OstatnioUzywane
                 // monitor.
                 p.Y += 52; //bezpieczny margin
 
-                Image.FromFile(lvb.ImageKey);
-                tsform.pictureBox1.Image = Image.FromFile(lvb.ImageKey);
+                Image.FromFile(lvb.ImageKey.Replace('\\', Path.DirectorySeparatorChar));
+                tsform.pictureBox1.Image = Image.FromFile(lvb.ImageKey.Replace('\\', Path.DirectorySeparatorChar));
                 if (lvb.ImageKey.IndexOf(".wmf") > 0)
                 {
                     tsform.pictureBox1.SizeMode = PictureBoxSizeMode.Zoom;
@@ -693,6 +693,7 @@ namespace OstatnioUzywane
 
                 }
             }
+            ZapisOstatnioUzywanych(LastUsedFlowPanel);
             // Fills the freed slot with a placeholder.
             OstatnioUzywane_Update();
         }
@@ -700,6 +701,7 @@ namespace OstatnioUzywane
         private void usuńWszystkieToolStripMenuItem_Click(object sender, EventArgs e)
         {
             LastUsedFlowPanel.Controls.Clear();
+            ZapisOstatnioUzywanych(LastUsedFlowPanel);
             OstatnioUzywane_Update();
         }
 

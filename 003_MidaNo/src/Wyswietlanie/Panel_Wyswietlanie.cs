@@ -493,9 +493,9 @@ namespace Wyswietlanie
 				sq.ActualLang = tr.SelectedImageKey;
 				AddEmptyPage();
 				DataTable TabVwer=new DataTable();
-				// A name with "-" after its first character is not a node id and would fail
+				// A folder (its name starts with "[") is not a node id and would fail
 				// Convert.ToInt64, so only an empty page is shown.
-				if(tr.Name.IndexOf("-")>0)
+				if(tr.Name.IndexOf("[")==0)
 				{
 					AddEmptyPage();
 					goto SkipAll;
