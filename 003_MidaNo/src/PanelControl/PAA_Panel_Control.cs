@@ -663,7 +663,7 @@ namespace PanelControl {
                     // The update check writes its result to download.txt in the TEMP application
                     // path.
                     temp += "download.txt";
-                    uc.CreateUpdateThread("http://updates.example/pf/update.php?CD=" + rejestr.SubVersion + "&app=AA&ver=" + rejestr.Version, temp, false);
+                    uc.CreateUpdateThread(Rejestr.AdresSerwisu("http://updates.example/pf/update.php?CD=" + rejestr.SubVersion + "&app=AA&ver=" + rejestr.Version), temp, false);
 
                 } catch {
                 }

@@ -959,7 +959,7 @@ namespace Wyswietlanie
 					string DownloadFilePath="";
 					MidaNo.Language.GetApplicationPaths("TEMP",ref DownloadFilePath);
 					DownloadFilePath+="download.txt";
-					uc.CreateUpdateThread("http://updates.example/pf/update.php?CD="+rej.SubVersion+"&app=AA&ver="+rej.Version,DownloadFilePath,true);
+					uc.CreateUpdateThread(MidaNo.Rejestr.AdresSerwisu("http://updates.example/pf/update.php?CD="+rej.SubVersion+"&app=AA&ver="+rej.Version),DownloadFilePath,true);
 				}
 				// An unknown type yields null, whether or not the update is requested.
 				return null;
