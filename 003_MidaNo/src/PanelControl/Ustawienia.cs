@@ -269,7 +269,10 @@ namespace PanelControl
 				string program_Language = rejestr.Program_Language;
 				LoadLanguageTypes();
 				DataTable tabelka_ = new DataTable();
-				sq_small.GetAllLanguages(ref tabelka_);
+				if (sq_small != null)
+				{
+					sq_small.GetAllLanguages(ref tabelka_);
+				}
 				ListaBazDanychComboBox_Wczytaj();
 				SetParam(ref DB_Info);
 				comboBox1.Text = rejestr.Parametr_Jesnostka;
@@ -432,7 +435,7 @@ namespace PanelControl
 			RegistryKey key = rejestr.GetKey("c", "DataBase");
 			string programInstallFolder = Rejestr.ProgramInstallFolder;
 			programInstallFolder += "\\AppData\\";
-			Image image = Image.FromFile(programInstallFolder + "nopic.jpg");
+			Image image = Image.FromFile((programInstallFolder + "nopic.jpg").Replace('\\', Path.DirectorySeparatorChar));
 			DataTable dataTable = new DataTable();
 			dataTable.Columns.Add(" ", image.GetType());
 			dataTable.Columns.Add(tekstyopisow.katalog_nazwa);
@@ -559,7 +562,7 @@ namespace PanelControl
 			filepath += "download.txt";
 			// The query carries SubVersion and Version from the registry, and the response is
 			// written to download.txt in the TEMP path.
-			updateCheck.CreateUpdateThread("http://www.vendor.example/pf/update.php?CD=" + rejestr.SubVersion + "&app=AA&ver=" + rejestr.Version, filepath, true);
+			updateCheck.CreateUpdateThread(Rejestr.AdresSerwisu("http://www.vendor.example/pf/update.php?CD=" + rejestr.SubVersion + "&app=AA&ver=" + rejestr.Version), filepath, true);
 		}
 
 		private void button2_Click(object sender, EventArgs e)
