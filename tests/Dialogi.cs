@@ -29,14 +29,29 @@ namespace Tests
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (!f.Modal || f.Tag == (object)this)
+                if (!f.Modal || !f.IsHandleCreated || f.Tag == (object)this)
                     continue;
                 f.Tag = this;
                 FieldInfo msg = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 Teksty.Add(msg != null ? (string)msg.GetValue(f) : f.Text + ": " + string.Join(" ", Etykiety(f)));
-                if (Wypelnij != null)
-                    Wypelnij(f);
-                f.DialogResult = Odpowiedz;
+                // A dialog shown by another thread (the update check) is answered on its thread.
+                MethodInvoker odpowiedz = delegate
+                {
+                    try
+                    {
+                        if (Wypelnij != null)
+                            Wypelnij(f);
+                    }
+                    catch (Exception e)
+                    {
+                        Teksty.Add(e.ToString());
+                    }
+                    f.DialogResult = Odpowiedz;
+                };
+                if (f.InvokeRequired)
+                    f.BeginInvoke(odpowiedz);
+                else
+                    odpowiedz();
             }
         }
 

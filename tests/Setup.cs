@@ -37,14 +37,17 @@ namespace Tests
         /// <summary>
         /// Starts the desktop program's main window as Program.Main does (install folder, the
         /// form shown, its start run), in the given program language, with the "what's new"
-        /// notice already seen.
+        /// notice already seen (newsSeen false leaves it as the registry has it).
         /// </summary>
-        public static AP2.PAA_StartForm StartProgram(string language)
+        public static AP2.PAA_StartForm StartProgram(string language, bool newsSeen = true)
         {
             SetInstallFolder(InstallFolder);
             MidaNo.Rejestr rejestr = new MidaNo.Rejestr();
             rejestr.Program_Language = language;
-            rejestr.SetNewsViewed();
+            if (newsSeen)
+                rejestr.SetNewsViewed();
+            // The mail worker's stop flag is static: an earlier test's window closed it.
+            PanelControl.Worker.ResetStopFlag();
             AP2.PAA_StartForm form = new AP2.PAA_StartForm();
             form.Show();
             for (int i = 0; i < 20; i++)
@@ -53,14 +56,15 @@ namespace Tests
         }
 
         /// <summary>
-        /// Removes every registered library (through the key the program reads them with) and
-        /// their marker files, so a test starts with only its own.
+        /// Removes every registered library (through the key the program reads them with), their
+        /// marker files and the last opened one (PathDB), so a test starts with only its own.
         /// </summary>
         public static void ClearLibraries()
         {
             RegistryKey baza = new MidaNo.Rejestr().GetKey("c", "DataBase");
             foreach (string kod in baza.GetSubKeyNames())
                 baza.DeleteSubKeyTree(kod);
+            new MidaNo.Rejestr().GetKey("c", "ProgramConfig").DeleteValue("PathDB", false);
             if (Directory.Exists(Katalog.Markery))
                 foreach (string f in Directory.GetFiles(Katalog.Markery))
                     File.Delete(f);
