@@ -40,11 +40,11 @@ namespace Tests
         /// <summary>
         /// Starts the desktop program's main window as Program.Main does (install folder, the
         /// form shown, its start run), in the given program language, with the "what's new"
-        /// notice already seen.
+        /// notice already seen (newsSeen false leaves it as the registry has it).
         /// </summary>
-        public static AP2.PAA_StartForm StartProgram(string language)
+        public static AP2.PAA_StartForm StartProgram(string language, bool newsSeen = true)
         {
-            Przygotuj(language);
+            Przygotuj(language, newsSeen);
             AP2.PAA_StartForm form = new AP2.PAA_StartForm();
             form.Show();
             for (int i = 0; i < 20; i++)
@@ -78,19 +78,20 @@ namespace Tests
 
         static readonly FieldInfo PoleZestawu = typeof(ObslugaPalety).GetField("ps", BindingFlags.NonPublic | BindingFlags.Static);
 
-        static void Przygotuj(string language)
+        static void Przygotuj(string language, bool newsSeen = true)
         {
             SetInstallFolder(InstallFolder);
             MidaNo.Rejestr rejestr = new MidaNo.Rejestr();
             rejestr.Program_Language = language;
-            rejestr.SetNewsViewed();
+            if (newsSeen)
+                rejestr.SetNewsViewed();
             // A new start of the program: the mail worker's stop flag of the last one is gone.
             PanelControl.Worker.ResetStopFlag();
         }
 
         /// <summary>
         /// Removes every registered library (through the key the program reads them with), their
-        /// marker files and the last opened one, so a test starts with only its own.
+        /// marker files and the last opened one (PathDB), so a test starts with only its own.
         /// </summary>
         public static void ClearLibraries()
         {
@@ -99,8 +100,6 @@ namespace Tests
             new MidaNo.Rejestr().GetKey("c", "ProgramConfig").DeleteValue("PathDB", false);
             foreach (string kod in baza.GetSubKeyNames())
                 baza.DeleteSubKeyTree(kod);
-            // Nor the last opened one, which the start would list.
-            new MidaNo.Rejestr().DB_Path = "";
             if (Directory.Exists(Katalog.Markery))
                 foreach (string f in Directory.GetFiles(Katalog.Markery))
                     File.Delete(f);
