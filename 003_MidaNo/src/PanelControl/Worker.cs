@@ -6,12 +6,29 @@ using MidaNo;
 namespace PanelControl
 {
     /// <summary>
-    /// What the mail worker thread is given: the tray icon for the notice and the texts.
+    /// What the mail worker thread is given: the tray icon for the notice and the texts. It is
+    /// made on the window's thread, whose context shows the balloon (a window of its own).
     /// </summary>
     public class Thread_Poczta
     {
         public NotifyIcon ikona;
         public Multilangue tekstopisow;
+        public SynchronizationContext watekOkna = SynchronizationContext.Current;
+
+        public void PokazDymek(string tytul, string tekst, ToolTipIcon ikonaDymka)
+        {
+            SendOrPostCallback pokaz = delegate
+            {
+                ikona.BalloonTipTitle = tytul;
+                ikona.BalloonTipText = tekst;
+                ikona.BalloonTipIcon = ikonaDymka;
+                ikona.ShowBalloonTip(10000);
+            };
+            if (watekOkna != null)
+                watekOkna.Post(pokaz, null);
+            else
+                pokaz(null);
+        }
     }
 
     /// <summary>
@@ -41,11 +58,9 @@ namespace PanelControl
                         if (mail.allUnread > 0 && mail.allUnread != pokazane)
                         {
                             int nowe = mail.allUnread - mail.last_Unread;
-                            poczta.ikona.BalloonTipTitle = poczta.tekstopisow.poczta_Masz_nowe_wiadomości.Replace("$", Math.Max(nowe, 0).ToString());
-                            poczta.ikona.BalloonTipText = poczta.tekstopisow.poczta_Masz_nieprzeczytanych_wiadomości.Replace("$", mail.allUnread.ToString())
-                                + "\n" + poczta.tekstopisow.poczta_Kliknij_tu_aby_przejść_do_serwisu_wwwarchispacepl;
-                            poczta.ikona.BalloonTipIcon = ToolTipIcon.Info;
-                            poczta.ikona.ShowBalloonTip(10000);
+                            poczta.PokazDymek(poczta.tekstopisow.poczta_Masz_nowe_wiadomości.Replace("$", Math.Max(nowe, 0).ToString()),
+                                poczta.tekstopisow.poczta_Masz_nieprzeczytanych_wiadomości.Replace("$", mail.allUnread.ToString())
+                                + "\n" + poczta.tekstopisow.poczta_Kliknij_tu_aby_przejść_do_serwisu_wwwarchispacepl, ToolTipIcon.Info);
                         }
                         pokazane = mail.allUnread;
                     }
@@ -53,10 +68,8 @@ namespace PanelControl
                     {
                         // A stored login that the service does not accept is reported once.
                         bladPokazany = true;
-                        poczta.ikona.BalloonTipTitle = "SYMEZA Archispace Assistant";
-                        poczta.ikona.BalloonTipText = poczta.tekstopisow.poczta_Dostęp_do_poczty_w_serwisie_Archispace_jest_niemożliwy.Replace("\\n", "\n");
-                        poczta.ikona.BalloonTipIcon = ToolTipIcon.Warning;
-                        poczta.ikona.ShowBalloonTip(10000);
+                        poczta.PokazDymek("SYMEZA Archispace Assistant",
+                            poczta.tekstopisow.poczta_Dostęp_do_poczty_w_serwisie_Archispace_jest_niemożliwy.Replace("\\n", "\n"), ToolTipIcon.Warning);
                     }
                 }
                 catch
