@@ -5,7 +5,7 @@ namespace PanelControl
 {
     /// <summary>
     /// Asks for the web-service login and password before the first synchronisation of an empty
-    /// user library; the caller stores them.
+    /// user library; the caller stores them. LoginPasswdWebAccount shows the same dialog.
     /// </summary>
     public class KreatorSynchronizacji : Form
     {
@@ -64,7 +64,7 @@ namespace PanelControl
             MinimizeBox = false;
         }
 
-        private void OK_Click(object sender, System.EventArgs e)
+        protected virtual void OK_Click(object sender, System.EventArgs e)
         {
             login = LoginBox.Text;
             pass = PasswordBox.Text;
