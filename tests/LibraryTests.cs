@@ -19,6 +19,7 @@ namespace Tests
         {
             Setup.ClearLibraries();
             Katalog k = Katalog.Przyklad("kat1");
+            k.Tresc();
             AP2.PAA_StartForm form = Setup.StartProgram("pl");
             try
             {
@@ -45,6 +46,13 @@ namespace Tests
                 Assert.Equal(new[] { "Doors(Interior doors,Exterior doors)", "Windows(Roof window)" }, Drzewo(tv));
                 Assert.Equal("en", panel.sq.ActualLang);
                 Assert.Equal("en", new MidaNo.Rejestr().GetKey("c", "DataBase\\kat1").GetValue("Language"));
+
+                // A laying pattern's drawing is captioned in the content language too.
+                TabPage wzor = ContentTests.Wybierz(form, "103").TabPages.Cast<TabPage>()
+                    .Select(t => ContentTests.Kontrolka<TabControl>(t)).Single(t => t != null && t.TabPages.ContainsKey("2010")).TabPages["2010"];
+                Wyswietlanie.ListViewButton rysunek = ContentTests.Przyciski(ContentTests.Zakladka(ContentTests.Kontrolka<TabControl>(wzor), "AutoCAD")).Single();
+                form.asystent.PanelWyswietlania.PICTURE_FULL_VIEW.tsb_MouseMove(rysunek, null);
+                Assert.Equal("Interior doors - Herringbone - Herringbone drawing", form.asystent.PanelWyswietlania.picPreview1.label1.Text);
             }
             finally
             {

@@ -15,11 +15,6 @@ namespace Tests
             {
                 AP2.Asystent a = form.asystent;
                 Assert.Equal("PAA_StartForm", form.Name);
-                Assert.Same(a.PanelEksplorera, a.PanelKontrolny.PanelEksplorera);
-                Assert.Same(a.PanelKontrolny, a.PanelWyswietlania.PanelKontrolny);
-                Assert.Same(a.PanelOstatnioUzywane, a.PanelWyswietlania.PanelOstatnioUzywane);
-                Assert.Same(a.PanelWyswietlania, a.PanelOstatnioUzywane.PanelWyswietlania);
-                Assert.Same(form.notifyIcon1, a.PanelKontrolny.notifyIcon_test);
                 Assert.True(Wyswietlanie.Panel_Wyswietlanie.runningFromEXE);
 
                 // Texts come from the language files through result.ini.

@@ -42,14 +42,6 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public Document MdiActiveDocument { get; set; } = new Document("Drawing1.dwg");
 
         public event DocumentCollectionEventHandler DocumentToBeDestroyed;
-
-        /// <summary>Closes the active drawing, as AutoCAD does when the user closes it.</summary>
-        public void CloseActive()
-        {
-            Document d = MdiActiveDocument;
-            DocumentToBeDestroyed?.Invoke(this, new DocumentCollectionEventArgs(d));
-            MdiActiveDocument = null;
-        }
     }
 
     public class Document

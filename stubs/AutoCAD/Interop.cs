@@ -79,7 +79,7 @@ namespace Autodesk.AutoCAD.Interop
         {
             this.owner = owner;
             Name = name;
-            Menus = new AcadPopupMenus(this);
+            Menus = new AcadPopupMenus();
         }
 
         public string Name { get; }
@@ -101,13 +101,6 @@ namespace Autodesk.AutoCAD.Interop
     public class AcadPopupMenus
     {
         readonly List<AcadPopupMenu> menus = new List<AcadPopupMenu>();
-
-        internal AcadPopupMenus(AcadMenuGroup parent)
-        {
-            Parent = parent;
-        }
-
-        public AcadMenuGroup Parent { get; }
         public int Count { get { return menus.Count; } }
         internal IEnumerable<AcadPopupMenu> All { get { return menus.ToArray(); } }
 

@@ -47,7 +47,6 @@ namespace Autodesk.AutoCAD.Windows
         /// <summary>The window that stands for the palette set.</summary>
         public Form Window { get { return window; } }
 
-        public string Name { get { return window.Text; } }
         public PaletteSetStyles Style { get; set; }
         public DockSides DockEnabled { get; set; }
         public DockSides Dock { get; set; }

@@ -3,7 +3,7 @@
 // (appid, appname, vernumber, verdate, url, web), blocks separated by a blank line, e.g.
 //   appid:AA
 //   vernumber:101
-// The reply is the block whose appid is the request's app; versions are not compared here
+// The reply is the block whose appid is the request's app, in CRLF lines; versions are not compared here
 // (the program decides). The file is read on each request, so it can be changed while running.
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -40,7 +40,7 @@ namespace WebService
             {
                 return null;
             }
-            return Encoding.UTF8.GetBytes(string.Join("\n", blok) + "\n");
+            return Encoding.UTF8.GetBytes(string.Join("\r\n", blok) + "\r\n");
         }
     }
 }

@@ -774,7 +774,7 @@ WHERE
         {
             string CommandText =
 @"select lk.linkid,
-(SELECT s.value FROM kkp_string s INNER JOIN kkp_lang l ON (l.langid = s.langid) WHERE s.objid = lk.objid and s.field = 'name' ORDER BY l.abbr ='pl' desc LIMIT 1) as nazwa2,
+(SELECT s.value FROM kkp_string s INNER JOIN kkp_lang l ON (l.langid = s.langid) WHERE s.objid = lk.objid and s.field = 'name' ORDER BY l.abbr =@lang desc LIMIT 1) as nazwa2,
 (SELECT s.value FROM kkp_string s INNER JOIN kkp_lang l ON (l.langid = s.langid) WHERE s.objid = lk.linkid and s.field = 'name' ORDER BY l.abbr =@lang desc LIMIT 1) as nazwa
 From obj_obj_link lk
 where lk.objid = @id ORDER BY lk.priority ;";

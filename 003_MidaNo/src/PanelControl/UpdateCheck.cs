@@ -273,10 +273,10 @@ namespace PanelControl
                             // is taken by whichever comes first in UpdateNames.
                             if (s.IndexOf(si) == 0)
                             {
-                                // The "\r" of CRLF lines is cut off the value; for "vernumber:12\r"
-                                // and "vernumber:12" this gives "12". A line without ':' is taken
-                                // from its start.
-                                string value = s.Substring(s.IndexOf(":") + 1).TrimEnd('\r');
+                                // The last character is cut off the value, which is the "\r" of
+                                // CRLF lines; for "vernumber:12\r" this gives "12". A line without
+                                // ':' is taken from its start.
+                                string value = s.Substring(s.IndexOf(":") + 1, s.Length - s.IndexOf(":") - 2);
                                 if (value.Length > 0)
                                 {
                                     // UI_table is a field and is never cleared, so a key absent
