@@ -110,6 +110,29 @@ namespace Tests
                     TreeNode fav = folder.Nodes[0];
                     Assert.Equal(new[] { "103", b.Sciezka, "pl" }, new[] { fav.Name, (string)fav.Tag, fav.SelectedImageKey });
 
+                    // The favourites view offers the search, which runs over the favourites.
+                    eksplorer.tabControl1.SelectedIndex = eksplorer.tabControl1.TabPages.IndexOfKey("Search engine");
+                    Application.DoEvents();
+                    Eksplorer.SearchPanel sp = eksplorer.searchpanel;
+                    TextBox fraza = (TextBox)sp.Controls.Find("SzukanaFraza", true)[0];
+                    fraza.Text = "szafa";
+                    ((Button)sp.Controls.Find("SearchButton", true)[0]).PerformClick();
+                    Assert.Empty(sp.LB.Items);
+                    fraza.Text = "dachowe";
+                    ((Button)sp.Controls.Find("SearchButton", true)[0]).PerformClick();
+                    ListViewItem wynik = sp.LB.Items.Cast<ListViewItem>().Single();
+                    Assert.Equal("105", wynik.Name);
+                    wynik.Focused = true;
+                    wynik.Selected = true;
+                    Application.DoEvents();
+                    Assert.Equal("Okno dachowe", eksplorer.last_sel_help);
+
+                    // "Usuń" deletes a favourite inside a folder, and the file keeps the deletion.
+                    eksplorer.tabControl1.SelectedIndex = 0;
+                    ul.SelectedNode = ul.Nodes[0].Nodes[1];
+                    Kliknij(eksplorer.ContextMenu_Ulubione, "usuńToolStripMenuItem2");
+                    Assert.Equal("Garbelio(Moje drzwi(Drzwi wewnętrzne()))", Opis(new AP2.LoadClose().OdczytUlubionych()));
+
                     // A double-click on it opens its library with the node selected.
                     ul.SelectedNode = fav;
                     Zdarzenie(ul, "OnDoubleClick", EventArgs.Empty);

@@ -513,7 +513,7 @@ namespace Eksplorer
         /// <summary>
         /// creates a tabpage, adds a search panel, adds tabpages to tab control
         /// </summary>
-        private void CreateSearchTab()
+        public void CreateSearchTab()
         {
             // The tab is found by Name "Search engine", not by its localized text.
             // tabControl1_SelectedIndexChanged and ShowSearchPanel look it up the same way.
@@ -952,7 +952,7 @@ namespace Eksplorer
             TreeNode tr = TR_View_Ulubione.SelectedNode;
             if (tr != null)
             {
-                TR_View_Ulubione.Nodes.Remove(tr);
+                tr.Remove();
             }
             ZapiszZmiany();
         }

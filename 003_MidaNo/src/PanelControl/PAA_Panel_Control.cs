@@ -1140,6 +1140,7 @@ namespace PanelControl {
 
                         panel_eksplorer.tabControl1.TabPages.Add(panel_eksplorer.TabPage_ULUBIONE);
                         panel_eksplorer.tabControl1.SelectedTab = panel_eksplorer.TabPage_ULUBIONE;
+                        panel_eksplorer.CreateSearchTab();
 
                         panel_eksplorer.tabControl1.SizeMode = TabSizeMode.FillToRight;
                         panel_wyswietlanie.AddEmptyPage();
