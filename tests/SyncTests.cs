@@ -160,13 +160,27 @@ namespace Tests
                     Assert.Equal("PNG miniatura\n", File.ReadAllText(objdata + "2004/rzut_m.png"));
                     Assert.True(File.Exists(objdata + "2005/2005"));
 
+                    // The program language switched to English in the settings: the entry is relabelled and Sync still runs.
+                    using (Dialogi dialogi = new Dialogi())
+                    {
+                        dialogi.Wypelnij = f =>
+                        {
+                            ComboBox jezyk = (ComboBox)f.Controls.Find("App_Language", true)[0];
+                            jezyk.SelectedIndex = jezyk.FindStringExact("English");
+                            ((Button)f.Controls.Find("USTAWIENIAOK", true)[0]).PerformClick();
+                        };
+                        ((Button)panel.Controls["Ustawienia"]).PerformClick();
+                        Application.DoEvents();
+                    }
+                    Assert.Equal("User libraries in the www.archispace.pl service", panel.DataBaseComboBox.Text);
+
                     // A change (a new name) and a deletion at a whole minute, both after the last sync.
                     DateTime teraz = DateTime.Now;
                     string pozniej = Data(new DateTime(teraz.Year, teraz.Month, teraz.Day, teraz.Hour, teraz.Minute, 0).AddMinutes(2));
                     u.Obiekt(2001, "typ=2", "zmieniony=" + pozniej, "wezel=202;201;1", "napis=1;name;Dokumenty budowy");
                     u.Obiekt(2005, "typ=40", "zmieniony=" + dawno, "usuniety=" + pozniej);
                     teksty = Synchronizuj(panel);
-                    Assert.Contains(teksty, t => t.Contains("Synchronizacja zakończona pomyślnie!"));
+                    Assert.Contains(teksty, t => t.Contains("Synchronisation completed successfully!"));
                     Assert.Equal(new[] { "Moja biblioteka(Dokumenty budowy,Rysunki)" }, Drzewo(panel, eksplorer));
                     Assert.Empty(Wiersze(sciezka, "SELECT * FROM kkp_string WHERE objid = 2005"));
                     Assert.Equal(new[] { "2001|2003|1" }, Wiersze(sciezka, "SELECT * FROM obj_obj_link WHERE objid = 2001"));
@@ -177,6 +191,35 @@ namespace Tests
                 {
                     Setup.Close(form);
                 }
+            }
+        }
+
+        [Fact]
+        public void Choosing_the_empty_user_library_after_sorted_catalogues_offers_the_wizard_and_shows_its_help()
+        {
+            BibliotekaUzytkownika();
+            Katalog.Przyklad("qwe");
+            Katalog.Przyklad("abc");
+            AP2.PAA_StartForm form = Setup.StartProgram("pl");
+            try
+            {
+                PanelControl.PAA_Panel_Control panel = form.asystent.PanelKontrolny;
+                Assert.Equal(new[] { "Katalog abc", "Katalog qwe", "Biblioteki użytkowników w serwisie www.archispace.pl", "Ulubione" },
+                    panel.DataBaseComboBox.Items.Cast<object>().Select(i => i.ToString()));
+                List<Type> okna = new List<Type>();
+                using (Dialogi dialogi = new Dialogi())
+                {
+                    dialogi.Odpowiedz = DialogResult.Cancel;
+                    dialogi.Wypelnij = f => okna.Add(f.GetType());
+                    panel.DataBaseComboBox.SelectedIndex = 2;
+                    Application.DoEvents();
+                }
+                Assert.Equal(new[] { typeof(PanelControl.KreatorSynchronizacji) }, okna);
+                Assert.True(form.asystent.PanelWyswietlania.TabControl_Haupt.TabPages.ContainsKey("Pomoc"));
+            }
+            finally
+            {
+                Setup.Close(form);
             }
         }
 
@@ -229,9 +272,21 @@ namespace Tests
                     }
                     Assert.Equal("Masz nowe wiadomości(2)", form.notifyIcon1.BalloonTipTitle);
                     Assert.StartsWith("Masz (2) nieprzeczytanych wiadomości.", form.notifyIcon1.BalloonTipText);
+
+                    // A message arrives; the next check posts the date the last reply gave, so only it is new.
+                    u.Zapisz("poczta.txt", "2020-05-01 10:00:00;1;Witamy", "2020-05-02 10:00:00;0;Nowa biblioteka", "2020-05-03 10:00:00;0;Cennik",
+                        Data(DateTime.Now.AddMinutes(1)) + ";0;Faktura");
+                    PanelControl.Worker.OdstepSprawdzania = 200;
+                    for (int i = 0; i < 200 && !form.notifyIcon1.BalloonTipText.StartsWith("Masz (3)"); i++)
+                    {
+                        System.Threading.Thread.Sleep(50);
+                        Application.DoEvents();
+                    }
+                    Assert.Equal("Masz nowe wiadomości(1)", form.notifyIcon1.BalloonTipTitle);
                 }
                 finally
                 {
+                    PanelControl.Worker.OdstepSprawdzania = 10 * 60 * 1000;
                     Setup.Close(form);
                 }
             }

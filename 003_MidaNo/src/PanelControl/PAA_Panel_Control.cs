@@ -940,12 +940,8 @@ namespace PanelControl {
         private bool Sprawdz_Czy_Biblioteka_Uzytkownika_Pusta() {
             try {
                 Rejestr rejestr = new Rejestr();
-                Microsoft.Win32.RegistryKey kk = rejestr.GetKey("c", "DataBase");
-                string[] subkeys = kk.GetSubKeyNames();
-                // The registry subkey is picked by combo position.
-                string s = subkeys[this.DataBaseComboBox.SelectedIndex];
-                kk = rejestr.GetKey("c", "DataBase\\" + s);
-                string folder = (string)kk.GetValue("Path", "");
+                // The entry is picked from the sorted list by combo position, as the combo is filled.
+                string folder = ((DBItem)InstaledDataBaseList[this.DataBaseComboBox.SelectedIndex]).folder;
 
                 if (folder.Length > 0) {
                     FileInfo fi = new FileInfo(folder);
@@ -1075,6 +1071,8 @@ namespace PanelControl {
                     // selected index; setting it first would turn the call into a no-op.
                     iselItem = combo.SelectedIndex;
                     panel_wyswietlanie.TabKontakt = null;
+                    // Opening the library emptied the pane, so the help tab is added again, as at the start.
+                    BibliotekiUzytkownikowWWWKlawiszOnOf(sender);
 
                 }
                 panel_wyswietlanie.TabControl_Haupt_SelectedIndexChanged_1(null, null);
@@ -1792,7 +1790,7 @@ namespace PanelControl {
                         // ListaBazDanychComboBox_Wczytaj.
                         MidaNo.ComboBoxExItem comboitem = (MidaNo.ComboBoxExItem)DataBaseComboBox.Items[DataBaseComboBox.Items.Count - 2];
                         if (comboitem != null) {
-                            comboitem.Text = tekstyopisow.sync_Biblioteki_użytkowników_w_serwisie_wwwarchispacepl + " " + comboitem.Text.Substring(comboitem.Text.IndexOf("["));
+                            comboitem.Text = tekstyopisow.sync_Biblioteki_użytkowników_w_serwisie_wwwarchispacepl;
                             DataBaseComboBox.Items[DataBaseComboBox.Items.Count - 2] = comboitem;
                         }
                     } catch { }

@@ -46,15 +46,17 @@ namespace PanelControl
             Thread_Poczta poczta = (Thread_Poczta)data;
             int pokazane = -1;
             bool bladPokazany = false;
+            // Kept from one check to the next: each check posts the date the last reply gave.
+            DB_Mail mail = new DB_Mail();
             while (!_shouldStop)
             {
                 try
                 {
                     Synchronizacja sync = new Synchronizacja(poczta.tekstopisow);
+                    sync.mail_Info = mail;
                     if (sync.CheckMail())
                     {
                         bladPokazany = false;
-                        DB_Mail mail = sync.mail_Info;
                         if (mail.allUnread > 0 && mail.allUnread != pokazane)
                         {
                             int nowe = mail.allUnread - mail.last_Unread;
