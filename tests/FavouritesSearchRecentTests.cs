@@ -70,8 +70,9 @@ namespace Tests
                     // The root folder was shown as an empty page, and the pane with it.
                     Assert.True(form.asystent.PanelWyswietlania.TabControl_Haupt.Visible);
 
-                    // A new folder beside it, named by label edit.
-                    Kliknij(eksplorer.ContextMenu_Ulubione, "dodajToolStripMenuItem");
+                    // A new folder beside it, named by label edit (no events in between: a focus
+                    // change would end the edit).
+                    eksplorer.ContextMenu_Ulubione.Items["dodajToolStripMenuItem"].PerformClick();
                     TreeNode folder = ul.Nodes[0].Nodes[1];
                     Assert.True(folder.IsEditing);
                     ul.Controls.OfType<TextBox>().Single().Text = "Moje drzwi";
