@@ -180,6 +180,7 @@ namespace APNET_Download
             {
                 // CreateSubKey opens the key for writing if it already exists, so repeated calls
                 // are harmless; on failure null is returned and the property getters throw.
+                key.Close();
                 key = Registry.CurrentUser.CreateSubKey(baseKey + "\\" + subKey);
                 if (key == null)
                 {

@@ -444,6 +444,7 @@ namespace AP2
                 // otherwise, so the returned key can take SetValue calls. StdBaseKey ends with a
                 // backslash, so the combined path holds a doubled separator before the subkey
                 // name.
+                key.Close();
                 key = Registry.CurrentUser.CreateSubKey(baseKey + @"\" + subKey); 
                 if (key == null)
                 {

@@ -5,7 +5,7 @@ namespace Dolinay
     public class DriveDetectorEventArgs : EventArgs
     {
         /// <summary>
-        /// Cancel starts true, so a handler must clear it to let the action proceed.
+        /// Cancel starts false, so the action proceeds unless a handler sets it.
         /// </summary>
         public bool Cancel;        // Cancel flag, if set in event handler prevents the action.
         public string Drive;             // Name of the drive changed
@@ -16,7 +16,7 @@ namespace Dolinay
         /// </summary>
         public DriveDetectorEventArgs()
         {
-            this.Cancel = true;
+            this.Cancel = false;
             this.Drive = "";
             this.HookQueryRemove = false;
         }

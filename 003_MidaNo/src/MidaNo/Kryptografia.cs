@@ -138,8 +138,16 @@ namespace MidaNo
                 cs.Write(buffer, 0, bytesRead);
             } while (bytesRead != 0);
             // Zamknięcie strumieni       
-            cs.Close();
-            fsIn.Close();
+            try
+            {
+                cs.Close();
+            }
+            finally
+            {
+                // Both files are closed also when a wrong password makes cs.Close throw.
+                fsOut.Close();
+                fsIn.Close();
+            }
         }
 
 

@@ -424,6 +424,7 @@ namespace MidaNo
             {
                 // CreateSubKey opens an existing key or creates a missing one, always with write
                 // access, so the setters can write through the returned key.
+                key.Close();
                 key = Registry.CurrentUser.CreateSubKey(baseKey + "\\" + subKey);
                 if (key == null)
                     throw (new Exception("Error creating SubKey"));
