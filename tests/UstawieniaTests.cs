@@ -109,6 +109,11 @@ namespace Tests
             string haslo = "tajne", login = "jan";
             new MidaNo.Rejestr().SetLoginPassRejestr(ref haslo, ref login, true);
             AP2.PAA_StartForm form = Setup.StartProgram("pl");
+            // A library on a network share, installed while the program runs.
+            MidaNo.Rejestr r = new MidaNo.Rejestr();
+            RegistryKey udzial = r.GetKey("c", "DataBase\\udzial");
+            r.SetValue(udzial, "Path", @"\\serwer\katalogi\katalog.db");
+            r.SetValue(udzial, "Name", "Katalog w sieci");
             try
             {
                 string pokazane = null;
@@ -119,12 +124,13 @@ namespace Tests
                         if (!(f is Ustawienia))
                             return;
                         pokazane = Pole<TextBox>(f, "T_Login").Text + "/" + Pole<TextBox>(f, "T_Passwd").Text + "/"
+                            + Pole<DataGridView>(f, "DB_Info").Rows[0].Cells[1].Value + "/"
                             + Pole<RichTextBox>(f, "rboxLicencja").Text;
                         Pole<Button>(f, "USTAWIENIAOK").PerformClick();
                     };
                     Ustawienia(form);
                 }
-                Assert.StartsWith("jan/tajne/Umowa licencyjna", pokazane);
+                Assert.StartsWith("jan/tajne/Katalog w sieci/Umowa licencyjna", pokazane);
                 Assert.Contains("nie jest dołączony", pokazane);
                 haslo = login = "";
                 new MidaNo.Rejestr().GetLoginPassRejestr(ref haslo, ref login);

@@ -256,7 +256,7 @@ namespace PanelControl
 		private void Ustawienia_Load(object sender, EventArgs e)
 		{
 			// Any exception stops loading at that step, and the steps after it are skipped,
-			// including restoring the login and selecting the tab.
+			// including restoring the login and selecting the tab; its message is shown.
 			try
 			{
 				Rejestr rejestr = new Rejestr();
@@ -324,8 +324,9 @@ namespace PanelControl
 					T_Login.Focus();
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message, "SYMEZA Archispace Assistant");
 			}
 		}
 
@@ -487,6 +488,12 @@ namespace PanelControl
 		private int PodejNrIkony(string tekst)
 		{
 			int num = 0;
+			// A network share path ("\\server\share\a.db") has no drive to ask; it is a network
+			// library.
+			if (tekst.StartsWith("\\\\"))
+			{
+				return 3;
+			}
 			// The drive root is the part before the first backslash; for example "D:\Lib\a.db"
 			// gives "D:". A path with no backslash makes Substring throw, and that exception ends
 			// the whole library listing.
