@@ -31,9 +31,11 @@ namespace MidaNo
             ea.DrawFocusRectangle();
 
             Font ff = new Font("Microsoft Sans Serif", 8.75f);
+            SolidBrush brush = new SolidBrush(ea.ForeColor);
             ComboBoxExItem it;
-            // Read before the try block, so drawing throws here if ImageList was never assigned.
-            Size bounds = imageList.ImageSize;
+            // Without an ImageList an item with an image index fails in the try block below and is
+            // drawn as plain text.
+            Size bounds = imageList == null ? Size.Empty : imageList.ImageSize;
             Rectangle bounds2 = ea.Bounds;
 
 
@@ -52,18 +54,18 @@ namespace MidaNo
                     imageList.Draw(ea.Graphics, bounds2.Left, bounds2.Top, it.ImageIndex);
                     // Text starts one image width to the right, e.g. 16 pixels after a 16x16
                     // image.
-                    ea.Graphics.DrawString(it.Text, ff, new SolidBrush(ea.ForeColor), bounds2.Left + bounds.Width, bounds2.Top, format);
+                    ea.Graphics.DrawString(it.Text, ff, brush, bounds2.Left + bounds.Width, bounds2.Top, format);
                 }
                 else
                 {
-                    ea.Graphics.DrawString(it.Text, ea.Font, new SolidBrush(ea.ForeColor), bounds2.Left, bounds2.Top);
+                    ea.Graphics.DrawString(it.Text, ea.Font, brush, bounds2.Left, bounds2.Top);
                 }
             }
             catch
             {
                 if (ea.Index != -1)
                 {
-                    ea.Graphics.DrawString(Items[ea.Index].ToString(), ea.Font, new SolidBrush(ea.ForeColor),
+                    ea.Graphics.DrawString(Items[ea.Index].ToString(), ea.Font, brush,
                                            bounds2.Left, bounds2.Top);
                 }
                 else
@@ -71,9 +73,11 @@ namespace MidaNo
                     // Index -1 means no entry, such as the edit area, so the control's current
                     // text is drawn.
                     ea.Graphics.DrawString(this.Text, ea.Font,
-                                           new SolidBrush(ea.ForeColor), bounds2.Left, bounds2.Top);
+                                           brush, bounds2.Left, bounds2.Top);
                 }
             }
+            ff.Dispose();
+            brush.Dispose();
             base.OnDrawItem(ea);
         }
     }
