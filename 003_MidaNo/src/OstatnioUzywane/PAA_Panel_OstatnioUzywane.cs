@@ -445,6 +445,7 @@ namespace OstatnioUzywane
                     measure2 = g.MeasureString(lvb.ToolTipText, Font);
                     width = (int)measure2.Width + 5;
                 }
+                g.Dispose();
 
                 // The width is the image width plus 2, capped at 202 px, but widened to text width
                 // plus 10 when the text is wider. The height is two text lines plus 13 plus the
@@ -498,6 +499,7 @@ namespace OstatnioUzywane
                 Graphics g = lvb.CreateGraphics();
                 tsform.label1.Text = panel_control.tekstyopisow.wloz_plyte_cd + " : " + lvb.ArrText[8];
                 SizeF measure = g.MeasureString(panel_control.tekstyopisow.wloz_plyte_cd + " " + lvb.ArrText[8], Font);
+                g.Dispose();
                 tsform.Width = (int)measure.Width;
                 tsform.Height = 50;
                 Point p = new Point();
