@@ -1480,8 +1480,10 @@ namespace PanelControl {
 
                         }
 
-                        j++;
                     }
+                    // Combo items follow the listed files in order, so the index moves on for a
+                    // missing file too.
+                    j++;
 
                 }
                 this.DataBaseComboBox.EndUpdate();
