@@ -160,10 +160,9 @@ namespace ProgZew
                 }
                 string newpath = temppath + fint.Name + ".dwg";                
                  fint = new FileInfo(newpath);
-                if (!fint.Exists)
-                {
-                    File.Copy(filePathOrg, newpath);
-                }
+                // The copy is made anew over an earlier one, so a changed original or another
+                // file of the same name is not inserted from an old copy.
+                File.Copy(filePathOrg, newpath, true);
                 fint = new FileInfo(newpath);
                 if (fint.Exists)
                 {
