@@ -119,6 +119,12 @@ namespace Tests
                 double[] wyniki = ((IList)Pole(obiekt, "lista_FormelVal")).Cast<Wyswietlanie_Typy.WebBrowserObjectForScripting.FormelVal>().Select(f => f.var_calculated).ToArray();
                 // P = A*B = 2,5*4; Q = Round(P/3) through the roundit function the code adds.
                 Assert.Equal(new[] { 10.0, 3.0 }, wyniki.Take(2));
+                // A2 = A*2; R = A*A2 (#A leaves #A2 whole); S = B-A*2 keeps its sign; T = A*10^20.
+                Assert.Equal(new[] { 5.0, 12.5, -1.0, 2.5E+20 }, wyniki.Skip(2).Take(4));
+                // The result tables (one's title has a '#' of its own, a colour) go below the
+                // parameters. The browser here keeps no document to read them from, so a table is
+                // built as CalculateAction builds it: a value that starts with a variable.
+                Assert.Contains("<td>Paczki</td><td>3 szt.</td>", Tabela(obiekt, form.asystent.PanelKontrolny.sq, "2702"));
             }
             finally
             {
@@ -129,6 +135,13 @@ namespace Tests
         static object Pole(object o, string nazwa)
         {
             return o.GetType().GetField(nazwa, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+        }
+
+        static string Tabela(object obiekt, MidaNo.SQL sq, string szablon)
+        {
+            System.Data.DataTable zestaw = new System.Data.DataTable();
+            sq.Get_CalcsTemplateSet(ref szablon, ref zestaw);
+            return (string)obiekt.GetType().GetMethod("CreateTableHTML", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(obiekt, new object[] { zestaw, szablon });
         }
 
         [Fact]

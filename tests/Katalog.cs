@@ -175,9 +175,12 @@ namespace Tests
             Sql("INSERT INTO kkp_string VALUES (1, 2401, 'name', 'Długość'), (1, 2401, 'unit', 'm'), (1, 2402, 'name', 'Szerokość')");
             Sql("INSERT INTO calcs_param_constraint VALUES (2501, 2401, 'min', '1'), (2502, 2401, 'max', '10')");
             Sql("INSERT INTO calcs_action VALUES (2601, 2004, 'P', '#A*#B', 1), (2602, 2004, 'Q', 'Round(#P/3)', 2)");
-            Sql("INSERT INTO calcs_template VALUES (2701, 2004), (2702, 2004)");
-            Sql("INSERT INTO calcs_template_row VALUES (2801, 2701)");
+            // A name that starts another (A, A2), a negative result and one printed with an exponent.
+            Sql("INSERT INTO calcs_action VALUES (2603, 2004, 'A2', '#A*2', 3), (2604, 2004, 'R', '#A*#A2', 4), (2605, 2004, 'S', '#B-#A*2', 5), (2606, 2004, 'T', '#A*10^20', 6)");
+            Sql("INSERT INTO calcs_template VALUES (2701, 2004), (2702, 2004), (2703, 2004)");
+            Sql("INSERT INTO calcs_template_row VALUES (2801, 2701), (2802, 2702)");
             Sql("INSERT INTO kkp_string VALUES (1, 2701, 'name', 'Wynik'), (1, 2801, 'name', 'Pole'), (1, 2801, 'value', 'm2: #P'), (1, 2702, 'name', 'Paczki: #Q')");
+            Sql("INSERT INTO kkp_string VALUES (1, 2802, 'name', 'Paczki'), (1, 2802, 'value', '#Q szt.'), (1, 2703, 'name', '<span style=\"color:#c00\">Uwaga</span>')");
             Obiekt(2005, 8, "Instrukcja montażu", "Mounting guide");
             Sql("INSERT INTO obj_file VALUES (2005, 'instrukcja', 3001)");
             File.WriteAllText(Path.Combine(Objdata(2005), "2005"), "%PDF guide");

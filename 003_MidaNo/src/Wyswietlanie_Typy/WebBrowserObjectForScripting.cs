@@ -440,9 +440,9 @@ namespace Wyswietlanie_Typy
                             string numberText = "";
                             foreach (char c in valueText)
                             {
-                                // Only digits, ',' and '.' are kept, which drops the attribute
-                                // quotes.
-                                if (char.IsDigit(c) | c == ',' | c == '.')
+                                // Only digits, ',', '.' and the minus sign are kept, which drops
+                                // the attribute quotes.
+                                if (char.IsDigit(c) | c == ',' | c == '.' | c == '-')
                                 {
                                     numberText += c;
                                 }
@@ -571,7 +571,7 @@ namespace Wyswietlanie_Typy
                     if (srow["field"].ToString() == "value")
                     {
                         string temp_var_Name = srow["value"].ToString();
-                        if (temp_var_Name.IndexOf("#") > 0)
+                        if (temp_var_Name.IndexOf("#") >= 0)
                         {
                             temp_var_Name = RepleaceVar(temp_var_Name);
                         }
@@ -609,7 +609,8 @@ namespace Wyswietlanie_Typy
                 object eva = sc.Eval(varCalcAsString);
                 String obj123tostring = Convert.ToString(eva);
                 // The result text goes through the current culture; after mapping '.' to ',', only
-                // digits and commas are kept, e.g. "1234.5" becomes "1234,5".
+                // digits, commas, signs and the exponent's E are kept, e.g. "1234.5" becomes
+                // "1234,5".
                 obj123tostring = obj123tostring.Replace('.', ',');
 
                 char[] letters = obj123tostring.ToCharArray();
@@ -618,7 +619,7 @@ namespace Wyswietlanie_Typy
                 string calc_inString = "";
                 foreach (char c in letters)
                 {
-                    if (char.IsNumber(c) | c == ',')
+                    if (char.IsNumber(c) | c == ',' | c == '-' | c == '+' | c == 'E')
                     {
                         calc_inString += c;
                     }
@@ -652,11 +653,12 @@ namespace Wyswietlanie_Typy
                 // Values are written with '.' because VBScript literals use a dot as the decimal
                 // separator.
                 String variable = this.oGetVal(m.Value).ToString().Replace(",", ".");
-                formel = formel.Replace(m.Value, variable);
+                // Only the whole name is replaced, so #L leaves #L1 to its own match.
+                formel = System.Text.RegularExpressions.Regex.Replace(formel, m.Value + "(?![A-Z0-9])", variable);
             }
-            if (formel.IndexOf("#") > 0)
+            if (rg.IsMatch(formel))
             {
-                this.RepleaceVar(formel);
+                formel = this.RepleaceVar(formel);
             }
             return formel;
         }
