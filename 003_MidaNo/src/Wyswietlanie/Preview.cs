@@ -25,7 +25,8 @@ namespace Wyswietlanie
             //pokazywanie powieksozonego obrazka w polu wysw.pref. produktu
             string picPathFull = PicPath(Name, "full");
             System.IO.FileInfo fi = new System.IO.FileInfo(picPathFull);
-            if (fi.Exists)
+            // PicPath gives the placeholder (which exists) when there is no full image.
+            if (fi.Exists && picPathFull.IndexOf("nopic.jpg") < 0)
             {
                 ownerForm.picPreview1.SetImage(picPathFull);
                 ownerForm.picPreview1.SetText(Text);
@@ -587,6 +588,8 @@ namespace Wyswietlanie
                 }
                 tempText += "...";
             }
+            _tmspGraphics.Dispose();
+            _tempMeasureStringWidthPanel.Dispose();
 
             // ArrText[3] holds the full image when there is one, else the thumbnail.
             PictureFullView_ShowPic(a.ArrText[3], tempText);
