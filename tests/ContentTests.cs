@@ -190,6 +190,9 @@ namespace Tests
                 panel.PICTURE_FULL_VIEW.tsb_MouseMove(przycisk, null);
                 Assert.Equal("Drzwi wewnętrzne - Drzwi 80", panel.picPreview1.label1.Text);
                 Assert.Equal(400, panel.picPreview1.pictureBox1.Image.Width);
+                // An item folder with a thumbnail and no full image previews the thumbnail.
+                panel.PICTURE_FULL_VIEW.PictureFullView(Path.GetDirectoryName(k.Obraz(2099, "thumb", 80, 60)), "Miniatura");
+                Assert.Equal(80, panel.picPreview1.pictureBox1.Image.Width);
 
                 // Choosing a platform's tab previews its first drawing.
                 tc.SelectedTab = Zakladka(tc, "Rysunki");
