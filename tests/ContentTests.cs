@@ -228,6 +228,7 @@ namespace Tests
                 Assert.Equal("Zdjęcie 1", zdjecie.TeBo.Text);
                 System.Drawing.Size dopasowane = System.Drawing.Size.Empty, powiekszone = System.Drawing.Size.Empty, panelu = System.Drawing.Size.Empty;
                 string tytul = null;
+                System.Drawing.Image dopasowany = null;
                 using (Dialogi dialogi = new Dialogi())
                 {
                     dialogi.Wypelnij = okno =>
@@ -236,6 +237,7 @@ namespace Tests
                         tytul = okno.Text;
                         ((Button)okno.Controls.Find("FullWindow", true)[0]).PerformClick();
                         dopasowane = obraz.Image.Size;
+                        dopasowany = obraz.Image;
                         panelu = obraz.Parent.ClientSize;
                         ((Button)okno.Controls.Find("OryginalSize", true)[0]).PerformClick();
                         powiekszone = obraz.Image.Size;
@@ -250,6 +252,8 @@ namespace Tests
                 Assert.Equal(new System.Drawing.Size(krotszy, krotszy * 900 / 1200), dopasowane);
                 // 1:1 on an image over 1000 px: the slider's zoom (1.5 of the panel).
                 Assert.True(powiekszone.Width > dopasowane.Width && powiekszone.Height > panelu.Height);
+                // The fitted picture the zoom replaced is released.
+                Assert.Throws<ArgumentException>(() => dopasowany.Width);
             }
             finally
             {

@@ -184,7 +184,9 @@ namespace MidaNo
                         Size newSize = new Size((int)((double)img1.Width * proporcja), (int)((double)img1.Height * proporcja));
                         Bitmap obrazek1 = new Bitmap(img1, newSize);
                         pictureBox1.Size = nowyRozmiar;
+                        Image poprzedni = pictureBox1.Image;
                         pictureBox1.Image = obrazek1;
+                        if (poprzedni != null) poprzedni.Dispose();
                         pictureBox1.SizeMode = PictureBoxSizeMode.CenterImage;
                         // When the box would be smaller than the panel it is stretched to the
                         // panel, and CenterImage keeps the picture in the middle.
@@ -208,6 +210,7 @@ namespace MidaNo
                         }
                     }
                     catch { }
+                    img1.Dispose();
                 }
             }
             catch { }
@@ -234,7 +237,9 @@ namespace MidaNo
                     {
                         Size newSize = new Size((int)(image1.Width * proporcja), (int)(image1.Height * proporcja));
                         Bitmap bitmap1 = new Bitmap(image1, newSize);
+                        Image poprzedni = pictureBox1.Image;
                         pictureBox1.Image = bitmap1;
+                        if (poprzedni != null) poprzedni.Dispose();
                         pictureBox1.Size = pictureBox1.Image.Size;
                         double maxSzerWys2 = Math.Max(image1.Size.Width, image1.Size.Height);
                         double proporcja2 = minScale / maxSzerWys2;
@@ -246,6 +251,7 @@ namespace MidaNo
                         }
                     }
                     catch { }
+                    image1.Dispose();
                 }
             }
             catch { }
@@ -275,6 +281,7 @@ namespace MidaNo
                 {
                     FullWindow_Click(null, null);
                 }
+                img1.Dispose();
                 // The box is then sized to the bitmap just set by the calls above, so this relies
                 // on pictureBox1.Image being non-null.
                 pictureBox1.Size = pictureBox1.Image.Size;
@@ -307,7 +314,9 @@ namespace MidaNo
                     try
                     {
                         Bitmap bitmap1 = new Bitmap(image1, new Size((int)(image1.Width * proporcja), (int)(image1.Height * proporcja)));
+                        Image poprzedni = pictureBox1.Image;
                         pictureBox1.Image = bitmap1;                        
+                        if (poprzedni != null) poprzedni.Dispose();
                         double maxSzerWys2 = Math.Max(image1.Size.Width, image1.Size.Height);
                         double proporcja2 = minScale / maxSzerWys2;
                         pictureBox1.Image = bitmap1;
@@ -319,6 +328,7 @@ namespace MidaNo
                         }
                     }
                     catch { }
+                    image1.Dispose();
                 }
             }
             catch { }
