@@ -83,6 +83,8 @@ namespace Tests
                 string kontakt = System.Net.WebUtility.HtmlDecode(File.ReadAllText(temp + "helper.htm"));
                 Assert.Contains("ul. Leśna 5", kontakt);
                 Assert.Contains("biuro@producent.example", kontakt);
+                // A contact person with no occupation keeps the email and phone after the name.
+                Assert.Contains("<strong>Jan Kowalski</strong>,  <a href=\"mailto:jan@producent.example\">jan@producent.example</a> tel: 12 345 67 89", kontakt);
             }
             finally
             {

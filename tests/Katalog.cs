@@ -150,6 +150,10 @@ namespace Tests
             Tekst(1000, "address", "ul. Leśna 5", "5 Forest St");
             Tekst(1000, "city", "Kraków", "Cracow");
             Tekst(1000, "email", "biuro@producent.example", "office@producent.example");
+            // A contact person: a name, an email and a phone, no occupation.
+            Sql("INSERT INTO kkp_type VALUES (29, 'ProducerContact', 1, '')");
+            Obiekt(2020, 29, "Jan Kowalski", "Jan Kowalski");
+            Sql("INSERT INTO kkp_string VALUES (1, 2020, 'email', 'jan@producent.example'), (1, 2020, 'phone', '12 345 67 89')");
             // Dictionaries: file types, a drawing type, two platforms with a version each.
             Sql("INSERT INTO obj_file_type VALUES (3001, 'pdf', 'pdf'), (3002, 'dwg', 'dwg'), (3003, 'rfa', 'rfa'), (3004, 'zip', 'zip')");
             Sql("INSERT INTO obj_drawing_type VALUES (3101, 'front', 0)");

@@ -319,7 +319,7 @@ namespace ClassDefinition
                     foreach (string S1 in Kontakt)
                     {
                         if (S1 == null)
-                            break;
+                            continue;
                         else
                             TabKontakt += S1;
 
@@ -336,7 +336,7 @@ namespace ClassDefinition
             foreach (string S1 in Kontakt)
             {
                 if (S1 == null)
-                    break;
+                    continue;
                 else
                     TabKontakt += S1;
 
