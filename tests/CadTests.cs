@@ -20,9 +20,9 @@ namespace Tests
             Application.DoEvents();
         }
 
-        static ListViewButton Rysunek(AP2.Asystent a, string zakladka, string nazwa)
+        static ListViewButton Rysunek(AP2.Asystent a, string zakladka, string nazwa, string wezel = "103")
         {
-            TabControl tc = Wybierz(a, "103");
+            TabControl tc = Wybierz(a, wezel);
             tc.SelectedTab = Zakladka(tc, zakladka);
             Application.DoEvents();
             TabControl platformy = Kontrolka<TabControl>(tc.SelectedTab);
@@ -149,6 +149,22 @@ namespace Tests
                     form.asystent.PanelWyswietlania.MenuPodreczne.Items["zapiszJakoToolStripMenuItem"].PerformClick();
                 }
                 Assert.Equal("drawing 2006", File.ReadAllText(cel));
+
+                // A drawing with no file-type row is offered as a .dwg.
+                cel = Path.Combine(Setup.NewFolder(), "kopia90.dwg");
+                Klik(Rysunek(form.asystent, "Rysunki", "Drzwi 90", "104").PiBo, MouseButtons.Right);
+                using (Dialogi dialogi = new Dialogi())
+                {
+                    dialogi.Wypelnij = okno =>
+                    {
+                        ComboBox nazwa = Wszystkie(okno).OfType<ComboBox>().Single(c => c.Text.EndsWith(".dwg"));
+                        Assert.Equal("Drzwi zewnętrzne Drzwi 90.dwg", nazwa.Text);
+                        nazwa.Text = cel;
+                        Wszystkie(okno).OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+                    };
+                    form.asystent.PanelWyswietlania.MenuPodreczne.Items["zapiszJakoToolStripMenuItem"].PerformClick();
+                }
+                Assert.Equal("drawing 2016", File.ReadAllText(cel));
             }
             finally
             {

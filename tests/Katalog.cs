@@ -204,6 +204,10 @@ namespace Tests
             Link(2012, 2013, 1);
             foreach (long o in new long[] { 2001, 2002, 2003, 2004, 2005, 2006, 2007, 2008, 2009, 2010, 2012, 2015 })
                 Link(1003, o, (int)(o - 2000));
+            // Node 104 (Drzwi zewnętrzne): a drawing whose file has no file-type row.
+            Rysunek(2016, 9, "Drzwi 90", "Door 90", 3301, "dwg");
+            Sql("DELETE FROM obj_file WHERE objid = 2016");
+            Link(1004, 2016, 1);
             // The company tab: the producer's own description.
             Obiekt(2014, 4, null, null);
             Sql("INSERT INTO kkp_string VALUES (1, 2014, 'desc', '<p>O nas</p>')");

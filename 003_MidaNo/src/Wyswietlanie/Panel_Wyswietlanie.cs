@@ -1096,7 +1096,7 @@ namespace Wyswietlanie
 						{
 							rozsz = "." + (string)dt.Rows[0][0];
 						}
-						string rozszBig = (string)dt.Rows[0][0];
+						string rozszBig = rozsz.Substring(1);
 						// For extension "dwg" the filter is "DWG |*.dwg".
 						SF.Filter = rozszBig.ToUpper() + " |*"+rozsz;
 						//------------------------
