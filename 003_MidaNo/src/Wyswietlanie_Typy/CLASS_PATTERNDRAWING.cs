@@ -40,6 +40,8 @@ namespace Wyswietlanie_Typy
             Assembly _ASSEMBLY_EXECUTING = Assembly.GetExecutingAssembly();
             stream = _ASSEMBLY_EXECUTING.GetManifestResourceStream("AP2.Resources.bullet_triangle_blue.png");
             Image iconarrow = Image.FromStream(stream);
+            iconarrow.Dispose();
+            stream.Dispose();
             imageList1 = new ImageList();
             imageList1.ImageSize = new Size(16, 16);
             #endregion

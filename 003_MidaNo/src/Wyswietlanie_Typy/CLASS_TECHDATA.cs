@@ -49,6 +49,8 @@ namespace Wyswietlanie_Typy
             Assembly _assembly = Assembly.GetExecutingAssembly();
             imagestream = _assembly.GetManifestResourceStream("AP2.Resources.bullet_triangle_blue.png");
             Image bitmap = Image.FromStream(imagestream);
+            bitmap.Dispose();
+            imagestream.Dispose();
 
             imageList1 = new ImageList();
             imageList1.ImageSize = new Size(16, 16);

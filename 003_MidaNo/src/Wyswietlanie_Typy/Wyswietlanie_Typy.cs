@@ -46,6 +46,8 @@ namespace Wyswietlanie_Typy
             imageStream = thisExe.GetManifestResourceStream("AP2.Resources.bullet_triangle_blue.png");
 
             Image img = Image.FromStream(imageStream);
+            img.Dispose();
+            imageStream.Dispose();
 
             imageList1 = new System.Windows.Forms.ImageList();
             imageList1.ImageSize = new System.Drawing.Size(16, 16);
@@ -197,6 +199,8 @@ namespace Wyswietlanie_Typy
             imageStream = thisExe.GetManifestResourceStream("AP2.Resources.bullet_triangle_blue.png");
 
             Image img = Image.FromStream(imageStream);
+            img.Dispose();
+            imageStream.Dispose();
 
             imageList1 = new System.Windows.Forms.ImageList();
             imageList1.ImageSize = new System.Drawing.Size(16, 16);
@@ -377,6 +381,8 @@ namespace Wyswietlanie_Typy
             imageStream = thisExe.GetManifestResourceStream("AP2.Resources.bullet_triangle_blue.png");
 
             Image img = Image.FromStream(imageStream);
+            img.Dispose();
+            imageStream.Dispose();
 
             imageList1 = new System.Windows.Forms.ImageList();
             imageList1.ImageSize = new System.Drawing.Size(16, 16);
