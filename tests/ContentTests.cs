@@ -83,6 +83,8 @@ namespace Tests
                 string kontakt = System.Net.WebUtility.HtmlDecode(File.ReadAllText(temp + "helper.htm"));
                 Assert.Contains("ul. Leśna 5", kontakt);
                 Assert.Contains("biuro@producent.example", kontakt);
+                // A contact person with no occupation keeps the email and phone after the name.
+                Assert.Contains("<strong>Jan Kowalski</strong>,  <a href=\"mailto:jan@producent.example\">jan@producent.example</a> tel: 12 345 67 89", kontakt);
             }
             finally
             {
@@ -119,6 +121,12 @@ namespace Tests
                 double[] wyniki = ((IList)Pole(obiekt, "lista_FormelVal")).Cast<Wyswietlanie_Typy.WebBrowserObjectForScripting.FormelVal>().Select(f => f.var_calculated).ToArray();
                 // P = A*B = 2,5*4; Q = Round(P/3) through the roundit function the code adds.
                 Assert.Equal(new[] { 10.0, 3.0 }, wyniki.Take(2));
+                // A2 = A*2; R = A*A2 (#A leaves #A2 whole); S = B-A*2 keeps its sign; T = A*10^20.
+                Assert.Equal(new[] { 5.0, 12.5, -1.0, 2.5E+20 }, wyniki.Skip(2).Take(4));
+                // The result tables (one's title has a '#' of its own, a colour) go below the
+                // parameters. The browser here keeps no document to read them from, so a table is
+                // built as CalculateAction builds it: a value that starts with a variable.
+                Assert.Contains("<td>Paczki</td><td>3 szt.</td>", Tabela(obiekt, form.asystent.PanelKontrolny.sq, "2702"));
             }
             finally
             {
@@ -129,6 +137,13 @@ namespace Tests
         static object Pole(object o, string nazwa)
         {
             return o.GetType().GetField(nazwa, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+        }
+
+        static string Tabela(object obiekt, MidaNo.SQL sq, string szablon)
+        {
+            System.Data.DataTable zestaw = new System.Data.DataTable();
+            sq.Get_CalcsTemplateSet(ref szablon, ref zestaw);
+            return (string)obiekt.GetType().GetMethod("CreateTableHTML", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(obiekt, new object[] { zestaw, szablon });
         }
 
         [Fact]
@@ -177,6 +192,9 @@ namespace Tests
                 panel.PICTURE_FULL_VIEW.tsb_MouseMove(przycisk, null);
                 Assert.Equal("Drzwi wewnętrzne - Drzwi 80", panel.picPreview1.label1.Text);
                 Assert.Equal(400, panel.picPreview1.pictureBox1.Image.Width);
+                // An item folder with a thumbnail and no full image previews the thumbnail.
+                panel.PICTURE_FULL_VIEW.PictureFullView(Path.GetDirectoryName(k.Obraz(2099, "thumb", 80, 60)), "Miniatura");
+                Assert.Equal(80, panel.picPreview1.pictureBox1.Image.Width);
 
                 // Choosing a platform's tab previews its first drawing.
                 tc.SelectedTab = Zakladka(tc, "Rysunki");
@@ -212,6 +230,7 @@ namespace Tests
                 Assert.Equal("Zdjęcie 1", zdjecie.TeBo.Text);
                 System.Drawing.Size dopasowane = System.Drawing.Size.Empty, powiekszone = System.Drawing.Size.Empty, panelu = System.Drawing.Size.Empty;
                 string tytul = null;
+                System.Drawing.Image dopasowany = null;
                 using (Dialogi dialogi = new Dialogi())
                 {
                     dialogi.Wypelnij = okno =>
@@ -220,6 +239,7 @@ namespace Tests
                         tytul = okno.Text;
                         ((Button)okno.Controls.Find("FullWindow", true)[0]).PerformClick();
                         dopasowane = obraz.Image.Size;
+                        dopasowany = obraz.Image;
                         panelu = obraz.Parent.ClientSize;
                         ((Button)okno.Controls.Find("OryginalSize", true)[0]).PerformClick();
                         powiekszone = obraz.Image.Size;
@@ -234,6 +254,8 @@ namespace Tests
                 Assert.Equal(new System.Drawing.Size(krotszy, krotszy * 900 / 1200), dopasowane);
                 // 1:1 on an image over 1000 px: the slider's zoom (1.5 of the panel).
                 Assert.True(powiekszone.Width > dopasowane.Width && powiekszone.Height > panelu.Height);
+                // The fitted picture the zoom replaced is released.
+                Assert.Throws<ArgumentException>(() => dopasowany.Width);
             }
             finally
             {

@@ -150,6 +150,10 @@ namespace Tests
             Tekst(1000, "address", "ul. Leśna 5", "5 Forest St");
             Tekst(1000, "city", "Kraków", "Cracow");
             Tekst(1000, "email", "biuro@producent.example", "office@producent.example");
+            // A contact person: a name, an email and a phone, no occupation.
+            Sql("INSERT INTO kkp_type VALUES (29, 'ProducerContact', 1, '')");
+            Obiekt(2020, 29, "Jan Kowalski", "Jan Kowalski");
+            Sql("INSERT INTO kkp_string VALUES (1, 2020, 'email', 'jan@producent.example'), (1, 2020, 'phone', '12 345 67 89')");
             // Dictionaries: file types, a drawing type, two platforms with a version each.
             Sql("INSERT INTO obj_file_type VALUES (3001, 'pdf', 'pdf'), (3002, 'dwg', 'dwg'), (3003, 'rfa', 'rfa'), (3004, 'zip', 'zip')");
             Sql("INSERT INTO obj_drawing_type VALUES (3101, 'front', 0)");
@@ -175,9 +179,12 @@ namespace Tests
             Sql("INSERT INTO kkp_string VALUES (1, 2401, 'name', 'Długość'), (1, 2401, 'unit', 'm'), (1, 2402, 'name', 'Szerokość')");
             Sql("INSERT INTO calcs_param_constraint VALUES (2501, 2401, 'min', '1'), (2502, 2401, 'max', '10')");
             Sql("INSERT INTO calcs_action VALUES (2601, 2004, 'P', '#A*#B', 1), (2602, 2004, 'Q', 'Round(#P/3)', 2)");
-            Sql("INSERT INTO calcs_template VALUES (2701, 2004), (2702, 2004)");
-            Sql("INSERT INTO calcs_template_row VALUES (2801, 2701)");
+            // A name that starts another (A, A2), a negative result and one printed with an exponent.
+            Sql("INSERT INTO calcs_action VALUES (2603, 2004, 'A2', '#A*2', 3), (2604, 2004, 'R', '#A*#A2', 4), (2605, 2004, 'S', '#B-#A*2', 5), (2606, 2004, 'T', '#A*10^20', 6)");
+            Sql("INSERT INTO calcs_template VALUES (2701, 2004), (2702, 2004), (2703, 2004)");
+            Sql("INSERT INTO calcs_template_row VALUES (2801, 2701), (2802, 2702)");
             Sql("INSERT INTO kkp_string VALUES (1, 2701, 'name', 'Wynik'), (1, 2801, 'name', 'Pole'), (1, 2801, 'value', 'm2: #P'), (1, 2702, 'name', 'Paczki: #Q')");
+            Sql("INSERT INTO kkp_string VALUES (1, 2802, 'name', 'Paczki'), (1, 2802, 'value', '#Q szt.'), (1, 2703, 'name', '<span style=\"color:#c00\">Uwaga</span>')");
             Obiekt(2005, 8, "Instrukcja montażu", "Mounting guide");
             Sql("INSERT INTO obj_file VALUES (2005, 'instrukcja', 3001)");
             File.WriteAllText(Path.Combine(Objdata(2005), "2005"), "%PDF guide");
@@ -197,6 +204,10 @@ namespace Tests
             Link(2012, 2013, 1);
             foreach (long o in new long[] { 2001, 2002, 2003, 2004, 2005, 2006, 2007, 2008, 2009, 2010, 2012, 2015 })
                 Link(1003, o, (int)(o - 2000));
+            // Node 104 (Drzwi zewnętrzne): a drawing whose file has no file-type row.
+            Rysunek(2016, 9, "Drzwi 90", "Door 90", 3301, "dwg");
+            Sql("DELETE FROM obj_file WHERE objid = 2016");
+            Link(1004, 2016, 1);
             // The company tab: the producer's own description.
             Obiekt(2014, 4, null, null);
             Sql("INSERT INTO kkp_string VALUES (1, 2014, 'desc', '<p>O nas</p>')");
