@@ -76,6 +76,11 @@ namespace Tests
                 string id = "2003";
                 sq.DaneTechniczne_LINK_Dana_Wartosc_Jednostka(ref id, ref td);
                 Assert.Equal(new object[] { "Szerokość", "mm", "900" }, td.Rows[0].ItemArray);
+                // An image group with its own name.
+                System.Data.DataTable grupa = new System.Data.DataTable();
+                id = "2012";
+                sq.ListaObiektow(ref id, ref grupa);
+                Assert.Equal("Galeria", grupa.Rows[0][1]);
 
                 // The contact page is written to helper.htm with the producer's data.
                 string temp = "";

@@ -577,7 +577,7 @@ WHERE s.field = 'desc' and s.objid = @id ORDER BY l.abbr = @lang desc LIMIT 1";
         {
             string CommandText = @"SELECT o.objid,
             (SELECT s.value FROM kkp_string s INNER JOIN kkp_lang l 
-            ON (l.langid = s.langid) WHERE s.field = 'name' ORDER BY l.abbr = @lang desc LIMIT 1) as nazwa
+            ON (l.langid = s.langid) WHERE s.objid = o.objid and s.field = 'name' ORDER BY l.abbr = @lang desc LIMIT 1) as nazwa
             FROM kkp_obj o WHERE o.objid = @id ;";
 
             System.Data.SQLite.SQLiteDataAdapter da = new SQLiteDataAdapter(CommandText, this.sqlconn);
