@@ -130,7 +130,7 @@ namespace Tests
                 u.Obiekt(2001, "typ=2", "zmieniony=" + dawno, "wezel=202;201;1", "napis=1;name;Dokumenty");
                 u.Obiekt(2002, "typ=2", "zmieniony=" + dawno, "wezel=203;201;2", "napis=1;name;Rysunki");
                 u.Obiekt(2003, "typ=40", "zmieniony=" + dawno, "link=2001;1", "napis=1;name;Instrukcja", "rysunek=3;8;5;instrukcja.pdf");
-                u.Obiekt(2004, "typ=12", "zmieniony=" + dawno, "link=2002;1", "napis=1;name;Rzut", "rysunek=3;8;6;rzut.png;rzut.png;rzut_m.png");
+                u.Obiekt(2004, "typ=12", "zmieniony=" + dawno, "link=2002;1", "napis=1;name;Rzut", "napis=1;desc;", "rysunek=3;8;6;rzut.png;rzut.png;rzut_m.png");
                 u.Obiekt(2005, "typ=40", "zmieniony=" + dawno, "link=2001;2", "napis=1;name;Cennik", "rysunek=3;8;5;cennik.pdf");
                 u.Zapisz("obiekty/2003/instrukcja.pdf", "PDF instrukcja");
                 u.Zapisz("obiekty/2004/rzut.png", "PNG rzut");
@@ -152,6 +152,7 @@ namespace Tests
                     Assert.Equal("Moja biblioteka", eksplorer.tabControl1.TabPages[0].Name);
                     // Strings, links and files as the service described them; the dictionaries too.
                     Assert.Equal(new[] { "1|2003|name|Instrukcja" }, Wiersze(sciezka, "SELECT * FROM kkp_string WHERE objid = 2003"));
+                    Assert.Equal(new[] { "1|2004|name|Rzut", "1|2004|desc|" }, Wiersze(sciezka, "SELECT * FROM kkp_string WHERE objid = 2004 ORDER BY field DESC"));
                     Assert.Equal(new[] { "2001|2003|1", "2001|2005|2" }, Wiersze(sciezka, "SELECT * FROM obj_obj_link WHERE objid = 2001 ORDER BY linkid"));
                     Assert.Equal(new[] { "2003|instrukcja.pdf|5" }, Wiersze(sciezka, "SELECT * FROM obj_file WHERE objid = 2003"));
                     Assert.Equal(new[] { "pl", "en" }, Wiersze(sciezka, "SELECT abbr FROM kkp_lang ORDER BY langid"));

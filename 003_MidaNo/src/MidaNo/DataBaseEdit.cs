@@ -26,14 +26,16 @@ namespace MidaNo
                 KKP_OBJ[2] = dBDrawing.platformversionid;
                 // Values go in column order because CreateInsertString builds an INSERT with no
                 // column list.
-                InsertDataInTo_DataBase(KKP_OBJ, "obj_drawing", sq);
+                if (!InsertDataInTo_DataBase(KKP_OBJ, "obj_drawing", sq))
+                    throw new DataException("obj_drawing");
 
 
                 KKP_OBJ = new object[3];
                 KKP_OBJ[0] = objId;
                 KKP_OBJ[1] = dBDrawing.filename;
                 KKP_OBJ[2] = dBDrawing.filetypid;
-                InsertDataInTo_DataBase(KKP_OBJ, "obj_file", sq);
+                if (!InsertDataInTo_DataBase(KKP_OBJ, "obj_file", sq))
+                    throw new DataException("obj_file");
 
 
             }
@@ -56,7 +58,8 @@ namespace MidaNo
                 KKP_OBJ[0] = link.objid;
                 KKP_OBJ[1] = objId;
                 KKP_OBJ[2] = link.priority;
-                InsertDataInTo_DataBase(KKP_OBJ, Table, sq);
+                if (!InsertDataInTo_DataBase(KKP_OBJ, Table, sq))
+                    throw new DataException(Table);
             }
         }
 
@@ -77,7 +80,8 @@ namespace MidaNo
                 KKP_OBJ[1] = node.parentId;
                 KKP_OBJ[2] = objId;
                 KKP_OBJ[3] = node.priority;
-                InsertDataInTo_DataBase(KKP_OBJ, Table, sq);
+                if (!InsertDataInTo_DataBase(KKP_OBJ, Table, sq))
+                    throw new DataException(Table);
             }
         }
 
@@ -102,7 +106,8 @@ namespace MidaNo
                 KKP_OBJ[5] = true;
                 KKP_OBJ[6] = false;
                 KKP_OBJ[7] = 0;
-                InsertDataInTo_DataBase(KKP_OBJ, Table, sq);
+                if (!InsertDataInTo_DataBase(KKP_OBJ, Table, sq))
+                    throw new DataException(Table);
             }
         }
 
@@ -384,7 +389,8 @@ namespace MidaNo
                 KKP_STRING[1] = objId;
                 KKP_STRING[2] = dbS.field;
                 KKP_STRING[3] = dbS.value;
-                InsertDataInTo_DataBase(KKP_STRING, Table, sq);
+                if (!InsertDataInTo_DataBase(KKP_STRING, Table, sq))
+                    throw new DataException(Table);
             }
         }
 
@@ -431,9 +437,9 @@ namespace MidaNo
         }
 
         /// <summary>
-        /// Only Int32, String, Boolean and DateTime values are emitted. Nulls and any other types
-        /// are skipped without a placeholder, so the remaining values shift to earlier columns.
-        /// Each value gets a trailing comma.
+        /// Only Int32, String, Boolean and DateTime values are emitted, and nulls as NULL. Any other
+        /// types are skipped without a placeholder, so the remaining values shift to earlier
+        /// columns. Each value gets a trailing comma.
         /// </summary>
         public void CreateInsertString(ref String insert, object[] AddString)
         {
@@ -480,6 +486,8 @@ namespace MidaNo
                             break;
                     }
                 }
+                else
+                    insert += "NULL,";
             }
             // This drops the final comma. For example, {5, "a", true} gives 5,'a','true'. If no
             // value was emitted, insert is empty and Substring throws.
