@@ -187,6 +187,13 @@ namespace Tests
                     Assert.Equal(new[] { "2001|2003|1" }, Wiersze(sciezka, "SELECT * FROM obj_obj_link WHERE objid = 2001"));
                     Assert.False(Directory.Exists(objdata + "2005"));
                     Assert.True(File.Exists(objdata + "2003/2003"));
+
+                    // A change whose file the service fails to send: the sync is reported failed and its rows are not kept.
+                    u.Obiekt(2003, "typ=40", "zmieniony=" + pozniej, "link=2001;1", "napis=1;name;Instrukcja 2", "rysunek=3;8;5;brak.pdf");
+                    teksty = Synchronizuj(panel);
+                    Assert.Contains(teksty, t => t.Contains("Wystąpił błąd podczas pobierania plików."));
+                    Assert.DoesNotContain(teksty, t => t.Contains("Synchronisation completed successfully!"));
+                    Assert.Equal(new[] { "1|2003|name|Instrukcja" }, Wiersze(sciezka, "SELECT * FROM kkp_string WHERE objid = 2003"));
                 }
                 finally
                 {

@@ -46,6 +46,11 @@ namespace PanelControl
         /// checks it per file.
         /// </summary>
         bool sync_breake;
+        /// <summary>
+        /// Set by wc_DownloadFileCompleted when the last download failed; the download loops then
+        /// stop with false.
+        /// </summary>
+        bool blad_pobierania;
 
         private System.ComponentModel.IContainer components = null;
         private Label LoggedInServiceAss;
@@ -405,6 +410,10 @@ namespace PanelControl
                         Application.DoEvents();
 
                     }
+                    if (blad_pobierania)
+                    {
+                        return false;
+                    }
                     progress.PerformStep();
                     inProgress++;
                 }
@@ -494,6 +503,10 @@ namespace PanelControl
                             System.Threading.Thread.Sleep(50);
                             Application.DoEvents();
                         }
+                        if (blad_pobierania)
+                        {
+                            return false;
+                        }
 
 
                         // path_thumb is read whenever path_full is set, so the two are expected to
@@ -518,6 +531,10 @@ namespace PanelControl
                             {
                                 System.Threading.Thread.Sleep(50);
                                 Application.DoEvents();
+                            }
+                            if (blad_pobierania)
+                            {
+                                return false;
                             }
                         }
                         progress.PerformStep();
@@ -577,7 +594,9 @@ namespace PanelControl
             this.progressBar1.Value = 0;
             this.progressBar1.Invalidate();
             // This is the only place that releases the wait loops in SciaganieDWG and
-            // SciaganieObrazkow. It is raised on success, failure and cancellation alike.
+            // SciaganieObrazkow. It is raised on success, failure and cancellation alike; a
+            // failure stops the loops.
+            blad_pobierania = e.Error != null;
             dalej = true;
 
         }
