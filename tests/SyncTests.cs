@@ -315,5 +315,32 @@ namespace Tests
             Assert.Equal(new DateTime(), konto.lastSyncData);
             Assert.Empty(Wiersze(sciezka, "SELECT * FROM db_user"));
         }
+
+        [Fact]
+        public void The_sync_date_reads_back_in_a_culture_with_another_time_separator()
+        {
+            string sciezka = BibliotekaUzytkownika();
+            System.Globalization.CultureInfo kultura = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fi-FI");
+            MidaNo.SQL sq = new MidaNo.SQL();
+            try
+            {
+                sq.ConnectDB(sciezka);
+                MidaNo.DataBaseEdit db = new MidaNo.DataBaseEdit();
+                MidaNo.UserAccout konto = new MidaNo.UserAccout();
+                konto.login = Usluga.Login;
+                db.Sync_Get_DateTime(sq, ref konto);
+                konto.lastSyncData = new DateTime(2024, 5, 1, 10, 30, 0);
+                db.Sync_Set_DateTime(sq, ref konto);
+                konto.lastSyncData = new DateTime();
+                db.Sync_Get_DateTime(sq, ref konto);
+                Assert.Equal(new DateTime(2024, 5, 1, 10, 30, 0), konto.lastSyncData);
+            }
+            finally
+            {
+                sq.DisconnectDB();
+                System.Threading.Thread.CurrentThread.CurrentCulture = kultura;
+            }
+        }
     }
 }

@@ -142,10 +142,10 @@ namespace MidaNo
                         // A default DateTime means no sync time is known, so the stored last-sync
                         // value is left unchanged. The time is written in the fixed format
                         // SQLite reads back as a DateTime, whatever the culture.
-                        if (usacc.lastSyncData.ToString("yyyy-MM-dd HH:mm:ss") != "0001-01-01 00:00:00")
+                        if (usacc.lastSyncData.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) != "0001-01-01 00:00:00")
                         {
                             sq.sqlite_cmd.CommandText += ", user_last_sync = @lastsync";
-                            sq.sqlite_cmd.Parameters.AddWithValue("@lastsync", usacc.lastSyncData.ToString("yyyy-MM-dd HH:mm:ss"));
+                            sq.sqlite_cmd.Parameters.AddWithValue("@lastsync", usacc.lastSyncData.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
                         }
 
                         sq.sqlite_cmd.CommandText += " WHERE user_login = @login";
