@@ -130,8 +130,8 @@ namespace PanelControl
                 if (ft.showwindow)
                 {
                     Komunikat k = new Komunikat();
-                    // -911 is set by DecodeFile when the downloaded file is empty, used here as
-                    // the "no connection" marker.
+                    // -911 is set by DecodeFile when the downloaded file is empty or missing, used
+                    // here as the "no connection" marker.
                     if (uinfo.vernumber == -911)
                     {
                         k.label1.Text = "Brak połączenia z internetem. Sprawdź połączenie.";
@@ -247,7 +247,7 @@ namespace PanelControl
 
 
                 System.IO.FileInfo fi = new FileInfo(ft.To);
-                if (fi.Length > 0)
+                if (fi.Exists && fi.Length > 0)
                 {
                     System.IO.StreamReader sr = new System.IO.StreamReader(ft.To);
                     string plik = sr.ReadToEnd();
@@ -273,10 +273,10 @@ namespace PanelControl
                             // is taken by whichever comes first in UpdateNames.
                             if (s.IndexOf(si) == 0)
                             {
-                                // The last character is cut off the value, which is the "\r" of
-                                // CRLF lines; for "vernumber:12\r" this gives "12". A line without
-                                // ':' is taken from its start.
-                                string value = s.Substring(s.IndexOf(":") + 1, s.Length - s.IndexOf(":") - 2);
+                                // The "\r" of CRLF lines is cut off the value; for "vernumber:12\r"
+                                // and "vernumber:12" this gives "12". A line without ':' is taken
+                                // from its start.
+                                string value = s.Substring(s.IndexOf(":") + 1).TrimEnd('\r');
                                 if (value.Length > 0)
                                 {
                                     // UI_table is a field and is never cleared, so a key absent
