@@ -130,7 +130,7 @@ namespace Tests
                 u.Obiekt(2001, "typ=2", "zmieniony=" + dawno, "wezel=202;201;1", "napis=1;name;Dokumenty");
                 u.Obiekt(2002, "typ=2", "zmieniony=" + dawno, "wezel=203;201;2", "napis=1;name;Rysunki");
                 u.Obiekt(2003, "typ=40", "zmieniony=" + dawno, "link=2001;1", "napis=1;name;Instrukcja", "rysunek=3;8;5;instrukcja.pdf");
-                u.Obiekt(2004, "typ=12", "zmieniony=" + dawno, "link=2002;1", "napis=1;name;Rzut", "rysunek=3;8;6;rzut.png;rzut.png;rzut_m.png");
+                u.Obiekt(2004, "typ=12", "zmieniony=" + dawno, "link=2002;1", "napis=1;name;Rzut", "napis=1;desc;", "rysunek=3;8;6;rzut.png;rzut.png;rzut_m.png");
                 u.Obiekt(2005, "typ=40", "zmieniony=" + dawno, "link=2001;2", "napis=1;name;Cennik", "rysunek=3;8;5;cennik.pdf");
                 u.Zapisz("obiekty/2003/instrukcja.pdf", "PDF instrukcja");
                 u.Zapisz("obiekty/2004/rzut.png", "PNG rzut");
@@ -152,6 +152,7 @@ namespace Tests
                     Assert.Equal("Moja biblioteka", eksplorer.tabControl1.TabPages[0].Name);
                     // Strings, links and files as the service described them; the dictionaries too.
                     Assert.Equal(new[] { "1|2003|name|Instrukcja" }, Wiersze(sciezka, "SELECT * FROM kkp_string WHERE objid = 2003"));
+                    Assert.Equal(new[] { "1|2004|name|Rzut", "1|2004|desc|" }, Wiersze(sciezka, "SELECT * FROM kkp_string WHERE objid = 2004 ORDER BY field DESC"));
                     Assert.Equal(new[] { "2001|2003|1", "2001|2005|2" }, Wiersze(sciezka, "SELECT * FROM obj_obj_link WHERE objid = 2001 ORDER BY linkid"));
                     Assert.Equal(new[] { "2003|instrukcja.pdf|5" }, Wiersze(sciezka, "SELECT * FROM obj_file WHERE objid = 2003"));
                     Assert.Equal(new[] { "pl", "en" }, Wiersze(sciezka, "SELECT abbr FROM kkp_lang ORDER BY langid"));
@@ -186,6 +187,13 @@ namespace Tests
                     Assert.Equal(new[] { "2001|2003|1" }, Wiersze(sciezka, "SELECT * FROM obj_obj_link WHERE objid = 2001"));
                     Assert.False(Directory.Exists(objdata + "2005"));
                     Assert.True(File.Exists(objdata + "2003/2003"));
+
+                    // A change whose file the service fails to send: the sync is reported failed and its rows are not kept.
+                    u.Obiekt(2003, "typ=40", "zmieniony=" + pozniej, "link=2001;1", "napis=1;name;Instrukcja 2", "rysunek=3;8;5;brak.pdf");
+                    teksty = Synchronizuj(panel);
+                    Assert.Contains(teksty, t => t.Contains("Wystąpił błąd podczas pobierania plików."));
+                    Assert.DoesNotContain(teksty, t => t.Contains("Synchronisation completed successfully!"));
+                    Assert.Equal(new[] { "1|2003|name|Instrukcja" }, Wiersze(sciezka, "SELECT * FROM kkp_string WHERE objid = 2003"));
                 }
                 finally
                 {
@@ -306,6 +314,33 @@ namespace Tests
             sq.DisconnectDB();
             Assert.Equal(new DateTime(), konto.lastSyncData);
             Assert.Empty(Wiersze(sciezka, "SELECT * FROM db_user"));
+        }
+
+        [Fact]
+        public void The_sync_date_reads_back_in_a_culture_with_another_time_separator()
+        {
+            string sciezka = BibliotekaUzytkownika();
+            System.Globalization.CultureInfo kultura = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fi-FI");
+            MidaNo.SQL sq = new MidaNo.SQL();
+            try
+            {
+                sq.ConnectDB(sciezka);
+                MidaNo.DataBaseEdit db = new MidaNo.DataBaseEdit();
+                MidaNo.UserAccout konto = new MidaNo.UserAccout();
+                konto.login = Usluga.Login;
+                db.Sync_Get_DateTime(sq, ref konto);
+                konto.lastSyncData = new DateTime(2024, 5, 1, 10, 30, 0);
+                db.Sync_Set_DateTime(sq, ref konto);
+                konto.lastSyncData = new DateTime();
+                db.Sync_Get_DateTime(sq, ref konto);
+                Assert.Equal(new DateTime(2024, 5, 1, 10, 30, 0), konto.lastSyncData);
+            }
+            finally
+            {
+                sq.DisconnectDB();
+                System.Threading.Thread.CurrentThread.CurrentCulture = kultura;
+            }
         }
     }
 }
