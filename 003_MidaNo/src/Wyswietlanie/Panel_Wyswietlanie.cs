@@ -332,10 +332,9 @@ namespace Wyswietlanie
 					{
 						filePathCopy = Panel_Wyswietlanie.AppendFileExt(TempFolder+fi.Name,ext);
 						fi = new FileInfo(filePathCopy);
-						if (! fi.Exists)
-						{
-							File.Copy(filePathOrg, filePathCopy);
-						}
+						// The copy is made anew over an earlier one, so a changed original or
+						// another file of the same name is not inserted from an old copy.
+						File.Copy(filePathOrg, filePathCopy, true);
 						fi = new FileInfo(filePathCopy);
 						if(fi.Exists)
 						{
