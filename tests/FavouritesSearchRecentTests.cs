@@ -152,7 +152,12 @@ namespace Tests
         public void The_search_finds_a_node_by_its_name_in_the_current_language_and_its_click_shows_it()
         {
             Setup.ClearLibraries();
-            Katalog.Przyklad("kat73");
+            Katalog k = Katalog.Przyklad("kat73");
+            k.Tresc();
+            // AutoCAD and the first Revit version have empty names; Revit has a second version.
+            k.Sql("UPDATE kkp_string SET value = '' WHERE objid = 3301");
+            k.Sql("INSERT INTO obj_drawing_platform_version VALUES (3403, 3302, 'Revit2012')");
+            k.Sql("INSERT INTO kkp_string VALUES (1, 3402, 'name', ''), (1, 3403, 'name', 'Revit 2012')");
             using (Dialogi dialogi = new Dialogi())
             {
             AP2.PAA_StartForm form = Setup.StartProgram("pl");
@@ -181,15 +186,45 @@ namespace Tests
                 ListViewItem wynik = sp.LB.Items.Cast<ListViewItem>().Single();
                 Assert.Equal("Roof window", wynik.Text);
                 Assert.Equal("105", wynik.Name);
+                Assert.Equal(new[] { wynik }, eksplorer.SearchResult.Cast<ListViewItem>());
 
                 // A click shows the node's content; a double-click selects it in the tree.
                 wynik.Focused = true;
                 wynik.Selected = true;
                 Application.DoEvents();
                 Assert.Equal("Roof window", eksplorer.last_sel_help);
+                TabControl tresc = form.asystent.PanelWyswietlania.TabControl_Haupt;
+                int odswiezenia = 0;
+                tresc.VisibleChanged += (o, e) => { if (!tresc.Visible) odswiezenia++; };
                 Zdarzenie(sp.LB, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
                 Assert.Equal(0, eksplorer.tabControl1.SelectedIndex);
                 Assert.Equal("105", Drzewo(eksplorer).SelectedNode.Name);
+
+                // The same search and double-click again show the node as often each time.
+                Func<int> ponownie = () =>
+                {
+                    eksplorer.tabControl1.SelectedIndex = eksplorer.tabControl1.TabPages.IndexOfKey("Search engine");
+                    Application.DoEvents();
+                    szukaj.PerformClick();
+                    sp.LB.Items[0].Selected = true;
+                    odswiezenia = 0;
+                    Zdarzenie(sp.LB, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+                    return odswiezenia;
+                };
+                Assert.Equal(ponownie(), ponownie());
+
+                // The platform and version lists name every row, one with an empty name by its
+                // apiname; a platform keeps the nodes with its drawings, and the words are ANDed.
+                eksplorer.tabControl1.SelectedIndex = eksplorer.tabControl1.TabPages.IndexOfKey("Search engine");
+                Application.DoEvents();
+                Wybierz(sp.CBPlatform, "Revit");
+                Assert.Equal(new[] { "Revit2010", "Revit 2012" }, sp.CBVersion.Items.Cast<string>().Skip(1));
+                fraza.Text = "doors";
+                szukaj.PerformClick();
+                Assert.Equal(new[] { "103" }, sp.LB.Items.Cast<ListViewItem>().Select(i => i.Name));
+                fraza.Text = "doors interior";
+                szukaj.PerformClick();
+                Assert.Equal(new[] { "103" }, sp.LB.Items.Cast<ListViewItem>().Select(i => i.Name));
             }
             finally
             {

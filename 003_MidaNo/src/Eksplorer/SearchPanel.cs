@@ -70,6 +70,8 @@ namespace Eksplorer
                     obj = (string)q["nazwa"];
                     if (obj.Length > 0)
                         CBPlatform.Items.Add(obj);
+                    else
+                        CBPlatform.Items.Add(q["apiname"].ToString());
                 }
                 else
                 {
@@ -121,7 +123,7 @@ namespace Eksplorer
                 string lng = DBR.Program_Language;
                 lng = lng.ToLower();
                 
-                glowna_forma.sq_small.GetDrawingPlatformVersion(ref id, ref PlatformVersion, lng);
+                glowna_forma.DB_SQL.GetDrawingPlatformVersion(ref id, ref PlatformVersion, lng);
                 DataRowCollection drcol = PlatformVersion.Rows;
                 string obj;
                 
@@ -132,6 +134,8 @@ namespace Eksplorer
                         obj = (string)q["nazwa"];
                         if (obj.Length > 0)
                             CBVersion.Items.Add(obj);
+                        else
+                            CBVersion.Items.Add(q["apiname"].ToString());
                     }
                     else
                     {
@@ -237,7 +241,10 @@ namespace Eksplorer
                 LB.Items.Add(lvi);
                 if (LB.Items.Count > 0)
                 {
+                    // Taken off first, so LB keeps one of each handler across items and searches.
+                    LB.SelectedIndexChanged -= new System.EventHandler(glowna_forma.lv_SelectedIndexChanged);
                     LB.SelectedIndexChanged += new System.EventHandler(glowna_forma.lv_SelectedIndexChanged);
+                    LB.MouseDoubleClick -= new System.Windows.Forms.MouseEventHandler(this.LB_MouseDoubleClick);
                     LB.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.LB_MouseDoubleClick);
                 }
             }
@@ -247,9 +254,9 @@ namespace Eksplorer
         {
             SearchResult = new DataTable();
 
-            // Words split on spaces are ANDed. For example, "door frame" gives "s.value like
-            // '%door%' and s.value like '%frame%'". With one word or fewer, the whole text is used
-            // as typed.
+            // Words split on spaces are ANDed, each word a parameter. For example, "door frame"
+            // gives "s.value like '%' || @s0 || '%' and s.value like '%' || @s1 || '%'" with @s0
+            // "door" and @s1 "frame". With one word or fewer, the whole text is used as typed.
             string[] splitresult = Search_Text.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
             string WHEREClause = "";
             if (splitresult.Length > 1)
@@ -257,14 +264,17 @@ namespace Eksplorer
                 int i = 0;
                 foreach (string s in splitresult)
                 {
-                    WHEREClause += "s.value like '%" + s + "%'";
+                    WHEREClause += "s.value like '%' || @s" + i + " || '%'";
                     if (i + 1 < splitresult.Length)
                         WHEREClause += " and ";
                     i++;
                 }
             }
             else
-                WHEREClause = "s.value like '%" + Search_Text + "%'";
+            {
+                WHEREClause = "s.value like '%' || @s0 || '%'";
+                splitresult = new string[] { Search_Text };
+            }
             
             if (CBPlatform.SelectedIndex > 0)
             {
@@ -289,25 +299,33 @@ namespace Eksplorer
             string lng = DBR.DB_Language;
             lng = lng.ToLower();
             SQL sq = glowna_forma.DB_SQL;
-            sq.SearchText(ref Search_Text, ref SearchResult, lng);
+            // The filters need the drawing tables, which only BigSearchText joins, so it takes the
+            // clause when one is picked. Otherwise SearchText finds any node by the whole text.
+            if (CBPlatform.SelectedIndex > 0 || CBVersion.SelectedIndex > 0 || CBTyp.SelectedIndex > 0)
+                sq.BigSearchText(ref SearchResult, WHEREClause, lng, splitresult);
+            else
+                sq.SearchText(ref Search_Text, ref SearchResult, lng);
             ListViewItem lvi = new ListViewItem();
             LB.Items.Clear();
             glowna_forma.SearchResult = new System.Collections.ArrayList();
             LB.Columns[0].Width = LB.Parent.Width;
             foreach (DataRow q in SearchResult.Rows)
             {
-                glowna_forma.SearchResult.Add(lvi);
                 lvi = new ListViewItem();
-                // Column 0 is the shown text. Column 1 becomes the item Name, which a double-click
-                // passes to SelectItem.
+                // Column 0 is the shown text. The nodeid column becomes the item Name, which a
+                // double-click passes to SelectItem.
                 lvi.Text = q[0].ToString();
-                lvi.Name = q[1].ToString();
+                lvi.Name = q["nodeid"].ToString();
                 LB.Items.Add(lvi);
+                glowna_forma.SearchResult.Add(lvi);
             }
             Des1.Text = tekstyopisow.searchpanel_znaleziono + ": " + LB.Items.Count.ToString();
             if (LB.Items.Count > 0)
             {
+                // Taken off first, so LB keeps one of each handler across items and searches.
+                LB.SelectedIndexChanged -= new System.EventHandler(glowna_forma.lv_SelectedIndexChanged);
                 LB.SelectedIndexChanged += new System.EventHandler(glowna_forma.lv_SelectedIndexChanged);
+                LB.MouseDoubleClick -= new System.Windows.Forms.MouseEventHandler(this.LB_MouseDoubleClick);
                 LB.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.LB_MouseDoubleClick);
             }
         }

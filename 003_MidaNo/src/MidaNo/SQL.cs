@@ -931,7 +931,7 @@ s.value like '%' || @tekst || '%' and tr.parentid is not null and ln.abbr=@lang 
             da.Fill(dt);
         }
 
-        public void BigSearchText(ref System.Data.DataTable dt, string warunki, string lang)
+        public void BigSearchText(ref System.Data.DataTable dt, string warunki, string lang, string[] slowa)
         {
             string CommandText =
 @"SELECT s.value,d.objid, dt.apiname, pv.apiname, pt.apiname,tr.nodeid
@@ -948,6 +948,9 @@ WHERE " + warunki + " and ln.abbr=@lang Order by   s.value";
 
             System.Data.SQLite.SQLiteDataAdapter da = new SQLiteDataAdapter(CommandText, this.sqlconn);
             da.SelectCommand.Parameters.AddWithValue("@lang", lang ?? "");
+            // The searched words: @s0, @s1 ... in warunki.
+            for (int i = 0; i < slowa.Length; i++)
+                da.SelectCommand.Parameters.AddWithValue("@s" + i, slowa[i]);
             da.Fill(dt);
         }
 
