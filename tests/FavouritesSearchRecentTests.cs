@@ -128,6 +128,31 @@ namespace Tests
                     Application.DoEvents();
                     Assert.Equal("Okno dachowe", eksplorer.last_sel_help);
 
+                    // A search listing a folder and the favourite in it: a click and a double-click
+                    // on the folder show an empty page, as often each further time it is run.
+                    TabControl tresc = form.asystent.PanelWyswietlania.TabControl_Haupt;
+                    int odswiezenia = 0;
+                    tresc.VisibleChanged += (o, e) => { if (!tresc.Visible) odswiezenia++; };
+                    fraza.Text = "drzwi";
+                    Func<int> ponownie = () =>
+                    {
+                        eksplorer.tabControl1.SelectedIndex = eksplorer.tabControl1.TabPages.IndexOfKey("Search engine");
+                        Application.DoEvents();
+                        ((Button)sp.Controls.Find("SearchButton", true)[0]).PerformClick();
+                        sp.LB.Items[0].Focused = true;
+                        sp.LB.Items[0].Selected = true;
+                        Application.DoEvents();
+                        odswiezenia = 0;
+                        Zdarzenie(sp.LB, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+                        return odswiezenia;
+                    };
+                    ponownie();
+                    Assert.Equal(ponownie(), ponownie());
+                    Assert.Equal(new[] { "Moje drzwi", "Drzwi wewnętrzne" }, sp.LB.Items.Cast<ListViewItem>().Select(i => i.Text));
+                    Assert.Equal("Moje drzwi", eksplorer.last_sel_help);
+                    Assert.Same(folder, ul.SelectedNode);
+                    Assert.Empty(tresc.TabPages);
+
                     // "Usuń" deletes a favourite inside a folder, and the file keeps the deletion.
                     eksplorer.tabControl1.SelectedIndex = 0;
                     ul.SelectedNode = ul.Nodes[0].Nodes[1];

@@ -737,7 +737,14 @@ namespace Eksplorer
                 else
                 {
                     panel_wyswietlanie.AddEmptyPage();
-                    if (LastSelectedNode != null)
+                    // The favourites page shows its own selection; LastSelectedNode is a catalogue
+                    // node.
+                    if (tb == TabPage_ULUBIONE)
+                    {
+                        panel_wyswietlanie.TR_View_ULUBIONE_AfterSelect_Refresh(TR_View_Ulubione.SelectedNode);
+                        panel_wyswietlanie.TabControl_Haupt_SelectedIndexChanged_1(null, null);
+                    }
+                    else if (LastSelectedNode != null)
                     {
                         panel_wyswietlanie.TR_View_AfterSelect_Refresh(LastSelectedNode);
                         panel_wyswietlanie.TabControl_Haupt_SelectedIndexChanged_1(null, null);
@@ -857,7 +864,9 @@ namespace Eksplorer
                 TreeNode[] tnarr = TRV.Nodes.Find(itm.Name, true);
                 if (tnarr.Length > 0)
                 {
-                    panel_wyswietlanie.TR_View_AfterSelect_Refresh(tnarr[0]);
+                    // A favourite is shown from its own library, and a folder as an empty page.
+                    if (TRV == TR_View_Ulubione) { panel_wyswietlanie.TR_View_ULUBIONE_AfterSelect_Refresh(tnarr[0]); }
+                    else { panel_wyswietlanie.TR_View_AfterSelect_Refresh(tnarr[0]); }
                     panel_wyswietlanie.TabControl_Haupt_SelectedIndexChanged_ShowFirstPicture(sender);
                 }
                 LV.Focus();
@@ -877,7 +886,8 @@ namespace Eksplorer
             TreeNode[] tnarr = TRV.Nodes.Find(Name, true);
             if (tnarr.Length > 0)
             {
-                panel_wyswietlanie.TR_View_AfterSelect_Refresh(tnarr[0]);
+                if (TRV == TR_View_Ulubione) { panel_wyswietlanie.TR_View_ULUBIONE_AfterSelect_Refresh(tnarr[0]); }
+                else { panel_wyswietlanie.TR_View_AfterSelect_Refresh(tnarr[0]); }
                 tabControl1.SelectedIndex = 0;
                 TRV.SelectedNode = tnarr[0];
                 TRV.Focus();
