@@ -89,6 +89,7 @@ namespace Eksplorer
         {
             TreeView trv = (TreeView)sender;
             TreeNode nd = e.Node;
+            LastSelectedNode = nd;
             panel_wyswietlanie.TR_View_AfterSelect_Refresh(nd);
 
             // Focus returns to the tree so the selection stays highlighted and keys reach it.
@@ -616,6 +617,7 @@ namespace Eksplorer
                         }
                         else
                         {
+                            targetNode.Remove();
                             TR_View_Ulubione.Nodes.Add((TreeNode)targetNode.Clone());
                         }
                     }
@@ -984,6 +986,7 @@ namespace Eksplorer
                 {
                     if (tr.Parent != null)
                     { tr.Parent.Nodes.Add(tr2); }
+                    else { TR_View_Ulubione.Nodes.Add(tr2); }
                 }
             }
             else { TR_View_Ulubione.Nodes.Add(tr2); }
