@@ -56,7 +56,8 @@ namespace Tests
             string lang = Path.Combine(install, "AppData", "Language");
             Directory.CreateDirectory(lang);
             LanguageFile(lang, "PL.ini", "PL#EN\r\nPlik#Plik\r\nZapisz#Zapisz\r\nA#B#C\r\n");
-            LanguageFile(lang, "en.csv", "Zapisz#Save\r\nPlik#File\r\nA#B\r\n");
+            // A longer key listed first ("Zapisz jako") is not taken for the shorter one.
+            LanguageFile(lang, "en.csv", "Zapisz jako#Save as\r\nZapisz#Save\r\nPlik#File\r\nA#B\r\n");
             Setup.SetInstallFolder(install);
             new Rejestr().Program_Language = "en";
 
@@ -66,6 +67,15 @@ namespace Tests
             Language.GetApplicationPaths("LANG", ref result);
             string[] lines = File.ReadAllLines(Path.Combine(result, "result.ini"));
             Assert.Equal(new[] { "PL#NotFound", "Plik#File", "Zapisz#Save", "A#NotFound" }, lines);
+        }
+
+        [Fact]
+        public void GetApplicationPaths_gives_the_help_file_a_path_it_can_be_written_to()
+        {
+            string help = "";
+            Language.GetApplicationPaths("RUN", ref help);
+            File.WriteAllText(help, "pomoc");
+            Assert.Equal("pomoc", File.ReadAllText(help));
         }
 
         [Fact]

@@ -1,3 +1,5 @@
+using System.IO;
+using System.Text;
 using System.Windows.Forms;
 using MidaNo;
 using Xunit;
@@ -35,6 +37,33 @@ namespace Tests
             {
                 Setup.Close(form);
             }
+        }
+
+        [Fact]
+        public void Result_ini_takes_each_key_from_its_own_line_of_the_language_file()
+        {
+            string install = Setup.NewFolder();
+            string lang = Path.Combine(install, "AppData", "Language");
+            Directory.CreateDirectory(lang);
+            File.WriteAllText(Path.Combine(lang, "PL.ini"), "Zapisz#Zapisz\r\n", Encoding.UTF8);
+            File.WriteAllText(Path.Combine(lang, "en.csv"), "Zapisz jako#Save as\r\nZapisz#Save\r\n", Encoding.UTF8);
+            Setup.SetInstallFolder(install);
+            new Rejestr().Program_Language = "en";
+
+            new Language().GenerateFile();
+
+            string result = "";
+            Language.GetApplicationPaths("LANG", ref result);
+            Assert.Equal(new[] { "Zapisz#Save" }, File.ReadAllLines(Path.Combine(result, "result.ini")));
+        }
+
+        [Fact]
+        public void The_help_file_path_can_be_written_to()
+        {
+            string help = "";
+            Language.GetApplicationPaths("RUN", ref help);
+            File.WriteAllText(help, "pomoc");
+            Assert.Equal("pomoc", File.ReadAllText(help));
         }
     }
 }

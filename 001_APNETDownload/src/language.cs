@@ -50,7 +50,7 @@ namespace APNET_Download
                     break;
                 case ("RUN"):
                     // Unlike the other cases this yields a file path, so the existence check below
-                    // creates a directory named after the help file.
+                    // takes the help file's folder.
                     path_return = path_return + @"Help\AA_HELP.hlp";
                     break;
                 case ("TEMP"):
@@ -63,13 +63,13 @@ namespace APNET_Download
             }
 
             //Sprawdzam czy folder istnieje.
-            DirectoryInfo dI = new DirectoryInfo(path_return);
+            DirectoryInfo dI = new DirectoryInfo(Path.GetDirectoryName(path_return));
             // The folder is created as a side effect of every lookup, so callers always get a path
             // whose directory exists.
             if (!dI.Exists)
             {
                 //Stworzenie folderu.
-                Directory.CreateDirectory(path_return);
+                Directory.CreateDirectory(Path.GetDirectoryName(path_return));
             }
         }
 
@@ -981,7 +981,7 @@ namespace APNET_Download
                         foreach (string extip_end in extip_result)
                         {
                             //Dwa kryteria sa wymagane.
-                            if (extip_end.IndexOf(porownanie) == 0 &&
+                            if (extip_end.IndexOf(porownanie + "#") == 0 &&
                                 GetCharCount(extip_end, "#") == GetCharCount(plip_end, "#"))
                             {
                                 wynik[idx] = extip_end;

@@ -803,11 +803,12 @@ namespace MidaNo
 
                     break;
             }
-            DirectoryInfo path_info = new DirectoryInfo(path_return);
+            // For RUN (a file path) this is the help file's folder.
+            DirectoryInfo path_info = new DirectoryInfo(Path.GetDirectoryName(path_return));
             if (!path_info.Exists)
             {
                 // utworzenie struktury 
-                System.IO.Directory.CreateDirectory(path_return);
+                System.IO.Directory.CreateDirectory(Path.GetDirectoryName(path_return));
             }
         }
 
@@ -862,10 +863,9 @@ namespace MidaNo
                     string nprstring = nptr.Substring(0, nptr.IndexOf("#"));
                     foreach (var ar in archi_file)
                     {
-                        // A line matches when it starts with the key and has the same number of
-                        // '#' characters as the PL.ini line. The first matching line wins, and a
-                        // longer key that begins with the same text also counts as a match.
-                        if (ar.IndexOf(nprstring) == 0 && (GetCharCount(ar, "#") == GetCharCount(nptr, "#")))
+                        // A line matches when it starts with the key and its '#' and has the same
+                        // number of '#' characters as the PL.ini line. The first matching line wins.
+                        if (ar.IndexOf(nprstring + "#") == 0 && (GetCharCount(ar, "#") == GetCharCount(nptr, "#")))
                         {
                             result[result_counter] = ar;
                             found = true;
