@@ -86,7 +86,7 @@ namespace APNET_Download
             bool pol_another)
         {
             // Any failure, from a missing file to a line without '#', leaves the menu partly
-            // translated or untouched, with no error reported.
+            // translated or untouched, and is shown in a message box.
             try
             {
                 StreamReader reader = new StreamReader(path, Encoding.UTF8);
@@ -150,8 +150,9 @@ namespace APNET_Download
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Language_ZaladujMenu");
             }
         }
 
@@ -167,8 +168,8 @@ namespace APNET_Download
             System.Windows.Forms.Control.ControlCollection kolekcja,
             bool pol_another)
         {
-            // Errors are swallowed, so a bad translation file leaves the window in whatever state
-            // it reached.
+            // Errors are shown in a message box; a bad translation file leaves the window in
+            // whatever state it reached.
             try
             {
                 StreamReader reader = new StreamReader(path, Encoding.UTF8);
@@ -196,6 +197,7 @@ namespace APNET_Download
                     line = reader.ReadLine();
 
                 }
+                reader.Close();
 
                 //Utworzenie listy kontrolek.
                 lista_c = new ArrayList();
@@ -204,8 +206,6 @@ namespace APNET_Download
                 //-------------------------
                 Krok1(kolekcja);
                 //-------------------------
-
-                reader.Close();
 
                 // The file is opened a second time, skipping the header line as in
                 // Language_ZaladujMenu.
@@ -241,7 +241,7 @@ namespace APNET_Download
             }
             catch (Exception ex)
             {
-                ex.ToString();
+                MessageBox.Show(ex.Message, "Language_ZaladujKontrolki");
             }
         }
 
@@ -913,7 +913,7 @@ namespace APNET_Download
             int lw = 0;
             while (in_string.IndexOf(s_char, lp) > 0)
             {
-                if (in_string.IndexOf(s_char, lp) > lp)
+                if (in_string.IndexOf(s_char, lp) >= lp)
                 {
                     lp = in_string.IndexOf(s_char, lp) + 1;
                     lw++;

@@ -757,9 +757,9 @@ namespace MidaNo
 
             while (in_string.IndexOf(s_char, last_ins) > 0)
             {
-                // Stops the loop if the search fails to move past last_ins, so it cannot spin
-                // forever.
-                if (in_string.IndexOf(s_char, last_ins) <= last_ins)
+                // Stops the loop if the search goes back before last_ins, so it cannot spin
+                // forever; a separator right at last_ins (as in "##") still counts.
+                if (in_string.IndexOf(s_char, last_ins) < last_ins)
                 {
                     break;
                 }
