@@ -52,6 +52,24 @@ namespace Tests
         }
 
         [Fact]
+        public void Loading_with_no_drawing_open_puts_the_menus_on_the_bar_and_closes_the_splash()
+        {
+            var dokumenty = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager;
+            var rysunek = dokumenty.MdiActiveDocument;
+            dokumenty.MdiActiveDocument = null;
+            try
+            {
+                Zaladuj(Path.Combine(Setup.InstallFolder, "Archispace.cui"));
+                Assert.Equal(new[] { "Archispace" }, Acad.MenuBar);
+                Assert.Empty(Application.OpenForms.OfType<PL.Symeza.AutoCAD.PZP.SplashScreen>());
+            }
+            finally
+            {
+                dokumenty.MdiActiveDocument = rysunek;
+            }
+        }
+
+        [Fact]
         public void Paa_builds_one_palette_set_holding_the_assistant_and_paaw_shows_it_again()
         {
             Setup.ClearLibraries();

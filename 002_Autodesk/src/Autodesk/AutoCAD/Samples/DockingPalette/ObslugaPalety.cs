@@ -44,11 +44,12 @@ namespace Autodesk.AutoCAD.Samples.DockingPalette
                 // file, is caught below and reported as Archispace.CUI not loaded.
                 LoadMyCui();
 
-                Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("SYMEZA Archispace Assistant");
+                // With no drawing open there is no command line to write to.
+                Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument?.Editor.WriteMessage("SYMEZA Archispace Assistant");
             }
             catch (System.Exception e)
             {
-                Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("SYMEZA Archispace Assistant: Archispace.CUI not loaded\n"); 
+                Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument?.Editor.WriteMessage("SYMEZA Archispace Assistant: Archispace.CUI not loaded\n"); 
             }
             sp.Close();
         }
@@ -121,9 +122,9 @@ namespace Autodesk.AutoCAD.Samples.DockingPalette
                     Autodesk.AutoCAD.ApplicationServices.Application.UpdateScreen();
                 }
             }
-            catch
+            catch (System.Exception e)
             {
-
+                Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument?.Editor.WriteMessage("SYMEZA Archispace Assistant: " + e.Message + "\n");
             }
         }
 
@@ -179,6 +180,7 @@ namespace Autodesk.AutoCAD.Samples.DockingPalette
                 // missing, myKey is null and the next line throws.
                 RegistryKey myKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(path, true);
                 string cui_tmp = (string)myKey.GetValue("CUI", "");
+                myKey.Close();
 
                 acadApp.MenuGroups.Load(cui_tmp, Type.Missing);
             }
