@@ -82,6 +82,8 @@ namespace Tests
         public void Rejestr_stores_and_reads_settings()
         {
             Rejestr r = new Rejestr();
+            // Put back at the end: a program's update check of an earlier test may still read it.
+            string language = r.Program_Language;
             r.Program_Language = "de";
             r.FastView = true;
             Assert.Equal("de", new Rejestr().Program_Language);
@@ -90,6 +92,7 @@ namespace Tests
 
             r.FastView = false;
             Assert.False(new Rejestr().FastView);
+            r.Program_Language = language;
         }
     }
 }
