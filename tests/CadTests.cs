@@ -134,37 +134,28 @@ namespace Tests
             AP2.PAA_StartForm form = Otworz(out k);
             try
             {
-                string cel = Path.Combine(Setup.NewFolder(), "kopia.dwg");
-                Klik(Rysunek(form.asystent, "Rysunki", "Drzwi 80").PiBo, MouseButtons.Right);
-                using (Dialogi dialogi = new Dialogi())
+                // Right-click on a drawing, "Zapisz jako": the name the program offers, then the
+                // user's own path, and Save.
+                Func<string, string, string, string> zapisz = (wezel, rysunek, oferowana) =>
                 {
-                    dialogi.Wypelnij = okno =>
+                    string cel = Path.Combine(Setup.NewFolder(), "kopia.dwg");
+                    Klik(Rysunek(form.asystent, "Rysunki", rysunek, wezel).PiBo, MouseButtons.Right);
+                    using (Dialogi dialogi = new Dialogi())
                     {
-                        // The name the program offers, then the user's own path, and Save.
-                        ComboBox nazwa = Wszystkie(okno).OfType<ComboBox>().Single(c => c.Text.EndsWith(".dwg"));
-                        Assert.Equal("Drzwi wewnętrzne Drzwi 80.dwg", nazwa.Text);
-                        nazwa.Text = cel;
-                        Wszystkie(okno).OfType<Button>().Single(b => b.Text == "Save").PerformClick();
-                    };
-                    form.asystent.PanelWyswietlania.MenuPodreczne.Items["zapiszJakoToolStripMenuItem"].PerformClick();
-                }
-                Assert.Equal("drawing 2006", File.ReadAllText(cel));
-
+                        dialogi.Wypelnij = okno =>
+                        {
+                            ComboBox nazwa = Wszystkie(okno).OfType<ComboBox>().Single(c => c.Text.EndsWith(".dwg"));
+                            Assert.Equal(oferowana, nazwa.Text);
+                            nazwa.Text = cel;
+                            Wszystkie(okno).OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+                        };
+                        form.asystent.PanelWyswietlania.MenuPodreczne.Items["zapiszJakoToolStripMenuItem"].PerformClick();
+                    }
+                    return File.ReadAllText(cel);
+                };
+                Assert.Equal("drawing 2006", zapisz("103", "Drzwi 80", "Drzwi wewnętrzne Drzwi 80.dwg"));
                 // A drawing with no file-type row is offered as a .dwg.
-                cel = Path.Combine(Setup.NewFolder(), "kopia90.dwg");
-                Klik(Rysunek(form.asystent, "Rysunki", "Drzwi 90", "104").PiBo, MouseButtons.Right);
-                using (Dialogi dialogi = new Dialogi())
-                {
-                    dialogi.Wypelnij = okno =>
-                    {
-                        ComboBox nazwa = Wszystkie(okno).OfType<ComboBox>().Single(c => c.Text.EndsWith(".dwg"));
-                        Assert.Equal("Drzwi zewnętrzne Drzwi 90.dwg", nazwa.Text);
-                        nazwa.Text = cel;
-                        Wszystkie(okno).OfType<Button>().Single(b => b.Text == "Save").PerformClick();
-                    };
-                    form.asystent.PanelWyswietlania.MenuPodreczne.Items["zapiszJakoToolStripMenuItem"].PerformClick();
-                }
-                Assert.Equal("drawing 2016", File.ReadAllText(cel));
+                Assert.Equal("drawing 2016", zapisz("104", "Drzwi 90", "Drzwi zewnętrzne Drzwi 90.dwg"));
             }
             finally
             {
