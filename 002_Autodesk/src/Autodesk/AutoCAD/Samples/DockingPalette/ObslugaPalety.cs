@@ -77,13 +77,6 @@ namespace Autodesk.AutoCAD.Samples.DockingPalette
                 // it visible.
                 if (ps == null)
                 {
-                    try
-                    {
-                        Editor ed = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor;
-                    }
-                    catch
-                    {
-                    }
                     ps = new PaletteSet("SYMEZA Archispace Assistant");
 
                     ps.Style = PaletteSetStyles.ShowPropertiesMenu | PaletteSetStyles.ShowCloseButton;
@@ -109,7 +102,6 @@ namespace Autodesk.AutoCAD.Samples.DockingPalette
                 }
                 else
                 {
-                    bool ob = ps.Visible;
                     ps.MinimumSize = new System.Drawing.Size(450, 500);
                     ps.Visible = true;
                     ps.DockEnabled = DockSides.None;
@@ -187,7 +179,7 @@ namespace Autodesk.AutoCAD.Samples.DockingPalette
 
             // Throws if no group with this name is loaded, for example when the file defines a
             // different group.
-            AcadMenuGroup grp = (AcadMenuGroup)acadApp.MenuGroups.Item("ARCHISPACE");
+            AcadMenuGroup grp = acadApp.MenuGroups.Item("ARCHISPACE");
 
             // Each menu not yet on the menu bar is inserted at its own index within the group.
             // Example: with 3 menus and menu 0 already on the bar, menus 1 and 2 go to positions 1
