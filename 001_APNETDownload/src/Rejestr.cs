@@ -79,7 +79,6 @@ namespace APNET_Download
             {
                 RegistryKey rk = GetKey("c", "AppVersion");
                 //Zabezpieczenie na wypadek brku mozliwosci zwrócenia wartości.
-                string a = (string)(rk.GetValue("AppVersion", "0"));
                 return Convert.ToString(rk.GetValue("AppVersion", "0"));
             }
         }

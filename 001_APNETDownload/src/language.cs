@@ -115,7 +115,7 @@ namespace APNET_Download
                     // example 'Plik'#'File' gives Plik and File.
                     split[0] = split[0].Replace("'", "");
                     // A line with no text after '#' has only one element and throws here, which
-                    // ends the whole load through the empty catch.
+                    // ends the whole load in the catch below.
                     split[1] = split[1].Replace("'", "");
                     lista1.Add(split[0]);
                     lista2.Add(split[1]);
@@ -123,7 +123,6 @@ namespace APNET_Download
                 // Only top-level menu items are translated; their drop-down items are not visited.
                 foreach (ToolStripItem t in menu.Items)
                 {
-                    string a = t.Text;
                     int zw = 0;
                     // When true, Polish texts are looked up and replaced by the other language;
                     // when false, the reverse.
@@ -276,7 +275,6 @@ namespace APNET_Download
             switch (n)
             {
                 case "ToolStripContainer":
-                    ToolStripContainer xavx = (ToolStripContainer)c;
                     break;
                 case "ToolStrip":
                     ToolStrip tp = (ToolStrip)c;
@@ -304,7 +302,6 @@ namespace APNET_Download
                     }
                     break;
                 case "ToolStripItem":
-                    ToolStripItem tt = (ToolStripItem)c;
                     break;
                 case "ToolStripMenuItem":
                     ToolStripMenuItem tx = (ToolStripMenuItem)c;
@@ -314,10 +311,8 @@ namespace APNET_Download
                     }
                     break;
                 case "MenuStrip":
-                    MenuStrip ms = (MenuStrip)c;
                     break;
                 case "ToolStripComboBoxControl":
-                    ComboBox ctsc = (ComboBox)c;
                     break;
                 case "TabPage":
                     TabPage tp1 = (TabPage)c;
@@ -402,7 +397,6 @@ namespace APNET_Download
             switch (n)
             {
                 case "ToolStripContainer":
-                    ToolStripContainer xavx = (ToolStripContainer)c;
                     break;
                 case "ToolStrip":
                     ToolStrip tp = (ToolStrip)c;
@@ -440,7 +434,6 @@ namespace APNET_Download
                     }
                     break;
                 case "ToolStripItem":
-                    ToolStripItem tt = (ToolStripItem)c;
                     break;
                 case "ToolStripMenuItem":
                     ToolStripMenuItem tx = (ToolStripMenuItem)c;
@@ -454,11 +447,9 @@ namespace APNET_Download
                     }
                     break;
                 case "MenuStrip":
-                    MenuStrip ms = (MenuStrip)c;
                     break;
 
                 case "ToolStripComboBoxControl":
-                    ComboBox ctsc = (ComboBox)c;
                     break;
 
                 case "TabPage":
@@ -562,8 +553,7 @@ namespace APNET_Download
         {
             foreach (Control c in kolekcja)
             {
-                Control parent = c;
-                Control cs = Kontrolka(parent);
+                Control cs = Kontrolka(c);
                 //Tu następuje rozpoznawanie typów kontrolek na formie.
                 TypKontrolki(cs);
             }
@@ -664,7 +654,6 @@ namespace APNET_Download
                     case "Panel":
                         break;
                     case "SplitContainer":
-                        SplitContainer sctn = (SplitContainer)c;
                         break;
                     case "SplitterPanel":
                         break;
@@ -673,7 +662,6 @@ namespace APNET_Download
 
                     //------------------------
                     case "ToolStripContainer":
-                        ToolStripContainer xavx = (ToolStripContainer)c;
                         foreach (Control child in c.Controls)
                         {
                             if (child.HasChildren)
@@ -790,7 +778,6 @@ namespace APNET_Download
                         }
                         break;
                     case "ToolStripPanel":
-                        ToolStripPanel tcpanel = (ToolStripPanel)c;
                         break;
                     case "TabPage":
                         TabPage tp = (TabPage)c;
