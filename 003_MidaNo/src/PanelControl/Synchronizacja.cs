@@ -361,7 +361,6 @@ namespace PanelControl
             progress.Maximum = total;
             this.ProgressDesc.Invalidate();
             this.ProgressDesc.Refresh();
-            int inProgress = 1;
             foreach (object o in lista)
             {
                 Application.DoEvents();
@@ -370,8 +369,6 @@ namespace PanelControl
                     break;
                 }
                 DB_HeaderClass header = (DB_HeaderClass)o;//header
-                XmlReaderSettings settings = new XmlReaderSettings();
-                settings.IgnoreWhitespace = true;
 
 
                 if (header.DataTime_deleted == new DateTime() && displaytypes.IndexOf(header.typeid) >= 0)
@@ -415,7 +412,6 @@ namespace PanelControl
                         return false;
                     }
                     progress.PerformStep();
-                    inProgress++;
                 }
             }
 
@@ -439,7 +435,6 @@ namespace PanelControl
             progress.Maximum = total;
             this.ProgressDesc.Invalidate();
             this.ProgressDesc.Refresh();
-            int inProgress = 1;
             foreach (object o in lista)
             {
                 // The bar is stepped once per header and once per drawing, but Maximum counts only
@@ -465,7 +460,6 @@ namespace PanelControl
                         if (!IsInsideFolder(path_to + header.objid.ToString(), path_inner))
                         {
                             progress.PerformStep();
-                            inProgress++;
                             continue;
                         }
 
@@ -538,7 +532,6 @@ namespace PanelControl
                             }
                         }
                         progress.PerformStep();
-                        inProgress++;
                     }
                 }
 
@@ -586,7 +579,6 @@ namespace PanelControl
             // example, 51200 of 204800 bytes shows "50/200 kB". When the total is unknown (-1),
             // integer division shows it as 0.
             this.AktualnyProgress.Text = this.tekstyopisow.sync_Pobrano.Replace("$", (e.BytesReceived / 1024).ToString() + "/" + (e.TotalBytesToReceive / 1024).ToString())+" kB";
-            this.AktualnyProgress.ToString();
         }
 
         void wc_DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
