@@ -452,8 +452,8 @@ namespace PanelControl
                         // path_full must contain "/". The extracted name keeps its leading slash,
                         // e.g. "a/b/123.dwg" gives "/123.dwg", which is then appended directly to
                         // the object folder path.
-                        string scirFile = draw.path_full.Substring(draw.path_full.LastIndexOf("/"), draw.path_full.Length - draw.path_full.LastIndexOf("/"));
-                        string path_inner = path_to + header.objid.ToString() + scirFile;
+                        string nazwaPliku = draw.path_full.Substring(draw.path_full.LastIndexOf("/"), draw.path_full.Length - draw.path_full.LastIndexOf("/"));
+                        string path_inner = path_to + header.objid.ToString() + nazwaPliku;
                         string URI = Rejestr.AdresSerwisu("https://www.cad-library.example/" + draw.path_full);
                         // Entries whose resolved path is not strictly below the object's own
                         // folder are skipped, though still counted on the bar.
@@ -469,8 +469,8 @@ namespace PanelControl
                             // failures are ignored. For example, "/123.dwg" gives the pattern
                             // "123.d*". A name without a dot gives "*", which matches every file
                             // in the folder.
-                            string szuksieb = scirFile.Substring(1, scirFile.LastIndexOf(".") + 1) + "*";
-                            FileInfo[] fr = di.GetFiles(szuksieb);
+                            string wzorzec = nazwaPliku.Substring(1, nazwaPliku.LastIndexOf(".") + 1) + "*";
+                            FileInfo[] fr = di.GetFiles(wzorzec);
                             foreach (FileInfo fff in fr)
                             {
                                 try
@@ -505,8 +505,8 @@ namespace PanelControl
 
                         // path_thumb is read whenever path_full is set, so the two are expected to
                         // be present together.
-                        scirFile = draw.path_thumb.Substring(draw.path_thumb.LastIndexOf("/"), draw.path_thumb.Length - draw.path_thumb.LastIndexOf("/"));
-                        path_inner = path_to + header.objid.ToString() + scirFile;
+                        nazwaPliku = draw.path_thumb.Substring(draw.path_thumb.LastIndexOf("/"), draw.path_thumb.Length - draw.path_thumb.LastIndexOf("/"));
+                        path_inner = path_to + header.objid.ToString() + nazwaPliku;
                         URI = Rejestr.AdresSerwisu("https://www.cad-library.example/" + draw.path_thumb);
                         if (IsInsideFolder(path_to + header.objid.ToString(), path_inner))
                         {
