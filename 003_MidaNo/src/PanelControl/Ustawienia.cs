@@ -197,9 +197,7 @@ namespace PanelControl
 					if (TranslationExists(array[0], ref files))
 					{
 						InsertLanguageIcon(array[1], array[0]);
-						string text2 = array[0];
-						string program_Language = rejestr.Program_Language;
-						if (text2.ToLower() == program_Language.ToLower())
+						if (array[0].ToLower() == rejestr.Program_Language.ToLower())
 						{
 							// Sorted is still off here, so the item just added is the last one.
 							// The object itself is kept so it can be found again after sorting
@@ -224,8 +222,7 @@ namespace PanelControl
 
 		private bool TranslationExists(string smallText, ref FileInfo[] finf)
 		{
-			FileInfo[] array = finf;
-			foreach (FileInfo fileInfo in array)
+			foreach (FileInfo fileInfo in finf)
 			{
 				// Only the file name is lowercased, so the code must already be lowercase to
 				// match. The match is a prefix test on the file name.
@@ -242,8 +239,7 @@ namespace PanelControl
 			// If no flag is keyed "<code>.gif", IndexOfKey gives -1 and the item carries that
 			// index.
 			int imageIndex = FlagsIcon.Images.IndexOfKey(shorttxt + ".gif");
-			ComboBoxExItem value = new ComboBoxExItem(txt, imageIndex);
-			App_Language.Items.Add(value);
+			App_Language.Items.Add(new ComboBoxExItem(txt, imageIndex));
 			App_Language.Invalidate();
 		}
 
@@ -280,7 +276,6 @@ namespace PanelControl
 				comboBox3.Text = rejestr.Parametr_Obrot;
 				// This assumes the grid is already bound to the two-column table. The image column
 				// is fixed at 50 px and the name column takes the remaining width.
-				int columnCount = DB_Info.ColumnCount;
 				DB_Info.Columns[0].Width = 50;
 				DB_Info.Columns[1].Width = DB_Info.Width - 50;
 				DB_Info.ColumnHeadersDefaultCellStyle.BackColor = Color.FromArgb(0, 163, 228);
@@ -296,7 +291,6 @@ namespace PanelControl
 				string programInstallFolder = Rejestr.ProgramInstallFolder;
 				string path = programInstallFolder + "\\AppData\\Doc\\licencja_" + text + ".rtf";
 				rboxLicencja.LoadFile(path, RichTextBoxStreamType.RichText);
-				int minorRevision = Assembly.GetExecutingAssembly().GetName().Version.MinorRevision;
 				if (rejestr.Program_Language.ToLower() != "pl")
 				{
 					CurrentProgVersion.Text = "Date:27.09.2010 Version:" + Assembly.GetExecutingAssembly().GetName().Version.ToString();
@@ -404,7 +398,6 @@ namespace PanelControl
 				SQLiteConnection sQLiteConnection = new SQLiteConnection(string.Format("Data Source={0};New=False;Version=3", DB_path));
 				sQLiteConnection.SetPassword(sQL.GetHaslo(DB_path));
 				sQLiteConnection.Open();
-				sQLiteConnection.State.ToString();
 				DataTable tabelka_ = new DataTable();
 				sQL.GetDataBaseInfo(ref tabelka_, sQLiteConnection);
 				nazwa = tabelka_.Rows[0][0].ToString();
