@@ -444,7 +444,6 @@ namespace PanelControl
 				{
 					continue;
 				}
-				string text2 = (string)key2.GetValue("Language", "");
 				int index = PodejNrIkony(text);
 				image = DyskiIkony.Images[index];
 				FileInfo fileInfo = new FileInfo(text);
@@ -464,7 +463,7 @@ namespace PanelControl
 					continue;
 				}
 				arrayList.Add(text);
-				text2 = (string)key2.GetValue("Name", "");
+				string text2 = (string)key2.GetValue("Name", "");
 				// The web library entry is renamed to the localized text for user libraries.
 				if (text2.IndexOf("Archispace - web") >= 0)
 				{
