@@ -155,17 +155,17 @@ namespace PanelControl
 			Rejestr rejestr = new Rejestr();
 			if (LoginPassword_Remember.Checked)
 			{
-				string text = T_Login.Text;
-				string text2 = T_Passwd.Text;
+				string login = T_Login.Text;
+				string haslo = T_Passwd.Text;
 				// The password argument comes before the login. When the box is unchecked, the
 				// login is still stored but the password is passed as an empty string.
-				rejestr.SetLoginPassRejestr(ref text2, ref text, LoginPassword_Remember.Checked);
+				rejestr.SetLoginPassRejestr(ref haslo, ref login, LoginPassword_Remember.Checked);
 			}
 			else
 			{
-				string text3 = T_Login.Text;
-				string text4 = "";
-				rejestr.SetLoginPassRejestr(ref text4, ref text3, LoginPassword_Remember.Checked);
+				string login = T_Login.Text;
+				string haslo = "";
+				rejestr.SetLoginPassRejestr(ref haslo, ref login, LoginPassword_Remember.Checked);
 			}
 			Close();
 		}
@@ -439,14 +439,14 @@ namespace PanelControl
 				RegistryKey key2 = rejestr.GetKey("c", "DataBase\\" + regName_);
 				// Path values of two characters or fewer, such as an empty value or a bare drive,
 				// are skipped.
-				string text = (string)key2.GetValue("Path", "");
-				if (text.Length <= 2)
+				string sciezka = (string)key2.GetValue("Path", "");
+				if (sciezka.Length <= 2)
 				{
 					continue;
 				}
-				int index = PodejNrIkony(text);
+				int index = PodejNrIkony(sciezka);
 				image = DyskiIkony.Images[index];
-				FileInfo fileInfo = new FileInfo(text);
+				FileInfo fileInfo = new FileInfo(sciezka);
 				if (!fileInfo.Exists)
 				{
 					// A missing or zero-length file replaces the drive icon with the error icon at
@@ -458,18 +458,18 @@ namespace PanelControl
 					image = DyskiIkony.Images[5];
 				}
 				// Paths are compared exactly, so the first registry subkey listing a path wins.
-				if (arrayList.IndexOf(text) >= 0)
+				if (arrayList.IndexOf(sciezka) >= 0)
 				{
 					continue;
 				}
-				arrayList.Add(text);
-				string text2 = (string)key2.GetValue("Name", "");
+				arrayList.Add(sciezka);
+				string nazwa = (string)key2.GetValue("Name", "");
 				// The web library entry is renamed to the localized text for user libraries.
-				if (text2.IndexOf("Archispace - web") >= 0)
+				if (nazwa.IndexOf("Archispace - web") >= 0)
 				{
-					text2 = tekstyopisow.sync_Biblioteki_użytkowników_w_serwisie_wwwarchispacepl;
+					nazwa = tekstyopisow.sync_Biblioteki_użytkowników_w_serwisie_wwwarchispacepl;
 				}
-				object[] values = new object[2] { image, text2 };
+				object[] values = new object[2] { image, nazwa };
 				dataTable.Rows.Add(values);
 			}
 			dataTable.AcceptChanges();
