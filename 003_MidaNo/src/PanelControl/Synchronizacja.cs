@@ -361,7 +361,6 @@ namespace PanelControl
             progress.Maximum = total;
             this.ProgressDesc.Invalidate();
             this.ProgressDesc.Refresh();
-            int inProgress = 1;
             foreach (object o in lista)
             {
                 Application.DoEvents();
@@ -370,8 +369,6 @@ namespace PanelControl
                     break;
                 }
                 DB_HeaderClass header = (DB_HeaderClass)o;//header
-                XmlReaderSettings settings = new XmlReaderSettings();
-                settings.IgnoreWhitespace = true;
 
 
                 if (header.DataTime_deleted == new DateTime() && displaytypes.IndexOf(header.typeid) >= 0)
@@ -415,7 +412,6 @@ namespace PanelControl
                         return false;
                     }
                     progress.PerformStep();
-                    inProgress++;
                 }
             }
 
@@ -439,7 +435,6 @@ namespace PanelControl
             progress.Maximum = total;
             this.ProgressDesc.Invalidate();
             this.ProgressDesc.Refresh();
-            int inProgress = 1;
             foreach (object o in lista)
             {
                 // The bar is stepped once per header and once per drawing, but Maximum counts only
@@ -457,15 +452,14 @@ namespace PanelControl
                         // path_full must contain "/". The extracted name keeps its leading slash,
                         // e.g. "a/b/123.dwg" gives "/123.dwg", which is then appended directly to
                         // the object folder path.
-                        string scirFile = draw.path_full.Substring(draw.path_full.LastIndexOf("/"), draw.path_full.Length - draw.path_full.LastIndexOf("/"));
-                        string path_inner = path_to + header.objid.ToString() + scirFile;
+                        string nazwaPliku = draw.path_full.Substring(draw.path_full.LastIndexOf("/"), draw.path_full.Length - draw.path_full.LastIndexOf("/"));
+                        string path_inner = path_to + header.objid.ToString() + nazwaPliku;
                         string URI = Rejestr.AdresSerwisu("https://www.cad-library.example/" + draw.path_full);
                         // Entries whose resolved path is not strictly below the object's own
                         // folder are skipped, though still counted on the bar.
                         if (!IsInsideFolder(path_to + header.objid.ToString(), path_inner))
                         {
                             progress.PerformStep();
-                            inProgress++;
                             continue;
                         }
 
@@ -475,8 +469,8 @@ namespace PanelControl
                             // failures are ignored. For example, "/123.dwg" gives the pattern
                             // "123.d*". A name without a dot gives "*", which matches every file
                             // in the folder.
-                            string szuksieb = scirFile.Substring(1, scirFile.LastIndexOf(".") + 1) + "*";
-                            FileInfo[] fr = di.GetFiles(szuksieb);
+                            string wzorzec = nazwaPliku.Substring(1, nazwaPliku.LastIndexOf(".") + 1) + "*";
+                            FileInfo[] fr = di.GetFiles(wzorzec);
                             foreach (FileInfo fff in fr)
                             {
                                 try
@@ -511,8 +505,8 @@ namespace PanelControl
 
                         // path_thumb is read whenever path_full is set, so the two are expected to
                         // be present together.
-                        scirFile = draw.path_thumb.Substring(draw.path_thumb.LastIndexOf("/"), draw.path_thumb.Length - draw.path_thumb.LastIndexOf("/"));
-                        path_inner = path_to + header.objid.ToString() + scirFile;
+                        nazwaPliku = draw.path_thumb.Substring(draw.path_thumb.LastIndexOf("/"), draw.path_thumb.Length - draw.path_thumb.LastIndexOf("/"));
+                        path_inner = path_to + header.objid.ToString() + nazwaPliku;
                         URI = Rejestr.AdresSerwisu("https://www.cad-library.example/" + draw.path_thumb);
                         if (IsInsideFolder(path_to + header.objid.ToString(), path_inner))
                         {
@@ -538,7 +532,6 @@ namespace PanelControl
                             }
                         }
                         progress.PerformStep();
-                        inProgress++;
                     }
                 }
 
@@ -586,7 +579,6 @@ namespace PanelControl
             // example, 51200 of 204800 bytes shows "50/200 kB". When the total is unknown (-1),
             // integer division shows it as 0.
             this.AktualnyProgress.Text = this.tekstyopisow.sync_Pobrano.Replace("$", (e.BytesReceived / 1024).ToString() + "/" + (e.TotalBytesToReceive / 1024).ToString())+" kB";
-            this.AktualnyProgress.ToString();
         }
 
         void wc_DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)

@@ -155,17 +155,17 @@ namespace PanelControl
 			Rejestr rejestr = new Rejestr();
 			if (LoginPassword_Remember.Checked)
 			{
-				string text = T_Login.Text;
-				string text2 = T_Passwd.Text;
+				string login = T_Login.Text;
+				string haslo = T_Passwd.Text;
 				// The password argument comes before the login. When the box is unchecked, the
 				// login is still stored but the password is passed as an empty string.
-				rejestr.SetLoginPassRejestr(ref text2, ref text, LoginPassword_Remember.Checked);
+				rejestr.SetLoginPassRejestr(ref haslo, ref login, LoginPassword_Remember.Checked);
 			}
 			else
 			{
-				string text3 = T_Login.Text;
-				string text4 = "";
-				rejestr.SetLoginPassRejestr(ref text4, ref text3, LoginPassword_Remember.Checked);
+				string login = T_Login.Text;
+				string haslo = "";
+				rejestr.SetLoginPassRejestr(ref haslo, ref login, LoginPassword_Remember.Checked);
 			}
 			Close();
 		}
@@ -197,9 +197,7 @@ namespace PanelControl
 					if (TranslationExists(array[0], ref files))
 					{
 						InsertLanguageIcon(array[1], array[0]);
-						string text2 = array[0];
-						string program_Language = rejestr.Program_Language;
-						if (text2.ToLower() == program_Language.ToLower())
+						if (array[0].ToLower() == rejestr.Program_Language.ToLower())
 						{
 							// Sorted is still off here, so the item just added is the last one.
 							// The object itself is kept so it can be found again after sorting
@@ -224,8 +222,7 @@ namespace PanelControl
 
 		private bool TranslationExists(string smallText, ref FileInfo[] finf)
 		{
-			FileInfo[] array = finf;
-			foreach (FileInfo fileInfo in array)
+			foreach (FileInfo fileInfo in finf)
 			{
 				// Only the file name is lowercased, so the code must already be lowercase to
 				// match. The match is a prefix test on the file name.
@@ -242,8 +239,7 @@ namespace PanelControl
 			// If no flag is keyed "<code>.gif", IndexOfKey gives -1 and the item carries that
 			// index.
 			int imageIndex = FlagsIcon.Images.IndexOfKey(shorttxt + ".gif");
-			ComboBoxExItem value = new ComboBoxExItem(txt, imageIndex);
-			App_Language.Items.Add(value);
+			App_Language.Items.Add(new ComboBoxExItem(txt, imageIndex));
 			App_Language.Invalidate();
 		}
 
@@ -280,7 +276,6 @@ namespace PanelControl
 				comboBox3.Text = rejestr.Parametr_Obrot;
 				// This assumes the grid is already bound to the two-column table. The image column
 				// is fixed at 50 px and the name column takes the remaining width.
-				int columnCount = DB_Info.ColumnCount;
 				DB_Info.Columns[0].Width = 50;
 				DB_Info.Columns[1].Width = DB_Info.Width - 50;
 				DB_Info.ColumnHeadersDefaultCellStyle.BackColor = Color.FromArgb(0, 163, 228);
@@ -296,7 +291,6 @@ namespace PanelControl
 				string programInstallFolder = Rejestr.ProgramInstallFolder;
 				string path = programInstallFolder + "\\AppData\\Doc\\licencja_" + text + ".rtf";
 				rboxLicencja.LoadFile(path, RichTextBoxStreamType.RichText);
-				int minorRevision = Assembly.GetExecutingAssembly().GetName().Version.MinorRevision;
 				if (rejestr.Program_Language.ToLower() != "pl")
 				{
 					CurrentProgVersion.Text = "Date:27.09.2010 Version:" + Assembly.GetExecutingAssembly().GetName().Version.ToString();
@@ -404,7 +398,6 @@ namespace PanelControl
 				SQLiteConnection sQLiteConnection = new SQLiteConnection(string.Format("Data Source={0};New=False;Version=3", DB_path));
 				sQLiteConnection.SetPassword(sQL.GetHaslo(DB_path));
 				sQLiteConnection.Open();
-				sQLiteConnection.State.ToString();
 				DataTable tabelka_ = new DataTable();
 				sQL.GetDataBaseInfo(ref tabelka_, sQLiteConnection);
 				nazwa = tabelka_.Rows[0][0].ToString();
@@ -446,15 +439,14 @@ namespace PanelControl
 				RegistryKey key2 = rejestr.GetKey("c", "DataBase\\" + regName_);
 				// Path values of two characters or fewer, such as an empty value or a bare drive,
 				// are skipped.
-				string text = (string)key2.GetValue("Path", "");
-				if (text.Length <= 2)
+				string sciezka = (string)key2.GetValue("Path", "");
+				if (sciezka.Length <= 2)
 				{
 					continue;
 				}
-				string text2 = (string)key2.GetValue("Language", "");
-				int index = PodejNrIkony(text);
+				int index = PodejNrIkony(sciezka);
 				image = DyskiIkony.Images[index];
-				FileInfo fileInfo = new FileInfo(text);
+				FileInfo fileInfo = new FileInfo(sciezka);
 				if (!fileInfo.Exists)
 				{
 					// A missing or zero-length file replaces the drive icon with the error icon at
@@ -466,18 +458,18 @@ namespace PanelControl
 					image = DyskiIkony.Images[5];
 				}
 				// Paths are compared exactly, so the first registry subkey listing a path wins.
-				if (arrayList.IndexOf(text) >= 0)
+				if (arrayList.IndexOf(sciezka) >= 0)
 				{
 					continue;
 				}
-				arrayList.Add(text);
-				text2 = (string)key2.GetValue("Name", "");
+				arrayList.Add(sciezka);
+				string nazwa = (string)key2.GetValue("Name", "");
 				// The web library entry is renamed to the localized text for user libraries.
-				if (text2.IndexOf("Archispace - web") >= 0)
+				if (nazwa.IndexOf("Archispace - web") >= 0)
 				{
-					text2 = tekstyopisow.sync_Biblioteki_użytkowników_w_serwisie_wwwarchispacepl;
+					nazwa = tekstyopisow.sync_Biblioteki_użytkowników_w_serwisie_wwwarchispacepl;
 				}
-				object[] values = new object[2] { image, text2 };
+				object[] values = new object[2] { image, nazwa };
 				dataTable.Rows.Add(values);
 			}
 			dataTable.AcceptChanges();
