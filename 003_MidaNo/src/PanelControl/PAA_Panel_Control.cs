@@ -203,7 +203,7 @@ namespace PanelControl {
                         bool wyswietl = panel_eksplorer.FileExist(p);
                         if (wyswietl) {
                             try {
-                                Path_BazaDanych = (string)p;
+                                Path_BazaDanych = p;
                                 panel_wyswietlanie.AddEmptyPage();
                                 panel_eksplorer.tabControl1.TabPages.Clear();
 
@@ -803,7 +803,7 @@ namespace PanelControl {
                 // read from the database.
                 if (DB_LastPath.Length > 2) {
                     ListaFolderowBazDanych.Add(DB_LastPath);
-                    defaultValue = this.PodajNazweBazyDanych((string)DB_LastPath);
+                    defaultValue = this.PodajNazweBazyDanych(DB_LastPath);
 
                     MidaNo.ComboBoxExItem combItem2 = new MidaNo.ComboBoxExItem(defaultValue , 0);
                     DataBaseComboBox.Items.Add(combItem2);
@@ -1328,7 +1328,7 @@ namespace PanelControl {
 
                 // The first node's Name must be numeric; it is parsed as the parent id for the
                 // contact data.
-                long parent_id = Convert.ToInt64(tn.Name.ToString());
+                long parent_id = Convert.ToInt64(tn.Name);
                 CLASS_KONTAKT_III cl_kont = new CLASS_KONTAKT_III(sq, tekstyopisow, true);
                 panel_wyswietlanie.TabKontakt = cl_kont.FillKontakt(ref parent_id);
 
@@ -1415,7 +1415,7 @@ namespace PanelControl {
         public void InsertLanguageIcon(string txt, string shorttxt) {
             // The flag image key is the code plus ".gif"; IndexOfKey gives -1 when no such flag
             // exists.
-            int IndexImg = this.FlagsIcon.Images.IndexOfKey((string)shorttxt + ".gif");
+            int IndexImg = this.FlagsIcon.Images.IndexOfKey(shorttxt + ".gif");
             ComboBoxExItem ram = new ComboBoxExItem(txt, IndexImg);
             combo_Flags.Items.Add(ram);
             combo_Flags.Invalidate();
@@ -1592,7 +1592,7 @@ namespace PanelControl {
             string NodeID = idparam.NodeID;
             string DB_Path = idparam.DB_Path;
             if (DB_Path != sq.Path_BazaDanych) {
-                Path_BazaDanych = (string)DB_Path;
+                Path_BazaDanych = DB_Path;
                 this.DB_Connect_Click(null, null);
             }
 
