@@ -195,9 +195,6 @@ namespace PanelControl {
                     if (tn.Name.IndexOf("[")!=0)
                     {
 
-                        TabPage tp = (TabPage)lastTabPages.TabPages[0];
-                        TreeView ttv = (TreeView)tp.Controls[0];
-                        TreeNode[] tn2 = ttv.Nodes.Find(tn.Name, true);
                         string p = (string)tn.Tag;
 
                         bool wyswietl = panel_eksplorer.FileExist(p);
@@ -642,7 +639,6 @@ namespace PanelControl {
         private void AskForUpdate() {
 
             try {
-                Cursor thiscursor = this.Cursor;
                 Rejestr rejestr = new Rejestr();
                 string asseblyInfo = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.MinorRevision.ToString();
                 // An empty or "--" program language falls back to the two-letter UI language, e.g.
@@ -744,8 +740,6 @@ namespace PanelControl {
 
 
             foreach (DBItem dbitem in InstaledDataBaseList) {
-                FileInfo databaseFile = new FileInfo(dbitem.folder);
-
                 string abv = dbitem.folder;
                 DriveInfo drive = new DriveInfo(abv.Substring(0, 1));
 
@@ -861,7 +855,6 @@ namespace PanelControl {
                 SQLiteConnection dbConnection3 = new SQLiteConnection(string.Format("Data Source={0};New=False;Version=3", DB_path));
                 dbConnection3.SetPassword(sq3.GetHaslo(DB_path));
                 dbConnection3.Open();
-                ConnectionState state = dbConnection3.State;
                 DataTable dt1 = new DataTable();
                 sq3.GetDataBaseInfo(ref dt1, dbConnection3);
 
@@ -919,7 +912,6 @@ namespace PanelControl {
                 SQLiteConnection dbConnection3 = new SQLiteConnection(string.Format("Data Source={0};New=False;Version=3", DB_path));
                 dbConnection3.SetPassword(sq3.GetHaslo(DB_path));
                 dbConnection3.Open();
-                ConnectionState state = dbConnection3.State;
                 DataTable dt1 = new DataTable();
                 sq3.GetDataBaseInfo(ref dt1, dbConnection3);
                 // Columns are read by position: 0 is the name and 4 the creation time. On failure
@@ -1743,7 +1735,6 @@ namespace PanelControl {
             Rejestr rejestr = new Rejestr();
             String temp_lang = rejestr.Program_Language;
             if (sq != null) {
-                String sq_lang = sq.ActualLang;
                 ust.Path_BazaDanych = Path_BazaDanych;
             }
 
@@ -1850,8 +1841,6 @@ namespace PanelControl {
         #region combo_Flags
         private void combo_Flags_SelectedIndexChanged(object sender, EventArgs e) {
             ComboBoxExItem combo = (MidaNo.ComboBoxExItem)combo_Flags.SelectedItem;
-            ComboBoxEx combo3 = (ComboBoxEx)sender;
-            ComboBoxExItem combo2 = (ComboBoxExItem)combo3.SelectedItem;
             // The code is recovered from the image key up to its first dot ("pl.gif" gives "pl"),
             // so every item needs a valid image index.
             string lang = this.FlagsIcon.Images.Keys[combo.ImageIndex].Substring(0, this.FlagsIcon.Images.Keys[combo.ImageIndex].IndexOf("."));
@@ -1863,7 +1852,6 @@ namespace PanelControl {
         private void LanguageChange(string lang) {
             if (sq != null) {
                 if (sq.ActualLang != lang) {
-                    int lastIndex = ListaFolderowBazDanych.IndexOf(sq.Path_BazaDanych);
                     Rejestr rejestr = new Rejestr();
                     Microsoft.Win32.RegistryKey kk = rejestr.GetKey("c", "DataBase");
                     string[] subkeys = kk.GetSubKeyNames();

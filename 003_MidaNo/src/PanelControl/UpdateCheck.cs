@@ -113,7 +113,7 @@ namespace PanelControl
 
                     if (System.IO.File.Exists(path))
                     {
-                        System.Diagnostics.Process pro = System.Diagnostics.Process.Start(path, "nazwa true");
+                        System.Diagnostics.Process.Start(path, "nazwa true");
                     }
                 }
 
