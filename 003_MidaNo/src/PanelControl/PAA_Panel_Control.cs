@@ -307,10 +307,9 @@ namespace PanelControl {
                 string OldDBpath = sq.Path_BazaDanych;
                 sq.Path_BazaDanych = aTempString;
                 int localocationx, localocationy;
-                Point pparent = Location;
                 // Centres the dialog on this control: Location (10, 20), Width 821 and a dialog
                 // width of 401 give x = 10 + 410 - 200 = 220.
-                localocationx = pparent.X + Width / 2 - sync.Width / 2;
+                localocationx = Location.X + Width / 2 - sync.Width / 2;
                 localocationy = Location.Y + Height / 2 - sync.Height / 2;
                 sync.lokalizacja_okna = new Point(localocationx, localocationy);
                 sync.LogIn_Click(silent);
@@ -740,19 +739,18 @@ namespace PanelControl {
 
 
             foreach (DBItem dbitem in InstaledDataBaseList) {
-                string abv = dbitem.folder;
-                DriveInfo drive = new DriveInfo(abv.Substring(0, 1));
+                DriveInfo drive = new DriveInfo(dbitem.folder.Substring(0, 1));
 
                 // Every path is recorded here, even when its marker file is missing and no combo
                 // item is added. Positions in this list are later used as combo indexes.
-                ListaFolderowBazDanych.Add(abv);
+                ListaFolderowBazDanych.Add(dbitem.folder);
 
                 try {
                     string temp_file2 = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\SYMEZA\\Archispace Assistant\\DataBase\\" + dbitem.kod;
 
                     if (File.Exists(temp_file2)) {
 
-                        int DiskLetter = PodajLitereDysku(abv);
+                        int DiskLetter = PodajLitereDysku(dbitem.folder);
                         string atext = File.ReadAllText(temp_file2, System.Text.Encoding.Default);
                         // Everything after the first ";;;" in the marker file is the label:
                         // "D:\cat.db;;;Tiles" gives "Tiles".
@@ -880,8 +878,7 @@ namespace PanelControl {
         /// </summary>
         private int PodajLitereDysku(string DB_path) {
             int k = 0;
-            string aaa = Path.GetPathRoot(DB_path);
-            DriveInfo drive = new DriveInfo(aaa);
+            DriveInfo drive = new DriveInfo(Path.GetPathRoot(DB_path));
             switch (drive.DriveType) {
                 case DriveType.Fixed:
                     k = 1;

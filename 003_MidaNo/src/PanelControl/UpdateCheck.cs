@@ -319,14 +319,12 @@ namespace PanelControl
                     UI_id++;
                     if (UI_table[UI_id] != null)
                     {
-                        Uri u = new Uri(UI_table[UI_id]);
-                        uinfo.url = u;
+                        uinfo.url = new Uri(UI_table[UI_id]);
                     }
                     UI_id++;
                     if (UI_table[UI_id] != null)
                     {
-                        Uri uu = new Uri(UI_table[UI_id]);
-                        uinfo.web = uu;
+                        uinfo.web = new Uri(UI_table[UI_id]);
                     }
                     UI_id++;
                 }
