@@ -217,10 +217,10 @@ namespace PanelControl {
                                         // "C:\lib\cat.db" gives "C:\lib\objdata\".
                                         Path_BazaDanychOBJ = Path_BazaDanych.Substring(0, Path_BazaDanych.LastIndexOf('\\'));
                                         Path_BazaDanychOBJ += "\\objdata\\";
-                                        Rejestr rrr = new Rejestr();
+                                        Rejestr rejestr = new Rejestr();
                                         Microsoft.Win32.RegistryKey kk;
-                                        kk = rrr.GetKey("c", "ProgramConfig");
-                                        rrr.SetValue(kk, "PathDB", Path_BazaDanych);
+                                        kk = rejestr.GetKey("c", "ProgramConfig");
+                                        rejestr.SetValue(kk, "PathDB", Path_BazaDanych);
 
                                         // sq_small refers to the same SQL object as sq, not a
                                         // copy.
@@ -301,11 +301,11 @@ namespace PanelControl {
 
             if (sq != null) {
                 sync = new Synchronizacja(tekstyopisow);
-                string aTempString = " ";
+                string syncPath = " ";
                 Rejestr rejestr = new Rejestr();
-                rejestr.GetSyncPath(ref aTempString);
+                rejestr.GetSyncPath(ref syncPath);
                 string OldDBpath = sq.Path_BazaDanych;
-                sq.Path_BazaDanych = aTempString;
+                sq.Path_BazaDanych = syncPath;
                 int localocationx, localocationy;
                 // Centres the dialog on this control: Location (10, 20), Width 821 and a dialog
                 // width of 401 give x = 10 + 410 - 200 = 220.
@@ -375,29 +375,29 @@ namespace PanelControl {
                     if (kk != null) {
                        
                         string folder = (string)kk.GetValue("Path", "");
-                        DBItem aaa;
-                        aaa.folder = folder;
-                        aaa.nazwa = (string)kk.GetValue("Name", "");
-                        aaa.jezyk = (string)kk.GetValue("Language", "");
-                        aaa.kod = key;
-                        aaa.typ = 0;
+                        DBItem list_item;
+                        list_item.folder = folder;
+                        list_item.nazwa = (string)kk.GetValue("Name", "");
+                        list_item.jezyk = (string)kk.GetValue("Language", "");
+                        list_item.kod = key;
+                        list_item.typ = 0;
                         if (folder != null && File.Exists(folder)) {
-                            if (string.Equals(aaa.kod, "Sync", StringComparison.OrdinalIgnoreCase)) {
-                                InstaledDataBaseList.Add(aaa);
+                            if (string.Equals(list_item.kod, "Sync", StringComparison.OrdinalIgnoreCase)) {
+                                InstaledDataBaseList.Add(list_item);
                             } else {
 
                                 if (System.Environment.OSVersion.Version.Major == 6) {
-                                    String appbase = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\SYMEZA\\Archispace Assistant\\DataBase\\" + aaa.kod;
-                                    if (File.Exists(appbase)) {
+                                    String markerPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\SYMEZA\\Archispace Assistant\\DataBase\\" + list_item.kod;
+                                    if (File.Exists(markerPath)) {
                                         // The drive is taken from the first character, so the path
                                         // must start with a drive letter.
                                         DriveInfo di = new DriveInfo(folder.Substring(0, 1));
                                         if (di.DriveType == DriveType.Fixed) {
-                                            InstaledDataBaseList.Add(aaa);
+                                            InstaledDataBaseList.Add(list_item);
                                         }
                                     }
                                 } else {
-                                    InstaledDataBaseList.Add(aaa);
+                                    InstaledDataBaseList.Add(list_item);
                                 }
                             }
                         }
@@ -545,10 +545,10 @@ namespace PanelControl {
             foreach (DBItem a in InstaledDataBaseList) {
 
                 if (a.kod != null) {
-                    string abc = folder + "\\" + a.kod;
+                    string markerPath = folder + "\\" + a.kod;
                     // Each marker file is named after kod and holds "path;;;name", e.g.
                     // "D:\lib\cat.db;;;Tiles".
-                    File.WriteAllText(abc, a.folder + ";;;" + a.nazwa, Encoding.UTF8);
+                    File.WriteAllText(markerPath, a.folder + ";;;" + a.nazwa, Encoding.UTF8);
 
                     Microsoft.Win32.RegistryKey kk = rejestr.GetKey("c", "DataBase\\" + a.kod);
                     rejestr.SetValue(kk, "Path", a.folder);
@@ -724,13 +724,13 @@ namespace PanelControl {
             foreach (string s in subkeys) {
                 kk = rejestr.GetKey("c", "DataBase\\" + s);
                 string folder = (string)kk.GetValue("Path", "");
-                DBItem aaa;
-                aaa.folder = folder;
-                aaa.nazwa = (string)kk.GetValue("Name", "");
-                aaa.jezyk = (string)kk.GetValue("Language", "");
-                aaa.kod = s;
-                aaa.typ = 0;
-                InstaledDataBaseList.Add(aaa);
+                DBItem list_item;
+                list_item.folder = folder;
+                list_item.nazwa = (string)kk.GetValue("Name", "");
+                list_item.jezyk = (string)kk.GetValue("Language", "");
+                list_item.kod = s;
+                list_item.typ = 0;
+                InstaledDataBaseList.Add(list_item);
             }
 
             // DataBaseComboBox_SelectedIndexChanged uses the combo's SelectedIndex as a position
@@ -746,12 +746,12 @@ namespace PanelControl {
                 ListaFolderowBazDanych.Add(dbitem.folder);
 
                 try {
-                    string temp_file2 = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\SYMEZA\\Archispace Assistant\\DataBase\\" + dbitem.kod;
+                    string markerPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\SYMEZA\\Archispace Assistant\\DataBase\\" + dbitem.kod;
 
-                    if (File.Exists(temp_file2)) {
+                    if (File.Exists(markerPath)) {
 
                         int DiskLetter = PodajLitereDysku(dbitem.folder);
-                        string atext = File.ReadAllText(temp_file2, System.Text.Encoding.Default);
+                        string atext = File.ReadAllText(markerPath, System.Text.Encoding.Default);
                         // Everything after the first ";;;" in the marker file is the label:
                         // "D:\cat.db;;;Tiles" gives "Tiles".
                         string finaltext = atext.Remove(0, atext.IndexOf(";;;") + 3);
@@ -821,19 +821,19 @@ namespace PanelControl {
 
 
             Graphics g = DataBaseComboBox.CreateGraphics();
-            int Width = DataBaseComboBox.DropDownWidth;
+            int dropDownWidth = DataBaseComboBox.DropDownWidth;
 
             foreach (MidaNo.ComboBoxExItem comitem in DataBaseComboBox.Items) {
                 SizeF textSize = g.MeasureString(comitem.Text, this.Font);
-                if (textSize.Width >= Width) {
+                if (textSize.Width >= dropDownWidth) {
                     // The drop-down only grows. Any label at least as wide as the current width
                     // sets it to the label width plus 70, so a 400 px label against a width of 300
                     // gives 470.
-                    Width = (int)textSize.Width + 70;
+                    dropDownWidth = (int)textSize.Width + 70;
                 }
             }
-            if (Width != DataBaseComboBox.DropDownWidth) {
-                DataBaseComboBox.DropDownWidth = Width;
+            if (dropDownWidth != DataBaseComboBox.DropDownWidth) {
+                DataBaseComboBox.DropDownWidth = dropDownWidth;
             }
 
             // Reattached before the default selection below, so selecting index 0 opens that
@@ -1405,8 +1405,8 @@ namespace PanelControl {
             // The flag image key is the code plus ".gif"; IndexOfKey gives -1 when no such flag
             // exists.
             int IndexImg = this.FlagsIcon.Images.IndexOfKey(shorttxt + ".gif");
-            ComboBoxExItem ram = new ComboBoxExItem(txt, IndexImg);
-            combo_Flags.Items.Add(ram);
+            ComboBoxExItem item = new ComboBoxExItem(txt, IndexImg);
+            combo_Flags.Items.Add(item);
             combo_Flags.Invalidate();
         }
         private void Controls_OnOff(bool on) {
@@ -1528,21 +1528,21 @@ namespace PanelControl {
         private void LadowanieJezykaAplikacji(bool pol_another) {
             try {
 
-                MidaNo.Language df = new Language();
-                df.GenerateFile();
+                MidaNo.Language lang = new Language();
+                lang.GenerateFile();
                 string langpath = "";
                 MidaNo.Language.GetApplicationPaths("Lang", ref langpath);
                 langpath += "result.ini";
-                df.Language_ZaladujKontrolki(langpath, this.Controls, pol_another);
-                df.Language_ZaladujKontrolki(langpath, panel_eksplorer.Controls, pol_another);
-                df.Language_ZaladujKontrolki(langpath, panel_wyswietlanie.Controls, pol_another);
+                lang.Language_ZaladujKontrolki(langpath, this.Controls, pol_another);
+                lang.Language_ZaladujKontrolki(langpath, panel_eksplorer.Controls, pol_another);
+                lang.Language_ZaladujKontrolki(langpath, panel_wyswietlanie.Controls, pol_another);
 
                 if (runningFromEXE) {
                     panel_ostatnio_uzywane.AktualizujMenuKontekstowe(langpath, pol_another);
                 }
-                df.Language_ZaladujMenu(langpath, panel_wyswietlanie.MenuPodreczne, pol_another);
-                df.Language_ZaladujMenu(langpath, panel_eksplorer.TRV_Menu_Right, pol_another);
-                df.Language_ZaladujMenu(langpath, panel_eksplorer.ContextMenu_Ulubione, pol_another);
+                lang.Language_ZaladujMenu(langpath, panel_wyswietlanie.MenuPodreczne, pol_another);
+                lang.Language_ZaladujMenu(langpath, panel_eksplorer.TRV_Menu_Right, pol_another);
+                lang.Language_ZaladujMenu(langpath, panel_eksplorer.ContextMenu_Ulubione, pol_another);
 
                 this.ZaladujMeldunki(langpath);
             } catch (Exception ex) {
