@@ -750,12 +750,12 @@ namespace PanelControl {
 
                     if (File.Exists(markerPath)) {
 
-                        int DiskLetter = PodajLitereDysku(dbitem.folder);
+                        int DiskIcon = PodajIkoneDysku(dbitem.folder);
                         string atext = File.ReadAllText(markerPath, System.Text.Encoding.Default);
                         // Everything after the first ";;;" in the marker file is the label:
                         // "D:\cat.db;;;Tiles" gives "Tiles".
                         string finaltext = atext.Remove(0, atext.IndexOf(";;;") + 3);
-                        MidaNo.ComboBoxExItem combItem = new MidaNo.ComboBoxExItem(finaltext , DiskLetter);
+                        MidaNo.ComboBoxExItem combItem = new MidaNo.ComboBoxExItem(finaltext , DiskIcon);
                         DataBaseComboBox.Items.Add(combItem);
                     }
                 } catch { }
@@ -876,7 +876,7 @@ namespace PanelControl {
         /// Returns the DyskiIkony index for the drive of a path: 1 fixed, 2 removable, 3 network, 4
         /// CD, 0 otherwise, from the drive that holds the path's root: "D:\lib\cat.db" gives "D:\".
         /// </summary>
-        private int PodajLitereDysku(string DB_path) {
+        private int PodajIkoneDysku(string DB_path) {
             int k = 0;
             DriveInfo drive = new DriveInfo(Path.GetPathRoot(DB_path));
             switch (drive.DriveType) {
@@ -1455,7 +1455,7 @@ namespace PanelControl {
                             DB_GetCreationTimeGetName(f, ref da, ref nm);
                             nm = nm + " [" + da + "]";
 
-                            combo.ImageIndex = PodajLitereDysku(f);
+                            combo.ImageIndex = PodajIkoneDysku(f);
                             combo.Text = nm;
                             DataBaseComboBox.Items[j] = combo;
 
