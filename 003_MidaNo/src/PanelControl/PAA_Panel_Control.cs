@@ -195,15 +195,12 @@ namespace PanelControl {
                     if (tn.Name.IndexOf("[")!=0)
                     {
 
-                        TabPage tp = (TabPage)lastTabPages.TabPages[0];
-                        TreeView ttv = (TreeView)tp.Controls[0];
-                        TreeNode[] tn2 = ttv.Nodes.Find(tn.Name, true);
                         string p = (string)tn.Tag;
 
                         bool wyswietl = panel_eksplorer.FileExist(p);
                         if (wyswietl) {
                             try {
-                                Path_BazaDanych = (string)p;
+                                Path_BazaDanych = p;
                                 panel_wyswietlanie.AddEmptyPage();
                                 panel_eksplorer.tabControl1.TabPages.Clear();
 
@@ -220,10 +217,10 @@ namespace PanelControl {
                                         // "C:\lib\cat.db" gives "C:\lib\objdata\".
                                         Path_BazaDanychOBJ = Path_BazaDanych.Substring(0, Path_BazaDanych.LastIndexOf('\\'));
                                         Path_BazaDanychOBJ += "\\objdata\\";
-                                        Rejestr rrr = new Rejestr();
+                                        Rejestr rejestr = new Rejestr();
                                         Microsoft.Win32.RegistryKey kk;
-                                        kk = rrr.GetKey("c", "ProgramConfig");
-                                        rrr.SetValue(kk, "PathDB", Path_BazaDanych);
+                                        kk = rejestr.GetKey("c", "ProgramConfig");
+                                        rejestr.SetValue(kk, "PathDB", Path_BazaDanych);
 
                                         // sq_small refers to the same SQL object as sq, not a
                                         // copy.
@@ -304,16 +301,15 @@ namespace PanelControl {
 
             if (sq != null) {
                 sync = new Synchronizacja(tekstyopisow);
-                string aTempString = " ";
+                string syncPath = " ";
                 Rejestr rejestr = new Rejestr();
-                rejestr.GetSyncPath(ref aTempString);
+                rejestr.GetSyncPath(ref syncPath);
                 string OldDBpath = sq.Path_BazaDanych;
-                sq.Path_BazaDanych = aTempString;
+                sq.Path_BazaDanych = syncPath;
                 int localocationx, localocationy;
-                Point pparent = Location;
                 // Centres the dialog on this control: Location (10, 20), Width 821 and a dialog
                 // width of 401 give x = 10 + 410 - 200 = 220.
-                localocationx = pparent.X + Width / 2 - sync.Width / 2;
+                localocationx = Location.X + Width / 2 - sync.Width / 2;
                 localocationy = Location.Y + Height / 2 - sync.Height / 2;
                 sync.lokalizacja_okna = new Point(localocationx, localocationy);
                 sync.LogIn_Click(silent);
@@ -379,29 +375,29 @@ namespace PanelControl {
                     if (kk != null) {
                        
                         string folder = (string)kk.GetValue("Path", "");
-                        DBItem aaa;
-                        aaa.folder = folder;
-                        aaa.nazwa = (string)kk.GetValue("Name", "");
-                        aaa.jezyk = (string)kk.GetValue("Language", "");
-                        aaa.kod = key;
-                        aaa.typ = 0;
+                        DBItem list_item;
+                        list_item.folder = folder;
+                        list_item.nazwa = (string)kk.GetValue("Name", "");
+                        list_item.jezyk = (string)kk.GetValue("Language", "");
+                        list_item.kod = key;
+                        list_item.typ = 0;
                         if (folder != null && File.Exists(folder)) {
-                            if (string.Equals(aaa.kod, "Sync", StringComparison.OrdinalIgnoreCase)) {
-                                InstaledDataBaseList.Add(aaa);
+                            if (string.Equals(list_item.kod, "Sync", StringComparison.OrdinalIgnoreCase)) {
+                                InstaledDataBaseList.Add(list_item);
                             } else {
 
                                 if (System.Environment.OSVersion.Version.Major == 6) {
-                                    String appbase = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\SYMEZA\\Archispace Assistant\\DataBase\\" + aaa.kod;
-                                    if (File.Exists(appbase)) {
+                                    String markerPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\SYMEZA\\Archispace Assistant\\DataBase\\" + list_item.kod;
+                                    if (File.Exists(markerPath)) {
                                         // The drive is taken from the first character, so the path
                                         // must start with a drive letter.
                                         DriveInfo di = new DriveInfo(folder.Substring(0, 1));
                                         if (di.DriveType == DriveType.Fixed) {
-                                            InstaledDataBaseList.Add(aaa);
+                                            InstaledDataBaseList.Add(list_item);
                                         }
                                     }
                                 } else {
-                                    InstaledDataBaseList.Add(aaa);
+                                    InstaledDataBaseList.Add(list_item);
                                 }
                             }
                         }
@@ -549,10 +545,10 @@ namespace PanelControl {
             foreach (DBItem a in InstaledDataBaseList) {
 
                 if (a.kod != null) {
-                    string abc = folder + "\\" + a.kod;
+                    string markerPath = folder + "\\" + a.kod;
                     // Each marker file is named after kod and holds "path;;;name", e.g.
                     // "D:\lib\cat.db;;;Tiles".
-                    File.WriteAllText(abc, a.folder + ";;;" + a.nazwa, Encoding.UTF8);
+                    File.WriteAllText(markerPath, a.folder + ";;;" + a.nazwa, Encoding.UTF8);
 
                     Microsoft.Win32.RegistryKey kk = rejestr.GetKey("c", "DataBase\\" + a.kod);
                     rejestr.SetValue(kk, "Path", a.folder);
@@ -642,7 +638,6 @@ namespace PanelControl {
         private void AskForUpdate() {
 
             try {
-                Cursor thiscursor = this.Cursor;
                 Rejestr rejestr = new Rejestr();
                 string asseblyInfo = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.MinorRevision.ToString();
                 // An empty or "--" program language falls back to the two-letter UI language, e.g.
@@ -729,13 +724,13 @@ namespace PanelControl {
             foreach (string s in subkeys) {
                 kk = rejestr.GetKey("c", "DataBase\\" + s);
                 string folder = (string)kk.GetValue("Path", "");
-                DBItem aaa;
-                aaa.folder = folder;
-                aaa.nazwa = (string)kk.GetValue("Name", "");
-                aaa.jezyk = (string)kk.GetValue("Language", "");
-                aaa.kod = s;
-                aaa.typ = 0;
-                InstaledDataBaseList.Add(aaa);
+                DBItem list_item;
+                list_item.folder = folder;
+                list_item.nazwa = (string)kk.GetValue("Name", "");
+                list_item.jezyk = (string)kk.GetValue("Language", "");
+                list_item.kod = s;
+                list_item.typ = 0;
+                InstaledDataBaseList.Add(list_item);
             }
 
             // DataBaseComboBox_SelectedIndexChanged uses the combo's SelectedIndex as a position
@@ -744,26 +739,23 @@ namespace PanelControl {
 
 
             foreach (DBItem dbitem in InstaledDataBaseList) {
-                FileInfo databaseFile = new FileInfo(dbitem.folder);
-
-                string abv = dbitem.folder;
-                DriveInfo drive = new DriveInfo(abv.Substring(0, 1));
+                DriveInfo drive = new DriveInfo(dbitem.folder.Substring(0, 1));
 
                 // Every path is recorded here, even when its marker file is missing and no combo
                 // item is added. Positions in this list are later used as combo indexes.
-                ListaFolderowBazDanych.Add(abv);
+                ListaFolderowBazDanych.Add(dbitem.folder);
 
                 try {
-                    string temp_file2 = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\SYMEZA\\Archispace Assistant\\DataBase\\" + dbitem.kod;
+                    string markerPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\SYMEZA\\Archispace Assistant\\DataBase\\" + dbitem.kod;
 
-                    if (File.Exists(temp_file2)) {
+                    if (File.Exists(markerPath)) {
 
-                        int DiskLetter = PodajLitereDysku(abv);
-                        string atext = File.ReadAllText(temp_file2, System.Text.Encoding.Default);
+                        int DiskIcon = PodajIkoneDysku(dbitem.folder);
+                        string atext = File.ReadAllText(markerPath, System.Text.Encoding.Default);
                         // Everything after the first ";;;" in the marker file is the label:
                         // "D:\cat.db;;;Tiles" gives "Tiles".
                         string finaltext = atext.Remove(0, atext.IndexOf(";;;") + 3);
-                        MidaNo.ComboBoxExItem combItem = new MidaNo.ComboBoxExItem(finaltext , DiskLetter);
+                        MidaNo.ComboBoxExItem combItem = new MidaNo.ComboBoxExItem(finaltext , DiskIcon);
                         DataBaseComboBox.Items.Add(combItem);
                     }
                 } catch { }
@@ -803,7 +795,7 @@ namespace PanelControl {
                 // read from the database.
                 if (DB_LastPath.Length > 2) {
                     ListaFolderowBazDanych.Add(DB_LastPath);
-                    defaultValue = this.PodajNazweBazyDanych((string)DB_LastPath);
+                    defaultValue = this.PodajNazweBazyDanych(DB_LastPath);
 
                     MidaNo.ComboBoxExItem combItem2 = new MidaNo.ComboBoxExItem(defaultValue , 0);
                     DataBaseComboBox.Items.Add(combItem2);
@@ -829,19 +821,19 @@ namespace PanelControl {
 
 
             Graphics g = DataBaseComboBox.CreateGraphics();
-            int Width = DataBaseComboBox.DropDownWidth;
+            int dropDownWidth = DataBaseComboBox.DropDownWidth;
 
             foreach (MidaNo.ComboBoxExItem comitem in DataBaseComboBox.Items) {
                 SizeF textSize = g.MeasureString(comitem.Text, this.Font);
-                if (textSize.Width >= Width) {
+                if (textSize.Width >= dropDownWidth) {
                     // The drop-down only grows. Any label at least as wide as the current width
                     // sets it to the label width plus 70, so a 400 px label against a width of 300
                     // gives 470.
-                    Width = (int)textSize.Width + 70;
+                    dropDownWidth = (int)textSize.Width + 70;
                 }
             }
-            if (Width != DataBaseComboBox.DropDownWidth) {
-                DataBaseComboBox.DropDownWidth = Width;
+            if (dropDownWidth != DataBaseComboBox.DropDownWidth) {
+                DataBaseComboBox.DropDownWidth = dropDownWidth;
             }
 
             // Reattached before the default selection below, so selecting index 0 opens that
@@ -861,7 +853,6 @@ namespace PanelControl {
                 SQLiteConnection dbConnection3 = new SQLiteConnection(string.Format("Data Source={0};New=False;Version=3", DB_path));
                 dbConnection3.SetPassword(sq3.GetHaslo(DB_path));
                 dbConnection3.Open();
-                ConnectionState state = dbConnection3.State;
                 DataTable dt1 = new DataTable();
                 sq3.GetDataBaseInfo(ref dt1, dbConnection3);
 
@@ -885,10 +876,9 @@ namespace PanelControl {
         /// Returns the DyskiIkony index for the drive of a path: 1 fixed, 2 removable, 3 network, 4
         /// CD, 0 otherwise, from the drive that holds the path's root: "D:\lib\cat.db" gives "D:\".
         /// </summary>
-        private int PodajLitereDysku(string DB_path) {
+        private int PodajIkoneDysku(string DB_path) {
             int k = 0;
-            string aaa = Path.GetPathRoot(DB_path);
-            DriveInfo drive = new DriveInfo(aaa);
+            DriveInfo drive = new DriveInfo(Path.GetPathRoot(DB_path));
             switch (drive.DriveType) {
                 case DriveType.Fixed:
                     k = 1;
@@ -919,7 +909,6 @@ namespace PanelControl {
                 SQLiteConnection dbConnection3 = new SQLiteConnection(string.Format("Data Source={0};New=False;Version=3", DB_path));
                 dbConnection3.SetPassword(sq3.GetHaslo(DB_path));
                 dbConnection3.Open();
-                ConnectionState state = dbConnection3.State;
                 DataTable dt1 = new DataTable();
                 sq3.GetDataBaseInfo(ref dt1, dbConnection3);
                 // Columns are read by position: 0 is the name and 4 the creation time. On failure
@@ -1328,7 +1317,7 @@ namespace PanelControl {
 
                 // The first node's Name must be numeric; it is parsed as the parent id for the
                 // contact data.
-                long parent_id = Convert.ToInt64(tn.Name.ToString());
+                long parent_id = Convert.ToInt64(tn.Name);
                 CLASS_KONTAKT_III cl_kont = new CLASS_KONTAKT_III(sq, tekstyopisow, true);
                 panel_wyswietlanie.TabKontakt = cl_kont.FillKontakt(ref parent_id);
 
@@ -1415,9 +1404,9 @@ namespace PanelControl {
         public void InsertLanguageIcon(string txt, string shorttxt) {
             // The flag image key is the code plus ".gif"; IndexOfKey gives -1 when no such flag
             // exists.
-            int IndexImg = this.FlagsIcon.Images.IndexOfKey((string)shorttxt + ".gif");
-            ComboBoxExItem ram = new ComboBoxExItem(txt, IndexImg);
-            combo_Flags.Items.Add(ram);
+            int IndexImg = this.FlagsIcon.Images.IndexOfKey(shorttxt + ".gif");
+            ComboBoxExItem item = new ComboBoxExItem(txt, IndexImg);
+            combo_Flags.Items.Add(item);
             combo_Flags.Invalidate();
         }
         private void Controls_OnOff(bool on) {
@@ -1466,7 +1455,7 @@ namespace PanelControl {
                             DB_GetCreationTimeGetName(f, ref da, ref nm);
                             nm = nm + " [" + da + "]";
 
-                            combo.ImageIndex = PodajLitereDysku(f);
+                            combo.ImageIndex = PodajIkoneDysku(f);
                             combo.Text = nm;
                             DataBaseComboBox.Items[j] = combo;
 
@@ -1539,21 +1528,21 @@ namespace PanelControl {
         private void LadowanieJezykaAplikacji(bool pol_another) {
             try {
 
-                MidaNo.Language df = new Language();
-                df.GenerateFile();
+                MidaNo.Language lang = new Language();
+                lang.GenerateFile();
                 string langpath = "";
                 MidaNo.Language.GetApplicationPaths("Lang", ref langpath);
                 langpath += "result.ini";
-                df.Language_ZaladujKontrolki(langpath, this.Controls, pol_another);
-                df.Language_ZaladujKontrolki(langpath, panel_eksplorer.Controls, pol_another);
-                df.Language_ZaladujKontrolki(langpath, panel_wyswietlanie.Controls, pol_another);
+                lang.Language_ZaladujKontrolki(langpath, this.Controls, pol_another);
+                lang.Language_ZaladujKontrolki(langpath, panel_eksplorer.Controls, pol_another);
+                lang.Language_ZaladujKontrolki(langpath, panel_wyswietlanie.Controls, pol_another);
 
                 if (runningFromEXE) {
                     panel_ostatnio_uzywane.AktualizujMenuKontekstowe(langpath, pol_another);
                 }
-                df.Language_ZaladujMenu(langpath, panel_wyswietlanie.MenuPodreczne, pol_another);
-                df.Language_ZaladujMenu(langpath, panel_eksplorer.TRV_Menu_Right, pol_another);
-                df.Language_ZaladujMenu(langpath, panel_eksplorer.ContextMenu_Ulubione, pol_another);
+                lang.Language_ZaladujMenu(langpath, panel_wyswietlanie.MenuPodreczne, pol_another);
+                lang.Language_ZaladujMenu(langpath, panel_eksplorer.TRV_Menu_Right, pol_another);
+                lang.Language_ZaladujMenu(langpath, panel_eksplorer.ContextMenu_Ulubione, pol_another);
 
                 this.ZaladujMeldunki(langpath);
             } catch (Exception ex) {
@@ -1592,7 +1581,7 @@ namespace PanelControl {
             string NodeID = idparam.NodeID;
             string DB_Path = idparam.DB_Path;
             if (DB_Path != sq.Path_BazaDanych) {
-                Path_BazaDanych = (string)DB_Path;
+                Path_BazaDanych = DB_Path;
                 this.DB_Connect_Click(null, null);
             }
 
@@ -1743,7 +1732,6 @@ namespace PanelControl {
             Rejestr rejestr = new Rejestr();
             String temp_lang = rejestr.Program_Language;
             if (sq != null) {
-                String sq_lang = sq.ActualLang;
                 ust.Path_BazaDanych = Path_BazaDanych;
             }
 
@@ -1850,8 +1838,6 @@ namespace PanelControl {
         #region combo_Flags
         private void combo_Flags_SelectedIndexChanged(object sender, EventArgs e) {
             ComboBoxExItem combo = (MidaNo.ComboBoxExItem)combo_Flags.SelectedItem;
-            ComboBoxEx combo3 = (ComboBoxEx)sender;
-            ComboBoxExItem combo2 = (ComboBoxExItem)combo3.SelectedItem;
             // The code is recovered from the image key up to its first dot ("pl.gif" gives "pl"),
             // so every item needs a valid image index.
             string lang = this.FlagsIcon.Images.Keys[combo.ImageIndex].Substring(0, this.FlagsIcon.Images.Keys[combo.ImageIndex].IndexOf("."));
@@ -1863,7 +1849,6 @@ namespace PanelControl {
         private void LanguageChange(string lang) {
             if (sq != null) {
                 if (sq.ActualLang != lang) {
-                    int lastIndex = ListaFolderowBazDanych.IndexOf(sq.Path_BazaDanych);
                     Rejestr rejestr = new Rejestr();
                     Microsoft.Win32.RegistryKey kk = rejestr.GetKey("c", "DataBase");
                     string[] subkeys = kk.GetSubKeyNames();
