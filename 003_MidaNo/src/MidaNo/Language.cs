@@ -239,7 +239,7 @@ namespace MidaNo
             return newstring;
         }
 
-        private string nu_GetStringTranslation123(String sourcestring, 
+        private string nu_GetStringTranslationNoFallback(String sourcestring, 
             ref ArrayList pl,
             ref ArrayList another)
         {
@@ -249,7 +249,7 @@ namespace MidaNo
                 return sourcestring;
 
         }
-        public void nu_TEE(object c, string Name, string NewText)
+        public void nu_SetTextByName(object c, string Name, string NewText)
         {
             string ctype = c.GetType().Name; // typ kontrolki
             switch (ctype)
@@ -666,16 +666,16 @@ namespace MidaNo
                         break;
                     case "TabControl":
                         TabControl tc = (TabControl)c;
-                        foreach (TabPage gfds in tc.TabPages)
+                        foreach (TabPage page in tc.TabPages)
                         {
-                            if (lista_c.IndexOf(gfds) < 0) { lista_c.Add(gfds); }
+                            if (lista_c.IndexOf(page) < 0) { lista_c.Add(page); }
                         }
                         break;
                     case "FlatTabControl":
                         FlatTabControl.FlatTabControl tc2 = (FlatTabControl.FlatTabControl)c;
-                        foreach (TabPage gfds in tc2.TabPages)
+                        foreach (TabPage page in tc2.TabPages)
                         {
-                            if (lista_c.IndexOf(gfds) < 0) { lista_c.Add(gfds); }
+                            if (lista_c.IndexOf(page) < 0) { lista_c.Add(page); }
                         }
                         break;
                     case "ToolStripPanel":
@@ -734,9 +734,9 @@ namespace MidaNo
             }
         }
 
-        public void DDItem(ToolStripDropDownItem tew)
+        public void DDItem(ToolStripDropDownItem parent)
         {
-            foreach (ToolStripItem tsi in tew.DropDownItems)
+            foreach (ToolStripItem tsi in parent.DropDownItems)
             {
                 if (lista_c.IndexOf(tsi) < 0) { lista_c.Add(tsi); }
                 try
