@@ -177,7 +177,6 @@ namespace MidaNo
         }
         private static void nu_DebugFileToLines(string path)
         {
-            FileInfo file_path_info = new FileInfo(path);
             StreamReader srReader;
             string[] separator = new string[1];
             srReader = new StreamReader(path, Encoding.UTF8);
@@ -295,7 +294,6 @@ namespace MidaNo
                     break;
                     
                 case "ToolStripComboBoxControl":
-                    ComboBox cb = (ComboBox)c;
                     break;
                 case "TabPage":
                     TabPage tb = (TabPage)c;
@@ -500,8 +498,7 @@ namespace MidaNo
         {
                 foreach (Control wspolna in kolekcja)
                 {
-                    Control typ = wspolna;
-                    Control kontrolka = Kontrolka(typ);
+                    Control kontrolka = Kontrolka(wspolna);
                     TypKontrolki(kontrolka);
                 }
 
@@ -579,7 +576,7 @@ namespace MidaNo
                         // Children of a GroupBox are added only when they have non-empty text.
                         // Those that have children of their own are first walked through
                         // Kontrolka.
-                        foreach (Control wspolna1 in ((GroupBox)c).Controls)
+                        foreach (Control wspolna1 in gb.Controls)
                         {
                             if (wspolna1.HasChildren)
                             {
@@ -598,10 +595,8 @@ namespace MidaNo
                         if (lista_c.IndexOf(lab) < 0) { lista_c.Add(lab); }
                         break;
                     case "SplitContainer":
-                        SplitContainer sc = (SplitContainer)c;
                         break;
                     case "ToolStripContainer":
-                        ToolStripContainer tsc = (ToolStripContainer)c;
                         foreach (Control wspolna1 in c.Controls)
                         {
                             if (wspolna1.HasChildren)
@@ -679,7 +674,6 @@ namespace MidaNo
                         }
                         break;
                     case "ToolStripPanel":
-                        ToolStripPanel tsp = (ToolStripPanel)c;
                         break;
                     case "TabPage":
                         TabPage tb = (TabPage)c;
