@@ -18,14 +18,14 @@ namespace MidaNo
         public void GetLoginPassRejestr(ref string Haslo, ref string Login)
         {
             RegistryKey Key = GetKey("c", "ProgramConfig");
-            string DecryptedData;
-            DecryptedData = (string)Key.GetValue("Synch_Pass", "");
-            if (DecryptedData.Length > 0)
+            string EncryptedData;
+            EncryptedData = (string)Key.GetValue("Synch_Pass", "");
+            if (EncryptedData.Length > 0)
             {
                 // Must use the same password string as SetLoginPassRejestr. A value that is not
                 // Base64, or was encrypted with another password, makes Decrypt throw here, and
                 // nothing catches it.
-                Haslo = Kryptografia.Decrypt(DecryptedData, "PLACEHOLDER_PASSWORD");
+                Haslo = Kryptografia.Decrypt(EncryptedData, "PLACEHOLDER_PASSWORD");
                 Login = (string)Key.GetValue("Synch_Log", "");
             }
         }
@@ -68,11 +68,11 @@ namespace MidaNo
 
             RegistryKey Key = GetKey("c", "ProgramConfig");
 
-            string DecryptedData;
-            DecryptedData = (string)Key.GetValue("Synch_Pass", "");
-            if (DecryptedData.Length > 0)
+            string EncryptedData;
+            EncryptedData = (string)Key.GetValue("Synch_Pass", "");
+            if (EncryptedData.Length > 0)
             {
-                Haslo = Kryptografia.Decrypt(DecryptedData, "PLACEHOLDER_PASSWORD");
+                Haslo = Kryptografia.Decrypt(EncryptedData, "PLACEHOLDER_PASSWORD");
                 Login = (string)Key.GetValue("Synch_Log", "");
                 // The setter stores remember.ToString(), so the string "True" or "False" is parsed
                 // here.
