@@ -219,15 +219,15 @@ namespace ProgZew
             string jedenostka=comboBox1.Text;
 
             string scalexyz = SkalaX.Text + ";" + SkalaY.Text + ";" + SkalaZ.Text;
-            string[] splittedAlfa = scalexyz.Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
+            string[] splitted = scalexyz.Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
             result.skalaX=0.0;
             result.skalaY=0.0;
             result.skalaZ=0.0;
             try
             {
-                result.skalaX = Convert.ToDouble(splittedAlfa[0]);
-                result.skalaY = Convert.ToDouble(splittedAlfa[1]);
-                result.skalaZ = Convert.ToDouble(splittedAlfa[2]);
+                result.skalaX = Convert.ToDouble(splitted[0]);
+                result.skalaY = Convert.ToDouble(splitted[1]);
+                result.skalaZ = Convert.ToDouble(splitted[2]);
             }
             catch
             {
