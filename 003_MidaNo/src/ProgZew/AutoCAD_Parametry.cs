@@ -159,7 +159,6 @@ namespace ProgZew
                     return false;
                 }
                 string newpath = temppath + fint.Name + ".dwg";                
-                 fint = new FileInfo(newpath);
                 // The copy is made anew over an earlier one, so a changed original or another
                 // file of the same name is not inserted from an old copy.
                 File.Copy(filePathOrg, newpath, true);
@@ -170,8 +169,7 @@ namespace ProgZew
                     if (pz.ACAD_Started())
                     {
                         SendToBack();
-                        ACAD_block_params tmpp = GetBlockParametersFromDialog();
-                        bool connected = pz.SendToACAD(newpath, tmpp);
+                        bool connected = pz.SendToACAD(newpath, GetBlockParametersFromDialog());
                         if (!connected)
                         {
                             BringToFront();
