@@ -7,7 +7,7 @@ namespace PAA_Autodesk
         }
 
 
-        //wysy³a komendê do ACAD automatycznie
+        //wysyła komendę do ACAD automatycznie
         public bool SendToACAD_DLL(string filepath, ProgZew.ACAD_block_params pars)
         {
             string komunikat = KomendaWstawienia(filepath, pars);
