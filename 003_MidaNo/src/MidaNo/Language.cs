@@ -177,7 +177,6 @@ namespace MidaNo
         }
         private static void nu_DebugFileToLines(string path)
         {
-            FileInfo file_path_info = new FileInfo(path);
             StreamReader srReader;
             string[] separator = new string[1];
             srReader = new StreamReader(path, Encoding.UTF8);
@@ -239,7 +238,7 @@ namespace MidaNo
             return newstring;
         }
 
-        private string nu_GetStringTranslation123(String sourcestring, 
+        private string nu_GetStringTranslationNoFallback(String sourcestring, 
             ref ArrayList pl,
             ref ArrayList another)
         {
@@ -249,7 +248,7 @@ namespace MidaNo
                 return sourcestring;
 
         }
-        public void nu_TEE(object c, string Name, string NewText)
+        public void nu_SetTextByName(object c, string Name, string NewText)
         {
             string ctype = c.GetType().Name; // typ kontrolki
             switch (ctype)
@@ -295,7 +294,6 @@ namespace MidaNo
                     break;
                     
                 case "ToolStripComboBoxControl":
-                    ComboBox cb = (ComboBox)c;
                     break;
                 case "TabPage":
                     TabPage tb = (TabPage)c;
@@ -500,8 +498,7 @@ namespace MidaNo
         {
                 foreach (Control wspolna in kolekcja)
                 {
-                    Control typ = wspolna;
-                    Control kontrolka = Kontrolka(typ);
+                    Control kontrolka = Kontrolka(wspolna);
                     TypKontrolki(kontrolka);
                 }
 
@@ -579,7 +576,7 @@ namespace MidaNo
                         // Children of a GroupBox are added only when they have non-empty text.
                         // Those that have children of their own are first walked through
                         // Kontrolka.
-                        foreach (Control wspolna1 in ((GroupBox)c).Controls)
+                        foreach (Control wspolna1 in gb.Controls)
                         {
                             if (wspolna1.HasChildren)
                             {
@@ -598,10 +595,8 @@ namespace MidaNo
                         if (lista_c.IndexOf(lab) < 0) { lista_c.Add(lab); }
                         break;
                     case "SplitContainer":
-                        SplitContainer sc = (SplitContainer)c;
                         break;
                     case "ToolStripContainer":
-                        ToolStripContainer tsc = (ToolStripContainer)c;
                         foreach (Control wspolna1 in c.Controls)
                         {
                             if (wspolna1.HasChildren)
@@ -666,20 +661,19 @@ namespace MidaNo
                         break;
                     case "TabControl":
                         TabControl tc = (TabControl)c;
-                        foreach (TabPage gfds in tc.TabPages)
+                        foreach (TabPage page in tc.TabPages)
                         {
-                            if (lista_c.IndexOf(gfds) < 0) { lista_c.Add(gfds); }
+                            if (lista_c.IndexOf(page) < 0) { lista_c.Add(page); }
                         }
                         break;
                     case "FlatTabControl":
                         FlatTabControl.FlatTabControl tc2 = (FlatTabControl.FlatTabControl)c;
-                        foreach (TabPage gfds in tc2.TabPages)
+                        foreach (TabPage page in tc2.TabPages)
                         {
-                            if (lista_c.IndexOf(gfds) < 0) { lista_c.Add(gfds); }
+                            if (lista_c.IndexOf(page) < 0) { lista_c.Add(page); }
                         }
                         break;
                     case "ToolStripPanel":
-                        ToolStripPanel tsp = (ToolStripPanel)c;
                         break;
                     case "TabPage":
                         TabPage tb = (TabPage)c;
@@ -734,9 +728,9 @@ namespace MidaNo
             }
         }
 
-        public void DDItem(ToolStripDropDownItem tew)
+        public void DDItem(ToolStripDropDownItem parent)
         {
-            foreach (ToolStripItem tsi in tew.DropDownItems)
+            foreach (ToolStripItem tsi in parent.DropDownItems)
             {
                 if (lista_c.IndexOf(tsi) < 0) { lista_c.Add(tsi); }
                 try

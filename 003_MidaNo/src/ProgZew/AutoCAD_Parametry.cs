@@ -159,7 +159,6 @@ namespace ProgZew
                     return false;
                 }
                 string newpath = temppath + fint.Name + ".dwg";                
-                 fint = new FileInfo(newpath);
                 // The copy is made anew over an earlier one, so a changed original or another
                 // file of the same name is not inserted from an old copy.
                 File.Copy(filePathOrg, newpath, true);
@@ -170,8 +169,7 @@ namespace ProgZew
                     if (pz.ACAD_Started())
                     {
                         SendToBack();
-                        ACAD_block_params tmpp = GetBlockParametersFromDialog();
-                        bool connected = pz.SendToACAD(newpath, tmpp);
+                        bool connected = pz.SendToACAD(newpath, GetBlockParametersFromDialog());
                         if (!connected)
                         {
                             BringToFront();
@@ -219,15 +217,15 @@ namespace ProgZew
             string jedenostka=comboBox1.Text;
 
             string scalexyz = SkalaX.Text + ";" + SkalaY.Text + ";" + SkalaZ.Text;
-            string[] splittedAlfa = scalexyz.Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
+            string[] splitted = scalexyz.Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
             result.skalaX=0.0;
             result.skalaY=0.0;
             result.skalaZ=0.0;
             try
             {
-                result.skalaX = Convert.ToDouble(splittedAlfa[0]);
-                result.skalaY = Convert.ToDouble(splittedAlfa[1]);
-                result.skalaZ = Convert.ToDouble(splittedAlfa[2]);
+                result.skalaX = Convert.ToDouble(splitted[0]);
+                result.skalaY = Convert.ToDouble(splitted[1]);
+                result.skalaZ = Convert.ToDouble(splitted[2]);
             }
             catch
             {
