@@ -702,16 +702,16 @@ namespace APNET_Download
                             if (tosp.Items[i].GetType().Name == "ToolStripSplitButton")
                             {
                                 //Konwercja umieszczenie narzędzia.
-                                ToolStripSplitButton CJF = (ToolStripSplitButton)tosp.Items[i];
-                                if (CJF.Text.Length > 0)
+                                ToolStripSplitButton su = (ToolStripSplitButton)tosp.Items[i];
+                                if (su.Text.Length > 0)
                                 {
-                                    if (lista_c.IndexOf(CJF) < 0)
+                                    if (lista_c.IndexOf(su) < 0)
                                     {
-                                        lista_c.Add(CJF);
+                                        lista_c.Add(su);
                                     }
                                 }
 
-                                foreach (ToolStripItem x in CJF.DropDownItems)
+                                foreach (ToolStripItem x in su.DropDownItems)
                                 {
                                     if (x.Text.Length > 0)
                                     {
@@ -853,8 +853,8 @@ namespace APNET_Download
                     // descended into.
                     try
                     {
-                        ToolStripDropDownItem Cincez = (ToolStripDropDownItem)item;
-                        DDItem(Cincez);
+                        ToolStripDropDownItem ds = (ToolStripDropDownItem)item;
+                        DDItem(ds);
                     }
                     catch
                     {
@@ -871,18 +871,18 @@ namespace APNET_Download
         /// Recursively adds every nested drop-down item to lista_c, depth-first, parent before its
         /// children.
         /// </summary>
-        public void DDItem(ToolStripDropDownItem tew)
+        public void DDItem(ToolStripDropDownItem parent)
         {
-            foreach (ToolStripItem yyy in tew.DropDownItems)
+            foreach (ToolStripItem tsi in parent.DropDownItems)
             {
-                if (lista_c.IndexOf(yyy) < 0)
+                if (lista_c.IndexOf(tsi) < 0)
                 {
-                    lista_c.Add(yyy);
+                    lista_c.Add(tsi);
                 }
                 try
                 {
-                    ToolStripDropDownItem bwrb = (ToolStripDropDownItem)yyy;
-                    DDItem(bwrb);
+                    ToolStripDropDownItem ds = (ToolStripDropDownItem)tsi;
+                    DDItem(ds);
                 }
                 catch
                 {
