@@ -286,9 +286,9 @@ namespace Wyswietlanie_Typy
         void FillTableParameterValues(ref string html_text)
         {
             bool odd = false;
-            foreach (object ologGetLog in this.lista_var_NameValue)
+            foreach (object o in this.lista_var_NameValue)
             {
-                VarNameVal varname = (VarNameVal)ologGetLog;
+                VarNameVal varname = (VarNameVal)o;
                 VarNameValToHTML(varname, ref html_text, odd);
                 odd = !odd;
             }
@@ -607,13 +607,13 @@ namespace Wyswietlanie_Typy
                 // roundit.
                 varCalcAsString = varCalcAsString.Replace("Round", "roundit");
                 object eva = sc.Eval(varCalcAsString);
-                String obj123tostring = Convert.ToString(eva);
+                String resultText = Convert.ToString(eva);
                 // The result text goes through the current culture; after mapping '.' to ',', only
                 // digits, commas, signs and the exponent's E are kept, e.g. "1234.5" becomes
                 // "1234,5".
-                obj123tostring = obj123tostring.Replace('.', ',');
+                resultText = resultText.Replace('.', ',');
 
-                char[] letters = obj123tostring.ToCharArray();
+                char[] letters = resultText.ToCharArray();
 
 
                 string calc_inString = "";
@@ -647,8 +647,8 @@ namespace Wyswietlanie_Typy
             int i = formel.IndexOf("#");
             // Only '#' followed by uppercase letters and digits counts as a variable.
             var rg = new System.Text.RegularExpressions.Regex("#[A-Z0-9]+");
-            System.Text.RegularExpressions.MatchCollection word = rg.Matches(formel);
-            foreach (System.Text.RegularExpressions.Match m in word)
+            System.Text.RegularExpressions.MatchCollection matches = rg.Matches(formel);
+            foreach (System.Text.RegularExpressions.Match m in matches)
             {
                 // Values are written with '.' because VBScript literals use a dot as the decimal
                 // separator.
@@ -667,9 +667,9 @@ namespace Wyswietlanie_Typy
         /// </summary>
         double oGetVal(String val)
         {
-            foreach (object omm in this.lista_var_NameValue)
+            foreach (object o in this.lista_var_NameValue)
             {
-                VarNameVal vvn = (VarNameVal)omm;
+                VarNameVal vvn = (VarNameVal)o;
                 if ("#" + vvn.var_Name == val)
                 {
 
@@ -677,9 +677,9 @@ namespace Wyswietlanie_Typy
                 }
 
             }
-            foreach (object omm in this.lista_FormelVal)
+            foreach (object o in this.lista_FormelVal)
             {
-                FormelVal vvn = (FormelVal)omm;
+                FormelVal vvn = (FormelVal)o;
                 if ("#" + vvn.var_Name == val)
                 {
 
