@@ -71,7 +71,6 @@ namespace Wyswietlanie_Typy
             TabPage PutKalkulację = new TabPage();
             calculationsSubPages = new FlatTabControl.FlatTabControl();
             DataRowCollection dr = dt.Rows;
-            PictureBox PlusImage = new PictureBox();
             lista_kalkulacji_html = new List<WBDocuments>();
 
             foreach (DataRow row in dr)
@@ -204,8 +203,7 @@ namespace Wyswietlanie_Typy
             {
                 DataTable clacsParam = new DataTable();
                 sq.Get_CalcsParam(ref linkId, ref clacsParam);
-                string language = "";
-                language = "pl";
+                string language = "pl";
                 foreach (DataRow row in clacsParam.Rows)
                 {
                     VarNameVal varNameVal = new VarNameVal();
@@ -234,19 +232,19 @@ namespace Wyswietlanie_Typy
                                 {
                                     s = rowMaxMin["value"].ToString();
                                     s = s.Replace(".", ",");
-                                    varNameVal.val_Min = Convert.ToDouble(s.ToString(), ifp);
+                                    varNameVal.val_Min = Convert.ToDouble(s, ifp);
                                 }
                                 else if (rowMaxMin["type"].ToString() == "max")
                                 {
                                     s = rowMaxMin["value"].ToString();
                                     s = s.Replace(".", ",");
-                                    varNameVal.val_Max = Convert.ToDouble(s.ToString(), ifp);
+                                    varNameVal.val_Max = Convert.ToDouble(s, ifp);
                                 }
                                 else if (rowMaxMin["type"].ToString() == "list")
                                 {
                                     s = rowMaxMin["value"].ToString();
                                     s = s.Replace(".", ",");
-                                    varNameVal.valuelist.Add(Convert.ToDouble(s.ToString(), ifp));
+                                    varNameVal.valuelist.Add(Convert.ToDouble(s, ifp));
                                     varNameVal.namelist.Add((string)rowMaxMin["nazwa"]);
                                 }
                             }
@@ -405,7 +403,6 @@ namespace Wyswietlanie_Typy
                 this.lista_var_NameValue = wbDocuments.lista_var_NameValue;
                 this.lista_FormelVal = wbDocuments.lista_FormelVal;
                 this.lista_FormelVal_Calculated = wbDocuments.lista_FormelVal_Calculated;
-                DataTable dtclacResult = new DataTable();
 
                 string html_result = "";
                 IFormatProvider ifp = GetNumberFormatInfo();
@@ -595,8 +592,7 @@ namespace Wyswietlanie_Typy
             try
             {
                 IFormatProvider ifp = GetNumberFormatInfo();
-                ScriptControl sc = null;
-                sc = new ScriptControlClass();
+                ScriptControl sc = new ScriptControlClass();
                 sc.Language = "VBScript";
 
                 String varCalcAsString = RepleaceVar(fv.formel);
@@ -606,18 +602,15 @@ namespace Wyswietlanie_Typy
                 // Every occurrence of "Round" in the formula text is replaced, so calls go to
                 // roundit.
                 varCalcAsString = varCalcAsString.Replace("Round", "roundit");
-                object eva = sc.Eval(varCalcAsString);
-                String resultText = Convert.ToString(eva);
+                String resultText = Convert.ToString(sc.Eval(varCalcAsString));
                 // The result text goes through the current culture; after mapping '.' to ',', only
                 // digits, commas, signs and the exponent's E are kept, e.g. "1234.5" becomes
                 // "1234,5".
                 resultText = resultText.Replace('.', ',');
 
-                char[] letters = resultText.ToCharArray();
-
 
                 string calc_inString = "";
-                foreach (char c in letters)
+                foreach (char c in resultText)
                 {
                     if (char.IsNumber(c) | c == ',' | c == '-' | c == '+' | c == 'E')
                     {
@@ -626,8 +619,7 @@ namespace Wyswietlanie_Typy
                 }
                 try
                 {
-                    double varCalcAsDouble = Convert.ToDouble(calc_inString, ifp);
-                    return varCalcAsDouble;
+                    return Convert.ToDouble(calc_inString, ifp);
                 }
                 catch
                 {
@@ -644,7 +636,6 @@ namespace Wyswietlanie_Typy
         {
 
 
-            int i = formel.IndexOf("#");
             // Only '#' followed by uppercase letters and digits counts as a variable.
             var rg = new System.Text.RegularExpressions.Regex("#[A-Z0-9]+");
             System.Text.RegularExpressions.MatchCollection matches = rg.Matches(formel);
