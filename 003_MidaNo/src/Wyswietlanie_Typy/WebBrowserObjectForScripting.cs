@@ -196,7 +196,7 @@ namespace Wyswietlanie_Typy
         /// </summary>
         void FillParameter(ref string linkId, ref string html_text,bool GenerateNewList)
         {
-            string button_text = ""; ;
+            string button_text = "";
             IFormatProvider ifp = GetNumberFormatInfo();
             FillTableHeader( ref button_text, ref html_text,ref  linkId);
             if (GenerateNewList)
@@ -351,7 +351,7 @@ namespace Wyswietlanie_Typy
         {
             string Temp_Dir_called = "";
             MidaNo.Language.GetApplicationPaths("Temp", ref Temp_Dir_called);
-            StreamReader myFile;;
+            StreamReader myFile;
            
             System.Reflection.Assembly _assemblyResources = System.Reflection.Assembly.GetExecutingAssembly();
             Stream myStream = _assemblyResources.GetManifestResourceStream("AP2.Resources.Style_CSS.as.css");
@@ -362,7 +362,7 @@ namespace Wyswietlanie_Typy
             txt_HTML_HeadParameter = "<!DOCTYPE html PUBLIC \" -//W3C//DTD XHTML 1.0 Transitional//EN\" \"DTD/xhtml1-transitional.dtd\">" +
             "<html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\" />" +
             "<style type = \"text/css\">" + ReadFile + " </style></head>" + "\t" +
-            "<body>"; ;
+            "<body>";
             String param_html = "";
             this.FillParameter(ref linkId, ref param_html, GenerateNewList);
             txt_HTML_HeadParameter = this.txt_HTML_HeadParameter + "<BODY BGCOLOR=\"#F5F5F5\">" + param_html;
