@@ -83,11 +83,7 @@ namespace Wyswietlanie_Typy
         /// <returns></returns>
         public TabPage FillTab(ref DataTable dt, ref long act_id, bool robic_zakładki, string FullTreePath)
         {
-            TabPage mainTab = new TabPage();
-            FlatTabControl.FlatTabControl fTab = new FlatTabControl.FlatTabControl();
             DataRowCollection row = dt.Rows;
-            PictureBox pb = new PictureBox();
-            TreeView treeView = new TreeView();
 
             ListView lista = new ListView();
             lista.Click += new EventHandler(lista_Click);
@@ -183,7 +179,7 @@ namespace Wyswietlanie_Typy
                         {
 
 
-                            var k = System.Diagnostics.Process.Start(fi.FullName);
+                            System.Diagnostics.Process.Start(fi.FullName);
 
                         }
                     }
