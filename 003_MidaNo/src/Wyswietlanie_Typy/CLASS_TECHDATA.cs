@@ -72,7 +72,6 @@ namespace Wyswietlanie_Typy
             TabPage mainTab = new TabPage();
             FlatTabControl.FlatTabControl fTab = new FlatTabControl.FlatTabControl();
             DataRowCollection row = dt.Rows;
-            PictureBox pb = new PictureBox();
             string id;
             DataTable techChatnelsData;
 
@@ -181,8 +180,7 @@ table.std tr td {padding:3px;}
                 page.Controls.Add(wBrowser);
                 wBrowser.Dock = DockStyle.Fill;
 
-                string PageName = r["nazwa"].ToString();
-                page.Text = PageName;
+                page.Text = r["nazwa"].ToString();
                 page.ImageIndex = 0;
                 page.Invalidate();
                 page.Padding = new Padding(10);
