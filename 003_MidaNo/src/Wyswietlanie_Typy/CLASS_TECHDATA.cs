@@ -73,14 +73,14 @@ namespace Wyswietlanie_Typy
             FlatTabControl.FlatTabControl fTab = new FlatTabControl.FlatTabControl();
             DataRowCollection row = dt.Rows;
             string id;
-            DataTable techChatnelsData;
+            DataTable techData;
 
             foreach (DataRow r in row)
             {
                 id = r["linkid"].ToString();
-                techChatnelsData = new DataTable();
+                techData = new DataTable();
 
-                sq.DaneTechniczne_LINK_Dana_Wartosc_Jednostka(ref id, ref techChatnelsData);
+                sq.DaneTechniczne_LINK_Dana_Wartosc_Jednostka(ref id, ref techData);
 
                 #region karty
                 TabPage page = new TabPage();
@@ -167,7 +167,7 @@ table.std tr td {padding:3px;}
                     @"</head>" +
                     "\t<body>";
 
-                string table = CreateTableHTML(techChatnelsData, id);
+                string table = CreateTableHTML(techData, id);
                 WebBrowser wBrowser = new WebBrowser();
 
                 table = "<BODY BGCOLOR=\"#F5F5F5\">" + table;
