@@ -102,9 +102,8 @@ namespace Wyswietlanie_Typy
 
             sq.GetDescriptionHTML(ref act_id, ref dt);
             string s = (string)dt.Rows[0][0];
-            string srt = "";
-            Language.GetApplicationPaths("Temp", ref srt);
-            srt += @"helper.htm";
+            string tempPath = "";
+            Language.GetApplicationPaths("Temp", ref tempPath);
 
             System.IO.StreamReader ss;
             Assembly _assembly = Assembly.GetExecutingAssembly();
