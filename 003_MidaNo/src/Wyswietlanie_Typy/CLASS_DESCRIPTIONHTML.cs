@@ -58,7 +58,7 @@ namespace Wyswietlanie_Typy
             if (dt.Rows.Count > 1)
             {
                 dtsCtrl = new TabPage();
-                FlatTabControl.FlatTabControl tabas = new FlatTabControl.FlatTabControl();
+                FlatTabControl.FlatTabControl tabControl = new FlatTabControl.FlatTabControl();
                 dtsCtrl.BackColor = Color.WhiteSmoke;
                 dtsCtrl.Name = tekstyopisow.opisy;
                 dtsCtrl.Text = tekstyopisow.opisy;
@@ -72,11 +72,11 @@ namespace Wyswietlanie_Typy
                     page.Text = row["nazwa"].ToString();
 
                     page.ImageIndex = 0;
-                    tabas.TabPages.Add(page);
+                    tabControl.TabPages.Add(page);
 
                 }
-                tabas.Dock = DockStyle.Fill;
-                dtsCtrl.Controls.Add(tabas);
+                tabControl.Dock = DockStyle.Fill;
+                dtsCtrl.Controls.Add(tabControl);
 
             }
 
