@@ -100,12 +100,12 @@ namespace Wyswietlanie_Typy
             eventPicDoc.EventRightButton = true;
             TabPage tbp;
             DataTable typeRows;
-            string x;
+            string linkid;
             foreach (DataRow row in rows)
             {
                 typeRows = new DataTable();
-                x = row["linkid"].ToString();
-                sq.TypyRysunkow(ref x, ref typeRows);
+                linkid = row["linkid"].ToString();
+                sq.TypyRysunkow(ref linkid, ref typeRows);
                 tbp = null;
                 foreach (TabPage Tb in TBCnt.TabPages)
                 {

@@ -95,10 +95,10 @@ namespace Wyswietlanie_Typy
             eventPicDoc.EventRightButton = true;
             foreach (DataRow row in rows)
             {
-                DataTable grrow = new DataTable();
+                DataTable typeRows = new DataTable();
                 string linkid = row["linkid"].ToString();
-                sq.TypyRysunkow(ref linkid, ref grrow);
-                TabPage tbp = TBCnt.TabPages[TBCnt.TabPages.IndexOfKey(grrow.Rows[0][2].ToString())];
+                sq.TypyRysunkow(ref linkid, ref typeRows);
+                TabPage tbp = TBCnt.TabPages[TBCnt.TabPages.IndexOfKey(typeRows.Rows[0][2].ToString())];
                 tbp.ImageIndex = 0;
                 Flp = (Picture_Lista)tbp.Controls[0];
                 tbp.MouseLeave += new EventHandler(Return_TBP_MouseLeave);
