@@ -556,8 +556,8 @@ namespace Wyswietlanie_Typy
                             FlatTabControl.FlatTabControl tc = (FlatTabControl.FlatTabControl)cy;
                             cy = tc.Controls[0];
                         }
-                        TabPage avs = (TabPage)cy;
-                        Control cz = avs.Controls[0];
+                        TabPage innerPage = (TabPage)cy;
+                        Control cz = innerPage.Controls[0];
                         BType = cz.GetType().ToString();
                         if (BType == "Wyswietlanie.Picture_Lista")
                         {
