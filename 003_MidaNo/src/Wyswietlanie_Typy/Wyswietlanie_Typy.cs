@@ -221,11 +221,9 @@ namespace Wyswietlanie_Typy
 
             DataRowCollection MyRow = dt.Rows;
 
-            PictureBox picdisc = new PictureBox();
             int liczba = 0;
             foreach (DataRow typy in MyRow)
             {
-                DataTable dtNazwaTypu = new DataTable();
                 string objectID = typy["linkid"].ToString();
 
                 DataTable dtTypyUlosz_Pattern_Image = new DataTable();
@@ -242,7 +240,6 @@ namespace Wyswietlanie_Typy
                     string name2 = MyRowV1[1].ToString();
                 }
 
-                System.Drawing.Color CL = System.Drawing.Color.WhiteSmoke;
                 TabPage TBPage = new TabPage();
 
                 Wyswietlanie.Picture_Lista pl = new Wyswietlanie.Picture_Lista();
@@ -409,7 +406,6 @@ namespace Wyswietlanie_Typy
             // plus an optional description tab.
             foreach (DataRow pattern in MyRow)
             {
-                DataTable dtPattern = new DataTable();
                 string PatternId = pattern["linkid"].ToString();
 
                 TabPage TBPage = new TabPage();
@@ -434,7 +430,6 @@ namespace Wyswietlanie_Typy
                 Lb.TextAlign = System.Drawing.ContentAlignment.TopLeft;
                 Lb.BorderStyle = System.Windows.Forms.BorderStyle.None;
 
-                DataRowCollection MyRow2 = dt.Rows;
                 DataTable dtTypyUlosz_Pattern = new DataTable();
 
                 sq.GrupyTypowRysunkow_II(ref PatternId, ref dtTypyUlosz_Pattern);
