@@ -72,16 +72,15 @@ namespace Wyswietlanie_Typy
             TabPage mainTab = new TabPage();
             FlatTabControl.FlatTabControl fTab = new FlatTabControl.FlatTabControl();
             DataRowCollection row = dt.Rows;
-            PictureBox pb = new PictureBox();
             string id;
-            DataTable techChatnelsData;
+            DataTable techData;
 
             foreach (DataRow r in row)
             {
                 id = r["linkid"].ToString();
-                techChatnelsData = new DataTable();
+                techData = new DataTable();
 
-                sq.DaneTechniczne_LINK_Dana_Wartosc_Jednostka(ref id, ref techChatnelsData);
+                sq.DaneTechniczne_LINK_Dana_Wartosc_Jednostka(ref id, ref techData);
 
                 #region karty
                 TabPage page = new TabPage();
@@ -168,7 +167,7 @@ table.std tr td {padding:3px;}
                     @"</head>" +
                     "\t<body>";
 
-                string table = CreateTableHTML(techChatnelsData, id);
+                string table = CreateTableHTML(techData, id);
                 WebBrowser wBrowser = new WebBrowser();
 
                 table = "<BODY BGCOLOR=\"#F5F5F5\">" + table;
@@ -181,8 +180,7 @@ table.std tr td {padding:3px;}
                 page.Controls.Add(wBrowser);
                 wBrowser.Dock = DockStyle.Fill;
 
-                string PageName = r["nazwa"].ToString();
-                page.Text = PageName;
+                page.Text = r["nazwa"].ToString();
                 page.ImageIndex = 0;
                 page.Invalidate();
                 page.Padding = new Padding(10);

@@ -71,7 +71,6 @@ namespace Wyswietlanie_Typy
             TabPage PutKalkulację = new TabPage();
             calculationsSubPages = new FlatTabControl.FlatTabControl();
             DataRowCollection dr = dt.Rows;
-            PictureBox PlusImage = new PictureBox();
             lista_kalkulacji_html = new List<WBDocuments>();
 
             foreach (DataRow row in dr)
@@ -197,15 +196,14 @@ namespace Wyswietlanie_Typy
         /// </summary>
         void FillParameter(ref string linkId, ref string html_text,bool GenerateNewList)
         {
-            string button_text = ""; ;
+            string button_text = "";
             IFormatProvider ifp = GetNumberFormatInfo();
             FillTableHeader( ref button_text, ref html_text,ref  linkId);
             if (GenerateNewList)
             {
                 DataTable clacsParam = new DataTable();
                 sq.Get_CalcsParam(ref linkId, ref clacsParam);
-                string language = "";
-                language = "pl";
+                string language = "pl";
                 foreach (DataRow row in clacsParam.Rows)
                 {
                     VarNameVal varNameVal = new VarNameVal();
@@ -234,19 +232,19 @@ namespace Wyswietlanie_Typy
                                 {
                                     s = rowMaxMin["value"].ToString();
                                     s = s.Replace(".", ",");
-                                    varNameVal.val_Min = Convert.ToDouble(s.ToString(), ifp);
+                                    varNameVal.val_Min = Convert.ToDouble(s, ifp);
                                 }
                                 else if (rowMaxMin["type"].ToString() == "max")
                                 {
                                     s = rowMaxMin["value"].ToString();
                                     s = s.Replace(".", ",");
-                                    varNameVal.val_Max = Convert.ToDouble(s.ToString(), ifp);
+                                    varNameVal.val_Max = Convert.ToDouble(s, ifp);
                                 }
                                 else if (rowMaxMin["type"].ToString() == "list")
                                 {
                                     s = rowMaxMin["value"].ToString();
                                     s = s.Replace(".", ",");
-                                    varNameVal.valuelist.Add(Convert.ToDouble(s.ToString(), ifp));
+                                    varNameVal.valuelist.Add(Convert.ToDouble(s, ifp));
                                     varNameVal.namelist.Add((string)rowMaxMin["nazwa"]);
                                 }
                             }
@@ -286,9 +284,9 @@ namespace Wyswietlanie_Typy
         void FillTableParameterValues(ref string html_text)
         {
             bool odd = false;
-            foreach (object ologGetLog in this.lista_var_NameValue)
+            foreach (object o in this.lista_var_NameValue)
             {
-                VarNameVal varname = (VarNameVal)ologGetLog;
+                VarNameVal varname = (VarNameVal)o;
                 VarNameValToHTML(varname, ref html_text, odd);
                 odd = !odd;
             }
@@ -353,7 +351,7 @@ namespace Wyswietlanie_Typy
         {
             string Temp_Dir_called = "";
             MidaNo.Language.GetApplicationPaths("Temp", ref Temp_Dir_called);
-            StreamReader myFile;;
+            StreamReader myFile;
            
             System.Reflection.Assembly _assemblyResources = System.Reflection.Assembly.GetExecutingAssembly();
             Stream myStream = _assemblyResources.GetManifestResourceStream("AP2.Resources.Style_CSS.as.css");
@@ -364,7 +362,7 @@ namespace Wyswietlanie_Typy
             txt_HTML_HeadParameter = "<!DOCTYPE html PUBLIC \" -//W3C//DTD XHTML 1.0 Transitional//EN\" \"DTD/xhtml1-transitional.dtd\">" +
             "<html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\" />" +
             "<style type = \"text/css\">" + ReadFile + " </style></head>" + "\t" +
-            "<body>"; ;
+            "<body>";
             String param_html = "";
             this.FillParameter(ref linkId, ref param_html, GenerateNewList);
             txt_HTML_HeadParameter = this.txt_HTML_HeadParameter + "<BODY BGCOLOR=\"#F5F5F5\">" + param_html;
@@ -405,7 +403,6 @@ namespace Wyswietlanie_Typy
                 this.lista_var_NameValue = wbDocuments.lista_var_NameValue;
                 this.lista_FormelVal = wbDocuments.lista_FormelVal;
                 this.lista_FormelVal_Calculated = wbDocuments.lista_FormelVal_Calculated;
-                DataTable dtclacResult = new DataTable();
 
                 string html_result = "";
                 IFormatProvider ifp = GetNumberFormatInfo();
@@ -595,8 +592,7 @@ namespace Wyswietlanie_Typy
             try
             {
                 IFormatProvider ifp = GetNumberFormatInfo();
-                ScriptControl sc = null;
-                sc = new ScriptControlClass();
+                ScriptControl sc = new ScriptControlClass();
                 sc.Language = "VBScript";
 
                 String varCalcAsString = RepleaceVar(fv.formel);
@@ -606,18 +602,15 @@ namespace Wyswietlanie_Typy
                 // Every occurrence of "Round" in the formula text is replaced, so calls go to
                 // roundit.
                 varCalcAsString = varCalcAsString.Replace("Round", "roundit");
-                object eva = sc.Eval(varCalcAsString);
-                String obj123tostring = Convert.ToString(eva);
+                String resultText = Convert.ToString(sc.Eval(varCalcAsString));
                 // The result text goes through the current culture; after mapping '.' to ',', only
                 // digits, commas, signs and the exponent's E are kept, e.g. "1234.5" becomes
                 // "1234,5".
-                obj123tostring = obj123tostring.Replace('.', ',');
-
-                char[] letters = obj123tostring.ToCharArray();
+                resultText = resultText.Replace('.', ',');
 
 
                 string calc_inString = "";
-                foreach (char c in letters)
+                foreach (char c in resultText)
                 {
                     if (char.IsNumber(c) | c == ',' | c == '-' | c == '+' | c == 'E')
                     {
@@ -626,8 +619,7 @@ namespace Wyswietlanie_Typy
                 }
                 try
                 {
-                    double varCalcAsDouble = Convert.ToDouble(calc_inString, ifp);
-                    return varCalcAsDouble;
+                    return Convert.ToDouble(calc_inString, ifp);
                 }
                 catch
                 {
@@ -644,11 +636,10 @@ namespace Wyswietlanie_Typy
         {
 
 
-            int i = formel.IndexOf("#");
             // Only '#' followed by uppercase letters and digits counts as a variable.
             var rg = new System.Text.RegularExpressions.Regex("#[A-Z0-9]+");
-            System.Text.RegularExpressions.MatchCollection word = rg.Matches(formel);
-            foreach (System.Text.RegularExpressions.Match m in word)
+            System.Text.RegularExpressions.MatchCollection matches = rg.Matches(formel);
+            foreach (System.Text.RegularExpressions.Match m in matches)
             {
                 // Values are written with '.' because VBScript literals use a dot as the decimal
                 // separator.
@@ -667,9 +658,9 @@ namespace Wyswietlanie_Typy
         /// </summary>
         double oGetVal(String val)
         {
-            foreach (object omm in this.lista_var_NameValue)
+            foreach (object o in this.lista_var_NameValue)
             {
-                VarNameVal vvn = (VarNameVal)omm;
+                VarNameVal vvn = (VarNameVal)o;
                 if ("#" + vvn.var_Name == val)
                 {
 
@@ -677,9 +668,9 @@ namespace Wyswietlanie_Typy
                 }
 
             }
-            foreach (object omm in this.lista_FormelVal)
+            foreach (object o in this.lista_FormelVal)
             {
-                FormelVal vvn = (FormelVal)omm;
+                FormelVal vvn = (FormelVal)o;
                 if ("#" + vvn.var_Name == val)
                 {
 
