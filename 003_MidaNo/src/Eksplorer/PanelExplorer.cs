@@ -45,7 +45,7 @@ namespace Eksplorer
             get { return panel_control; }
             set
             {
-                panel_control = (PanelControl.PAA_Panel_Control)value;
+                panel_control = value;
             }
         }
 
@@ -55,7 +55,7 @@ namespace Eksplorer
             get { return panel_ostatnio_uzywane; }
             set
             {
-                panel_ostatnio_uzywane = (OstatnioUzywane.PAA_Panel_OstatnioUzywane)value;
+                panel_ostatnio_uzywane = value;
             }
         }
 
@@ -152,7 +152,7 @@ namespace Eksplorer
             panel_wyswietlanie.TabControl_Haupt.Visible = false;
             if (tr != null && tr.Name != null && tr.Name.Length > 0)
             {
-                sq.ActualLang = ((TreeNode)tr).SelectedImageKey;
+                sq.ActualLang = tr.SelectedImageKey;
                 panel_wyswietlanie.AddEmptyPage();
                 DataTable PogrupowanieTypow = new DataTable();
                 // A folder (its name starts with "[") only gets an empty page.
@@ -169,7 +169,7 @@ namespace Eksplorer
                 if (sq.Path_BazaDanych != (string)tr.Tag)
                 {
                     if (!sq.ConnectDB((string)tr.Tag)) { goto Koniec; }
-                    sq.ActualLang = ((TreeNode)tr).SelectedImageKey;
+                    sq.ActualLang = tr.SelectedImageKey;
                 }
 
                 // A missing or zero-length database file shows the no-database page instead of
@@ -192,7 +192,7 @@ namespace Eksplorer
                 {
                     Rosszystkie_BIblioteki = true;
                 }
-                string stronka = ((TreeNode)tr).FullPath;
+                string stronka = tr.FullPath;
                 int CID12 = 0;
                 bool CIDBiblioteki = false;
                 Cursor.Current = Cursors.WaitCursor;
@@ -655,7 +655,6 @@ namespace Eksplorer
         /// </summary>
         private void TSMI_AddToUlubione_Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem ts = (ToolStripMenuItem)sender;
             TreeView TRV = new TreeView();
             TRV.HideSelection = false;
             PodajAktualnyTreeView(ref TRV);
@@ -756,8 +755,7 @@ namespace Eksplorer
                         try
                         {
                             TR_View = (TreeView)tabControl1.TabPages[0].Controls[0];
-                            TreeNode node = (TreeNode)TR_View.Nodes[0];
-                            LastSelectedNode = (TreeNode)node;
+                            LastSelectedNode = TR_View.Nodes[0];
                             panel_wyswietlanie.TabControl_Haupt_SelectedIndexChanged_1(null, null);
                         }
                         catch { }
@@ -920,7 +918,6 @@ namespace Eksplorer
         {
             try
             {
-                ToolStripMenuItem ts = (ToolStripMenuItem)sender;           
                 TreeView TRV = new TreeView();
                 TRV.HideSelection = false;
                 PodajAktualnyTreeView(ref TRV);
