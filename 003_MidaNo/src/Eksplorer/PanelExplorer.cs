@@ -187,10 +187,10 @@ namespace Eksplorer
                 DataRowCollection PogrupowanieTypow2 = PogrupowanieTypow.Rows;
 
                 // More than one type row sets the flag passed to every Reklasyfikacja call.
-                bool Rosszystkie_BIblioteki = false;
+                bool robic_zakladki = false;
                 if (PogrupowanieTypow2.Count > 1)
                 {
-                    Rosszystkie_BIblioteki = true;
+                    robic_zakladki = true;
                 }
                 string stronka = tr.FullPath;
                 int CID12 = 0;
@@ -206,7 +206,7 @@ namespace Eksplorer
 
                         if (CID_ == "12")
                         {
-                            TabPage Tb2 = panel_wyswietlanie.Reklasyfikacja(numerdlawezla, dr2["typeid"].ToString(), Rosszystkie_BIblioteki, stronka, true, true);
+                            TabPage Tb2 = panel_wyswietlanie.Reklasyfikacja(numerdlawezla, dr2["typeid"].ToString(), robic_zakladki, stronka, true, true);
                             panel_wyswietlanie.TabControl_Haupt.TabPages.Add(Tb2);
 
                             CIDBiblioteki = true;
@@ -226,7 +226,7 @@ namespace Eksplorer
                 {
                     try
                     {
-                        TabPage Tb = panel_wyswietlanie.Reklasyfikacja(numerdlawezla, dr["typeid"].ToString(), Rosszystkie_BIblioteki, stronka, true, true);
+                        TabPage Tb = panel_wyswietlanie.Reklasyfikacja(numerdlawezla, dr["typeid"].ToString(), robic_zakladki, stronka, true, true);
                         panel_wyswietlanie.TabControl_Haupt.TabPages.Add(Tb);
                     }
                     catch { }
@@ -304,10 +304,10 @@ namespace Eksplorer
 
                 DataRowCollection PogrupowanieTypow2 = PogrupowanieTypow.Rows;
 
-                bool Rosszystkie_BIblioteki = false;
+                bool robic_zakladki = false;
                 if (PogrupowanieTypow2.Count > 1)
                 {
-                    Rosszystkie_BIblioteki = true;
+                    robic_zakladki = true;
                 }
                 string stronka = tr.FullPath;
                 string TypWezla = sq.PodajTypWezela(numerdlawezla);
@@ -324,7 +324,7 @@ namespace Eksplorer
 
                         if (CID_ == "12")
                         {
-                            TabPage Tp2 = panel_wyswietlanie.Reklasyfikacja(numerdlawezla, dr2["typeid"].ToString(), Rosszystkie_BIblioteki, stronka, true, true);
+                            TabPage Tp2 = panel_wyswietlanie.Reklasyfikacja(numerdlawezla, dr2["typeid"].ToString(), robic_zakladki, stronka, true, true);
                             panel_wyswietlanie.Reklasyfikacja_Part_II(ref panel_wyswietlanie.TabControl_Haupt, ref Tp2, ref TypWezla);
 
                             CIDBiblioteki = true;
@@ -342,7 +342,7 @@ namespace Eksplorer
                 {
                     try
                     {
-                        TabPage Tp = panel_wyswietlanie.Reklasyfikacja(numerdlawezla, dr["typeid"].ToString(), Rosszystkie_BIblioteki, stronka, true, true);
+                        TabPage Tp = panel_wyswietlanie.Reklasyfikacja(numerdlawezla, dr["typeid"].ToString(), robic_zakladki, stronka, true, true);
                         panel_wyswietlanie.Reklasyfikacja_Part_II(ref panel_wyswietlanie.TabControl_Haupt, ref Tp, ref TypWezla );
                     }
                     catch { }
@@ -581,44 +581,44 @@ namespace Eksplorer
         {
             if (e.Data.GetDataPresent("System.Windows.Forms.TreeNode", false))
             {
-                TreeNode targetNode;
+                TreeNode draggedNode;
 
                 Point targetPoint = ((TreeView)sender).PointToClient(new Point(e.X, e.Y));
-                TreeNode targetNode2 = ((TreeView)sender).GetNodeAt(targetPoint);
-                if (targetNode2 != null)
+                TreeNode targetNode = ((TreeView)sender).GetNodeAt(targetPoint);
+                if (targetNode != null)
                 {
-                    targetNode = (TreeNode)e.Data.GetData(typeof(TreeNode));
+                    draggedNode = (TreeNode)e.Data.GetData(typeof(TreeNode));
 
 
                     // Only folders (names starting with "[") accept drops. Dropping on an item
                     // uses that item's parent folder, and on a top-level item the parent is null,
                     // so the node goes to the root.
-                    if (targetNode2.Name.IndexOf("[") != 0)
+                    if (targetNode.Name.IndexOf("[") != 0)
                     {
-                        targetNode2 = targetNode2.Parent;
+                        targetNode = targetNode.Parent;
                     }
-                    if (targetNode2 != targetNode)
+                    if (targetNode != draggedNode)
                     {
-                        if (targetNode2 != null)
+                        if (targetNode != null)
                         {
                             // This refuses to drop a node into itself or into one of its own
                             // descendants. Matching is by Name, walking up from the target.
-                            bool IsParent = CheckParentTree(targetNode.Name, targetNode2);
+                            bool IsParent = CheckParentTree(draggedNode.Name, targetNode);
 
                             if (IsParent == false)
                             {
                                 // The dragged node is removed first and a clone is added.
                                 // TreeNode.Clone copies the whole subtree, so folder contents move
                                 // with it.
-                                targetNode.Remove();
-                                targetNode2.Nodes.Add((TreeNode)targetNode.Clone());
+                                draggedNode.Remove();
+                                targetNode.Nodes.Add((TreeNode)draggedNode.Clone());
                             }
 
                         }
                         else
                         {
-                            targetNode.Remove();
-                            TR_View_Ulubione.Nodes.Add((TreeNode)targetNode.Clone());
+                            draggedNode.Remove();
+                            TR_View_Ulubione.Nodes.Add((TreeNode)draggedNode.Clone());
                         }
                     }
 
