@@ -518,8 +518,8 @@ namespace Eksplorer
         {
             // The tab is found by Name "Search engine", not by its localized text.
             // tabControl1_SelectedIndexChanged and ShowSearchPanel look it up the same way.
-            int _SearcgPanelIndex = tabControl1.TabPages.IndexOfKey("Search engine");
-            if (_SearcgPanelIndex < 0)
+            int _SearchPanelIndex = tabControl1.TabPages.IndexOfKey("Search engine");
+            if (_SearchPanelIndex < 0)
             {
                 TabPage tp = new TabPage(tekstyopisow.searchpanel_wyszukaj);
                 tp.Text = tekstyopisow.searchpanel_wyszukaj;
@@ -783,19 +783,19 @@ namespace Eksplorer
         {
             // Without the favourites page in tabControl1, the search runs with true and the panel
             // is disabled. CBMath keeps the enabled state it had before DisablePanel.
-            int _SearcgPanelIndex = tabControl1.TabPages.IndexOfKey("Search engine");
-            int _SearcgPanelIndex2 = tabControl1.TabPages.IndexOf(TabPage_ULUBIONE);
+            int _SearchPanelIndex = tabControl1.TabPages.IndexOfKey("Search engine");
+            int _UlubionePanelIndex = tabControl1.TabPages.IndexOf(TabPage_ULUBIONE);
 
-            if (_SearcgPanelIndex >= 0)
+            if (_SearchPanelIndex >= 0)
             {
-                TabPage tp = tabControl1.TabPages[_SearcgPanelIndex];
+                TabPage tp = tabControl1.TabPages[_SearchPanelIndex];
                 tp.Text = tekstyopisow.searchpanel_wyszukaj;
                 tp.Name = "Search engine";
                 searchpanel = (SearchPanel)tp.Controls[0];
                 searchpanel.glowna_forma = this;
                 searchpanel.Dock = DockStyle.Fill;
                 searchpanel.tekstyopisow = tekstyopisow;
-                if (_SearcgPanelIndex2 < 0)
+                if (_UlubionePanelIndex < 0)
                 {
                     searchpanel.Search(szukany_txt, true);
                     bool cb = searchpanel.CBMath.Enabled;
@@ -820,7 +820,7 @@ namespace Eksplorer
             searchpanel.glowna_forma = this;
             searchpanel.tekstyopisow = tekstyopisow;
             tpn.Controls.Add(searchpanel);
-            if (_SearcgPanelIndex2 < 0)
+            if (_UlubionePanelIndex < 0)
             {
                 // A new panel runs no search for empty text in this branch.
                 if (szukany_txt.Length > 0)
