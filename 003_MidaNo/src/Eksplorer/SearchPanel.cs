@@ -85,8 +85,7 @@ namespace Eksplorer
             CBPlatform.Text = CBPlatform.Items[0].ToString();
             
             TypyWidokow = new DataTable();
-            SQL sq2 = glowna_forma.DB_SQL; 
-            sq2.GetTypyWidokow(ref TypyWidokow, lng);
+            glowna_forma.DB_SQL.GetTypyWidokow(ref TypyWidokow, lng);
             drcol = TypyWidokow.Rows;
             CBTyp.Items.Add(tekstyopisow.searchpanel_wszystkie);
             foreach(DataRow q in drcol)
@@ -183,7 +182,6 @@ namespace Eksplorer
 
         private void Search_Favorite(string Search_Text)
         {
-            ListViewItem lvi = new ListViewItem();
             LB.Items.Clear();
             glowna_forma.SearchResult = new System.Collections.ArrayList();
             LB.Columns[0].Width = LB.Parent.Width;
@@ -224,7 +222,6 @@ namespace Eksplorer
             lvi.Text = trn.Text;
             lvi.Name = trn.Name;
             lvi.Tag = trn.Tag;
-            string obj = trn.SelectedImageKey;
             bool ww = false;
             // Results are de-duplicated by display text. Of two nodes with the same text, only the
             // first one reached is listed.
