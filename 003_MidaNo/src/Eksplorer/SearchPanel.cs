@@ -379,7 +379,7 @@ namespace Eksplorer
         private void SzukanaFraza_KeyUp(object sender, KeyEventArgs e)
         {
             // Key value 13 is Enter.
-            if (e.KeyValue == 13)
+            if (e.KeyValue == (int)Keys.Enter)
             {
                 glowna_forma.ShowSearchPanel(SzukanaFraza.Text);
                 LB_SizeChanged(null, null);
