@@ -222,18 +222,18 @@ namespace Eksplorer
             lvi.Text = trn.Text;
             lvi.Name = trn.Name;
             lvi.Tag = trn.Tag;
-            bool ww = false;
+            bool jest = false;
             // Results are de-duplicated by display text. Of two nodes with the same text, only the
             // first one reached is listed.
             foreach (ListViewItem lv in LB.Items)
             {
                 if (lv.Text == trn.Text)
                 {
-                    ww = true;
+                    jest = true;
                     break;
                 }
             }
-            if (!ww)
+            if (!jest)
             {
                 LB.Items.Add(lvi);
                 if (LB.Items.Count > 0)
