@@ -249,13 +249,12 @@ namespace OstatnioUzywane
                     CountArrTxt[Convert.ToInt32(sv.Substring(sv.LastIndexOf("arr_txt") + 7))] = (string)k.GetValue(sv);
                 }
                 {
-                    Image img = null;
-                    string txt = (string)(CountArrTxt[2]) + "\n" + (string)(CountArrTxt[1]);
+                    string txt = CountArrTxt[2] + "\n" + CountArrTxt[1];
 
                     // A null image marks a restore. DodajDo then takes the database path from slot
                     // 9 and does not write the registry, so the key being read is not rewritten
                     // during this loop.
-                    OstatnioUzywane_DodajDo(img, txt, CountArrTxt);
+                    OstatnioUzywane_DodajDo(null, txt, CountArrTxt);
                 }
             }
         }
@@ -307,7 +306,6 @@ namespace OstatnioUzywane
                             string s = "Btn" + cond.ToString("00");
                             cond++;
                             Microsoft.Win32.RegistryKey ss = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(rkNameOfPath + "\\" + s);
-                            PAA_IdentyficationParam z = (PAA_IdentyficationParam)(c2.Tag);
                             int ix = 0;
                             foreach (string s2 in c2.ArrText)
                             {
@@ -628,7 +626,7 @@ namespace OstatnioUzywane
                     // find the entry through Owner.
                     OU_MenuStrip.Tag = lvb.Tag;
                     OU_MenuStrip.Name = lvb.Name;
-                    OU_MenuStrip.Show(picturebox.Parent, (int)(picturebox.Location.X), (int)(picturebox.Location.Y) + 50);
+                    OU_MenuStrip.Show(picturebox.Parent, picturebox.Location.X, picturebox.Location.Y + 50);
                     if (tsform != null)
                     {
                         tsform.Close();
@@ -723,7 +721,7 @@ namespace OstatnioUzywane
 
         private void GetFormaGlowna()
         {
-            Control picturebox = (Control)BlokujOkno;
+            Control picturebox = BlokujOkno;
             GetOwner2(ref picturebox);
             // The cast throws if the button's outermost container is not a Form.
             this.FormaGlowna = (Form)picturebox;
