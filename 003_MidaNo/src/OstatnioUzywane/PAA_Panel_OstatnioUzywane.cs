@@ -240,21 +240,21 @@ namespace OstatnioUzywane
                 string sk = ssk[x];
                 Microsoft.Win32.RegistryKey k = rk.OpenSubKey(sk);
                 string[] svn = k.GetValueNames();
-                string[] CountArrTxt = new string[10];
+                string[] ArrTxt = new string[10];
                 // Each value goes to the slot its name ends with (Btn00_arr_txt7 to slot 7),
                 // whatever order GetValueNames returns them in; unsaved (null) slots stay null.
                 // Slots 1 and 2 build the tooltip.
                 foreach (string sv in svn)
                 {
-                    CountArrTxt[Convert.ToInt32(sv.Substring(sv.LastIndexOf("arr_txt") + 7))] = (string)k.GetValue(sv);
+                    ArrTxt[Convert.ToInt32(sv.Substring(sv.LastIndexOf("arr_txt") + 7))] = (string)k.GetValue(sv);
                 }
                 {
-                    string txt = CountArrTxt[2] + "\n" + CountArrTxt[1];
+                    string txt = ArrTxt[2] + "\n" + ArrTxt[1];
 
                     // A null image marks a restore. DodajDo then takes the database path from slot
                     // 9 and does not write the registry, so the key being read is not rewritten
                     // during this loop.
-                    OstatnioUzywane_DodajDo(null, txt, CountArrTxt);
+                    OstatnioUzywane_DodajDo(null, txt, ArrTxt);
                 }
             }
         }
@@ -659,11 +659,11 @@ namespace OstatnioUzywane
             ToolStripMenuItem tsMenuItem = (ToolStripMenuItem)sender;
             PAA_IdentyficationParam identificator = (PAA_IdentyficationParam)tsMenuItem.Owner.Tag;
             string path = identificator.DB_Path;
-            bool del = panel_eksplorer.FileExist(path);
+            bool istnieje = panel_eksplorer.FileExist(path);
 
             // When the stored database path no longer exists, the strip is only refreshed and the
             // group is not shown.
-            if (!del)
+            if (!istnieje)
             {
                 OstatnioUzywane_Update();
             }
@@ -705,7 +705,7 @@ namespace OstatnioUzywane
             OstatnioUzywane_Update();
         }
 
-        private void GetOwner2(ref Control sender)
+        private void GetOwner(ref Control sender)
         {
             // Ends with sender set to the outermost parent.
             while (sender != null)
@@ -714,17 +714,17 @@ namespace OstatnioUzywane
                 else
                 {
                     sender = sender.Parent;
-                    GetOwner2(ref sender);
+                    GetOwner(ref sender);
                 }
             }
         }
 
         private void GetFormaGlowna()
         {
-            Control picturebox = BlokujOkno;
-            GetOwner2(ref picturebox);
+            Control kontrolka = BlokujOkno;
+            GetOwner(ref kontrolka);
             // The cast throws if the button's outermost container is not a Form.
-            this.FormaGlowna = (Form)picturebox;
+            this.FormaGlowna = (Form)kontrolka;
         }
 
         /// <summary>
@@ -779,13 +779,13 @@ namespace OstatnioUzywane
                 // px of title bar and borders and no padding gives 110 px. Equal minimum and
                 // maximum fix that height, while the width may run from 660 to 5000 px.
                 int titlebar = (FormaGlowna.Height - FormaGlowna.ClientSize.Height); 
-                int dolowewykrzyknikmin = (BlokujOkno.Height + titlebar + FormaGlowna.Padding.Top * 2);
-                if (dolowewykrzyknikmin < 0)
+                int wysokoscPaska = (BlokujOkno.Height + titlebar + FormaGlowna.Padding.Top * 2);
+                if (wysokoscPaska < 0)
                 {
-                    dolowewykrzyknikmin = -dolowewykrzyknikmin;
+                    wysokoscPaska = -wysokoscPaska;
                 }
-                FormaGlowna.MinimumSize = new Size(660, dolowewykrzyknikmin);
-                FormaGlowna.MaximumSize = new Size(5000, dolowewykrzyknikmin);
+                FormaGlowna.MinimumSize = new Size(660, wysokoscPaska);
+                FormaGlowna.MaximumSize = new Size(5000, wysokoscPaska);
                 FormaGlowna.MaximizeBox = false;
                 FormaGlowna.TopMost = true;
 
