@@ -45,7 +45,7 @@ namespace Eksplorer
             get { return panel_control; }
             set
             {
-                panel_control = (PanelControl.PAA_Panel_Control)value;
+                panel_control = value;
             }
         }
 
@@ -55,7 +55,7 @@ namespace Eksplorer
             get { return panel_ostatnio_uzywane; }
             set
             {
-                panel_ostatnio_uzywane = (OstatnioUzywane.PAA_Panel_OstatnioUzywane)value;
+                panel_ostatnio_uzywane = value;
             }
         }
 
@@ -152,7 +152,7 @@ namespace Eksplorer
             panel_wyswietlanie.TabControl_Haupt.Visible = false;
             if (tr != null && tr.Name != null && tr.Name.Length > 0)
             {
-                sq.ActualLang = ((TreeNode)tr).SelectedImageKey;
+                sq.ActualLang = tr.SelectedImageKey;
                 panel_wyswietlanie.AddEmptyPage();
                 DataTable PogrupowanieTypow = new DataTable();
                 // A folder (its name starts with "[") only gets an empty page.
@@ -169,7 +169,7 @@ namespace Eksplorer
                 if (sq.Path_BazaDanych != (string)tr.Tag)
                 {
                     if (!sq.ConnectDB((string)tr.Tag)) { goto Koniec; }
-                    sq.ActualLang = ((TreeNode)tr).SelectedImageKey;
+                    sq.ActualLang = tr.SelectedImageKey;
                 }
 
                 // A missing or zero-length database file shows the no-database page instead of
@@ -187,12 +187,12 @@ namespace Eksplorer
                 DataRowCollection PogrupowanieTypow2 = PogrupowanieTypow.Rows;
 
                 // More than one type row sets the flag passed to every Reklasyfikacja call.
-                bool Rosszystkie_BIblioteki = false;
+                bool robic_zakladki = false;
                 if (PogrupowanieTypow2.Count > 1)
                 {
-                    Rosszystkie_BIblioteki = true;
+                    robic_zakladki = true;
                 }
-                string stronka = ((TreeNode)tr).FullPath;
+                string stronka = tr.FullPath;
                 int CID12 = 0;
                 bool CIDBiblioteki = false;
                 Cursor.Current = Cursors.WaitCursor;
@@ -206,7 +206,7 @@ namespace Eksplorer
 
                         if (CID_ == "12")
                         {
-                            TabPage Tb2 = panel_wyswietlanie.Reklasyfikacja(numerdlawezla, dr2["typeid"].ToString(), Rosszystkie_BIblioteki, stronka, true, true);
+                            TabPage Tb2 = panel_wyswietlanie.Reklasyfikacja(numerdlawezla, dr2["typeid"].ToString(), robic_zakladki, stronka, true, true);
                             panel_wyswietlanie.TabControl_Haupt.TabPages.Add(Tb2);
 
                             CIDBiblioteki = true;
@@ -226,7 +226,7 @@ namespace Eksplorer
                 {
                     try
                     {
-                        TabPage Tb = panel_wyswietlanie.Reklasyfikacja(numerdlawezla, dr["typeid"].ToString(), Rosszystkie_BIblioteki, stronka, true, true);
+                        TabPage Tb = panel_wyswietlanie.Reklasyfikacja(numerdlawezla, dr["typeid"].ToString(), robic_zakladki, stronka, true, true);
                         panel_wyswietlanie.TabControl_Haupt.TabPages.Add(Tb);
                     }
                     catch { }
@@ -304,10 +304,10 @@ namespace Eksplorer
 
                 DataRowCollection PogrupowanieTypow2 = PogrupowanieTypow.Rows;
 
-                bool Rosszystkie_BIblioteki = false;
+                bool robic_zakladki = false;
                 if (PogrupowanieTypow2.Count > 1)
                 {
-                    Rosszystkie_BIblioteki = true;
+                    robic_zakladki = true;
                 }
                 string stronka = tr.FullPath;
                 string TypWezla = sq.PodajTypWezela(numerdlawezla);
@@ -324,7 +324,7 @@ namespace Eksplorer
 
                         if (CID_ == "12")
                         {
-                            TabPage Tp2 = panel_wyswietlanie.Reklasyfikacja(numerdlawezla, dr2["typeid"].ToString(), Rosszystkie_BIblioteki, stronka, true, true);
+                            TabPage Tp2 = panel_wyswietlanie.Reklasyfikacja(numerdlawezla, dr2["typeid"].ToString(), robic_zakladki, stronka, true, true);
                             panel_wyswietlanie.Reklasyfikacja_Part_II(ref panel_wyswietlanie.TabControl_Haupt, ref Tp2, ref TypWezla);
 
                             CIDBiblioteki = true;
@@ -342,7 +342,7 @@ namespace Eksplorer
                 {
                     try
                     {
-                        TabPage Tp = panel_wyswietlanie.Reklasyfikacja(numerdlawezla, dr["typeid"].ToString(), Rosszystkie_BIblioteki, stronka, true, true);
+                        TabPage Tp = panel_wyswietlanie.Reklasyfikacja(numerdlawezla, dr["typeid"].ToString(), robic_zakladki, stronka, true, true);
                         panel_wyswietlanie.Reklasyfikacja_Part_II(ref panel_wyswietlanie.TabControl_Haupt, ref Tp, ref TypWezla );
                     }
                     catch { }
@@ -518,8 +518,8 @@ namespace Eksplorer
         {
             // The tab is found by Name "Search engine", not by its localized text.
             // tabControl1_SelectedIndexChanged and ShowSearchPanel look it up the same way.
-            int _SearcgPanelIndex = tabControl1.TabPages.IndexOfKey("Search engine");
-            if (_SearcgPanelIndex < 0)
+            int _SearchPanelIndex = tabControl1.TabPages.IndexOfKey("Search engine");
+            if (_SearchPanelIndex < 0)
             {
                 TabPage tp = new TabPage(tekstyopisow.searchpanel_wyszukaj);
                 tp.Text = tekstyopisow.searchpanel_wyszukaj;
@@ -581,44 +581,44 @@ namespace Eksplorer
         {
             if (e.Data.GetDataPresent("System.Windows.Forms.TreeNode", false))
             {
-                TreeNode targetNode;
+                TreeNode draggedNode;
 
                 Point targetPoint = ((TreeView)sender).PointToClient(new Point(e.X, e.Y));
-                TreeNode targetNode2 = ((TreeView)sender).GetNodeAt(targetPoint);
-                if (targetNode2 != null)
+                TreeNode targetNode = ((TreeView)sender).GetNodeAt(targetPoint);
+                if (targetNode != null)
                 {
-                    targetNode = (TreeNode)e.Data.GetData(typeof(TreeNode));
+                    draggedNode = (TreeNode)e.Data.GetData(typeof(TreeNode));
 
 
                     // Only folders (names starting with "[") accept drops. Dropping on an item
                     // uses that item's parent folder, and on a top-level item the parent is null,
                     // so the node goes to the root.
-                    if (targetNode2.Name.IndexOf("[") != 0)
+                    if (targetNode.Name.IndexOf("[") != 0)
                     {
-                        targetNode2 = targetNode2.Parent;
+                        targetNode = targetNode.Parent;
                     }
-                    if (targetNode2 != targetNode)
+                    if (targetNode != draggedNode)
                     {
-                        if (targetNode2 != null)
+                        if (targetNode != null)
                         {
                             // This refuses to drop a node into itself or into one of its own
                             // descendants. Matching is by Name, walking up from the target.
-                            bool IsParent = CheckParentTree(targetNode.Name, targetNode2);
+                            bool IsParent = CheckParentTree(draggedNode.Name, targetNode);
 
                             if (IsParent == false)
                             {
                                 // The dragged node is removed first and a clone is added.
                                 // TreeNode.Clone copies the whole subtree, so folder contents move
                                 // with it.
-                                targetNode.Remove();
-                                targetNode2.Nodes.Add((TreeNode)targetNode.Clone());
+                                draggedNode.Remove();
+                                targetNode.Nodes.Add((TreeNode)draggedNode.Clone());
                             }
 
                         }
                         else
                         {
-                            targetNode.Remove();
-                            TR_View_Ulubione.Nodes.Add((TreeNode)targetNode.Clone());
+                            draggedNode.Remove();
+                            TR_View_Ulubione.Nodes.Add((TreeNode)draggedNode.Clone());
                         }
                     }
 
@@ -655,7 +655,6 @@ namespace Eksplorer
         /// </summary>
         private void TSMI_AddToUlubione_Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem ts = (ToolStripMenuItem)sender;
             TreeView TRV = new TreeView();
             TRV.HideSelection = false;
             PodajAktualnyTreeView(ref TRV);
@@ -756,8 +755,7 @@ namespace Eksplorer
                         try
                         {
                             TR_View = (TreeView)tabControl1.TabPages[0].Controls[0];
-                            TreeNode node = (TreeNode)TR_View.Nodes[0];
-                            LastSelectedNode = (TreeNode)node;
+                            LastSelectedNode = TR_View.Nodes[0];
                             panel_wyswietlanie.TabControl_Haupt_SelectedIndexChanged_1(null, null);
                         }
                         catch { }
@@ -785,19 +783,19 @@ namespace Eksplorer
         {
             // Without the favourites page in tabControl1, the search runs with true and the panel
             // is disabled. CBMath keeps the enabled state it had before DisablePanel.
-            int _SearcgPanelIndex = tabControl1.TabPages.IndexOfKey("Search engine");
-            int _SearcgPanelIndex2 = tabControl1.TabPages.IndexOf(TabPage_ULUBIONE);
+            int _SearchPanelIndex = tabControl1.TabPages.IndexOfKey("Search engine");
+            int _UlubionePanelIndex = tabControl1.TabPages.IndexOf(TabPage_ULUBIONE);
 
-            if (_SearcgPanelIndex >= 0)
+            if (_SearchPanelIndex >= 0)
             {
-                TabPage tp = tabControl1.TabPages[_SearcgPanelIndex];
+                TabPage tp = tabControl1.TabPages[_SearchPanelIndex];
                 tp.Text = tekstyopisow.searchpanel_wyszukaj;
                 tp.Name = "Search engine";
                 searchpanel = (SearchPanel)tp.Controls[0];
                 searchpanel.glowna_forma = this;
                 searchpanel.Dock = DockStyle.Fill;
                 searchpanel.tekstyopisow = tekstyopisow;
-                if (_SearcgPanelIndex2 < 0)
+                if (_UlubionePanelIndex < 0)
                 {
                     searchpanel.Search(szukany_txt, true);
                     bool cb = searchpanel.CBMath.Enabled;
@@ -822,7 +820,7 @@ namespace Eksplorer
             searchpanel.glowna_forma = this;
             searchpanel.tekstyopisow = tekstyopisow;
             tpn.Controls.Add(searchpanel);
-            if (_SearcgPanelIndex2 < 0)
+            if (_UlubionePanelIndex < 0)
             {
                 // A new panel runs no search for empty text in this branch.
                 if (szukany_txt.Length > 0)
@@ -920,7 +918,6 @@ namespace Eksplorer
         {
             try
             {
-                ToolStripMenuItem ts = (ToolStripMenuItem)sender;           
                 TreeView TRV = new TreeView();
                 TRV.HideSelection = false;
                 PodajAktualnyTreeView(ref TRV);

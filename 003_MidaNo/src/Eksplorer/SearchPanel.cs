@@ -85,8 +85,7 @@ namespace Eksplorer
             CBPlatform.Text = CBPlatform.Items[0].ToString();
             
             TypyWidokow = new DataTable();
-            SQL sq2 = glowna_forma.DB_SQL; 
-            sq2.GetTypyWidokow(ref TypyWidokow, lng);
+            glowna_forma.DB_SQL.GetTypyWidokow(ref TypyWidokow, lng);
             drcol = TypyWidokow.Rows;
             CBTyp.Items.Add(tekstyopisow.searchpanel_wszystkie);
             foreach(DataRow q in drcol)
@@ -183,7 +182,6 @@ namespace Eksplorer
 
         private void Search_Favorite(string Search_Text)
         {
-            ListViewItem lvi = new ListViewItem();
             LB.Items.Clear();
             glowna_forma.SearchResult = new System.Collections.ArrayList();
             LB.Columns[0].Width = LB.Parent.Width;
@@ -224,19 +222,18 @@ namespace Eksplorer
             lvi.Text = trn.Text;
             lvi.Name = trn.Name;
             lvi.Tag = trn.Tag;
-            string obj = trn.SelectedImageKey;
-            bool ww = false;
+            bool jest = false;
             // Results are de-duplicated by display text. Of two nodes with the same text, only the
             // first one reached is listed.
             foreach (ListViewItem lv in LB.Items)
             {
                 if (lv.Text == trn.Text)
                 {
-                    ww = true;
+                    jest = true;
                     break;
                 }
             }
-            if (!ww)
+            if (!jest)
             {
                 LB.Items.Add(lvi);
                 if (LB.Items.Count > 0)
@@ -382,7 +379,7 @@ namespace Eksplorer
         private void SzukanaFraza_KeyUp(object sender, KeyEventArgs e)
         {
             // Key value 13 is Enter.
-            if (e.KeyValue == 13)
+            if (e.KeyValue == (int)Keys.Enter)
             {
                 glowna_forma.ShowSearchPanel(SzukanaFraza.Text);
                 LB_SizeChanged(null, null);
