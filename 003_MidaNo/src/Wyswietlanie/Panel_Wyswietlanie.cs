@@ -877,7 +877,7 @@ namespace Wyswietlanie
 						tbBkontr = (Picture_Lista)cp;
 						if( tbBkontr.flowLayoutPanel1!=null && tbBkontr.flowLayoutPanel1.Controls.Count >=1)
 						{
-							ListViewButton BTT = (ListViewButton)(object)tbBkontr.flowLayoutPanel1.Controls[0];		//pobiera przycisk
+							ListViewButton BTT = (ListViewButton)tbBkontr.flowLayoutPanel1.Controls[0];		//pobiera przycisk
 							this.picPreview1.SetImage(BTT.ArrText[3]);	//ustawia labele i
 							string str = BTT.ArrText[2];
 							if( BTT.ArrText[1]!=null)str = BTT.ArrText[2] + " - " +BTT.ArrText[1];
@@ -1071,15 +1071,15 @@ namespace Wyswietlanie
 				SaveFileDialog SF = new SaveFileDialog();
 				SF.Title = "SYMEZA Archispace Assistant " + this.tekstyopisow.zapisz_jako;
 				ToolStripMenuItem TSMI = (ToolStripMenuItem) sender;
-				ContextMenuStrip CMS = (ContextMenuStrip)(object)TSMI.GetCurrentParent();
-				FlowLayoutPanel FLP = (FlowLayoutPanel)(object)(CMS.SourceControl ?? CMS.Tag);
+				ContextMenuStrip CMS = (ContextMenuStrip)TSMI.GetCurrentParent();
+				FlowLayoutPanel FLP = (FlowLayoutPanel)(CMS.SourceControl ?? CMS.Tag);
 			
 				for(int i=0;i<FLP.Controls.Count;i++)
 				{
 					// FLP.Tag holds the Name of the button that was right-clicked.
 					if(FLP.Controls[i].Name== (string)FLP.Tag)
 					{
-						ListViewButton LVB = (ListViewButton)(object)FLP.Controls[i];
+						ListViewButton LVB = (ListViewButton)FLP.Controls[i];
 						string sourceFile = LVB.ArrText[5] + "\\"+LVB.Name;
 						long objid = Convert.ToInt64(LVB.ArrText[6]);
 						//------------------
@@ -1281,15 +1281,15 @@ namespace Wyswietlanie
 			{//~if .Parent = null or returns not what is expected, the program crashes
 
 				ToolStripMenuItem TSMI = (ToolStripMenuItem) sender;
-				ContextMenuStrip CMS = (ContextMenuStrip)(object)TSMI.GetCurrentParent();
-				FlowLayoutPanel FLP = (FlowLayoutPanel)(object)(CMS.SourceControl ?? CMS.Tag);
+				ContextMenuStrip CMS = (ContextMenuStrip)TSMI.GetCurrentParent();
+				FlowLayoutPanel FLP = (FlowLayoutPanel)(CMS.SourceControl ?? CMS.Tag);
 			
 				for(int i=0;i<FLP.Controls.Count;i++)
 				{
 					if(FLP.Controls[i].Name== (string)FLP.Tag)
 						//Names of Controls Parent.Controls[Index] (FlowLayoutPanel) and CMS (CMS.SourceControl) as FlowLayoutPanel are the same, so Tag=name of Draw, that was clicked
 					{
-						ListViewButton LVB = (ListViewButton)(object)FLP.Controls[i];
+						ListViewButton LVB = (ListViewButton)FLP.Controls[i];
 						// A plain insert uses the block parameters stored in the registry. The
 						// parameter dialog below replaces them, and either value stays in
 						// blockParams until the next insert.
@@ -1306,15 +1306,15 @@ namespace Wyswietlanie
 			{//~if .Parent = null or returns not what is expected, the program crashes
 
 				ToolStripMenuItem TSMI = (ToolStripMenuItem) sender;
-				ContextMenuStrip CMS = (ContextMenuStrip)(object)TSMI.GetCurrentParent();
-				FlowLayoutPanel FLP = (FlowLayoutPanel)(object)(CMS.SourceControl ?? CMS.Tag);
+				ContextMenuStrip CMS = (ContextMenuStrip)TSMI.GetCurrentParent();
+				FlowLayoutPanel FLP = (FlowLayoutPanel)(CMS.SourceControl ?? CMS.Tag);
 			
 				for(int i=0;i<FLP.Controls.Count;i++)
 				{
 					if(FLP.Controls[i].Name== (string)FLP.Tag)
 						//Names of Controls Parent.Controls[Index] (FlowLayoutPanel) and CMS (CMS.SourceControl) as FlowLayoutPanel are the same, so Tag=name of Draw, that was clicked
 					{
-						ListViewButton LVB = (ListViewButton)(object)FLP.Controls[i];
+						ListViewButton LVB = (ListViewButton)FLP.Controls[i];
 						ProgZew.AutoCAD_Parametry acp = new ProgZew.AutoCAD_Parametry();
 						acp.ZapamietajUstawienia.Checked = false;
 						if(acp.ShowDialog()==DialogResult.OK)
@@ -1334,8 +1334,8 @@ namespace Wyswietlanie
 			{//~if .Parent = null or returns not what is expected, the program crashes
 
 				ToolStripMenuItem TSMI = (ToolStripMenuItem) sender;
-				ContextMenuStrip CMS = (ContextMenuStrip)(object)TSMI.GetCurrentParent();
-				FlowLayoutPanel FLP = (FlowLayoutPanel)(object)(CMS.SourceControl ?? CMS.Tag);
+				ContextMenuStrip CMS = (ContextMenuStrip)TSMI.GetCurrentParent();
+				FlowLayoutPanel FLP = (FlowLayoutPanel)(CMS.SourceControl ?? CMS.Tag);
 				
 				if(panel_ostatnio_uzywane!=null)
 				{
@@ -1347,7 +1347,7 @@ namespace Wyswietlanie
 				{
 					if(FLP.Controls[i].Name== (string)FLP.Tag)
 					{
-						ListViewButton LVB = (ListViewButton)(object)FLP.Controls[i];
+						ListViewButton LVB = (ListViewButton)FLP.Controls[i];
 						string name = LVB.ArrText[2];
 						if(LVB.ArrText[1]!=null)
 						{
