@@ -147,7 +147,6 @@ namespace Wyswietlanie
 			}
 			public bool Revit_Insert(string filePathOrg,string ext)
 			{
-				MidaNo.Rejestr r = new MidaNo.Rejestr();
 				IntPtr ptrCadLoc = new IntPtr();
 				ProgZew.ProgZew pZ = new ProgZew.ProgZew();
 				pZ.ProgramUruchomiony("Revit",ref ptrCadLoc);
@@ -238,7 +237,6 @@ namespace Wyswietlanie
 			}
 			private bool AutoCAD_InsertFromEXE(string filePathOrg,string ext,bool copyToTemp)
 			{
-				MidaNo.Rejestr r = new MidaNo.Rejestr();
 				ProgZew.ProgZew pZ = new ProgZew.ProgZew();
 				bool isAcadRunning = pZ.ACAD_Started();
 				if(isAcadRunning)	//	sprawdza czy AutoCAD jest odpalony
@@ -331,7 +329,6 @@ namespace Wyswietlanie
 					if(fi.Exists)
 					{
 						filePathCopy = Panel_Wyswietlanie.AppendFileExt(TempFolder+fi.Name,ext);
-						fi = new FileInfo(filePathCopy);
 						// The copy is made anew over an earlier one, so a changed original or
 						// another file of the same name is not inserted from an old copy.
 						File.Copy(filePathOrg, filePathCopy, true);
@@ -895,9 +892,7 @@ namespace Wyswietlanie
 
 		public TabPage Reklasyfikacja(long act_id, string id,bool robic_zakładki, string FullTreePath, bool EventMove, bool EventClick )
 		{
-			TabPage tp=null;
-			tp = ShowDataFromDatabase(act_id,id, robic_zakładki, FullTreePath, EventMove, EventClick);
-			return tp;
+			return ShowDataFromDatabase(act_id,id, robic_zakładki, FullTreePath, EventMove, EventClick);
 		}
 
 		private TabPage ShowDataFromDatabase(long act_id,string id, bool robic_zakładki, string FullTreePath, bool EventMove, bool EventClick)
