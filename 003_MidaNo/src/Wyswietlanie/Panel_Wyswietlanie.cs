@@ -308,9 +308,9 @@ namespace Wyswietlanie
 				}
 			}
 			/// <summary>
-			/// Copies the file into the Temp folder as its name plus ext. An existing copy with the
-			/// same name is reused as it is and never overwritten. TempFolder is joined to the file
-			/// name without a separator, so it must end with one.
+			/// Copies the file into the Temp folder as its name plus ext, over an existing copy with
+			/// the same name. TempFolder is joined to the file name without a separator, so it must
+			/// end with one.
 			/// </summary>
 			public bool KopiujPlikDoWstawienia(string filePathOrg, ref string filePathCopy,string ext)
 			{
