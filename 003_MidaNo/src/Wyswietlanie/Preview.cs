@@ -283,7 +283,7 @@ namespace Wyswietlanie
         /// Moves the reference up to the top-level control (one with no Parent); the recursion ends
         /// at that same control.
         /// </summary>
-        private void GetParent2(ref Control sender)
+        private void GetTopLevel(ref Control sender)
         {
             while (sender != null)
             {
@@ -292,7 +292,7 @@ namespace Wyswietlanie
                     break;
                 }
                 sender = sender.Parent;
-                GetParent2(ref sender);
+                GetTopLevel(ref sender);
             }
         }
 
@@ -357,10 +357,10 @@ namespace Wyswietlanie
             Control contr = (Control)sender;
             GetOwner(ref contr);
             Control cont2 = (Control)sender;
-            GetParent2(ref cont2);
+            GetTopLevel(ref cont2);
             // Inserts from a plain AutoCAD file happen only when the top-level form is of type 1
             // or 2; any other form leaves isInsert false.
-            int Temp_kontrolergo_nadzoru = GetAppTyp(ref cont2);
+            int appTyp = GetAppTyp(ref cont2);
 
             ownerForm = (Panel_Wyswietlanie)contr;
             if (m.Button != MouseButtons.Right)
@@ -415,7 +415,7 @@ namespace Wyswietlanie
                                 }
                                 else
                                 {
-                                    switch (Temp_kontrolergo_nadzoru)
+                                    switch (appTyp)
                                     {
                                         case 1:
                                             ownerForm.blockParams = ProgZew.ProgZew.GetBlockParametersFromRegistry();
@@ -575,16 +575,16 @@ namespace Wyswietlanie
             Graphics _tmspGraphics = _tempMeasureStringWidthPanel.CreateGraphics();
             // Text is measured on a Graphics from a new Panel so that the label's font width is
             // known before it is drawn.
-            SizeF calkoType = _tmspGraphics.MeasureString(tempText, picPreview1.label1.Font);
+            SizeF textSize = _tmspGraphics.MeasureString(tempText, picPreview1.label1.Font);
 
-            if (calkoType.Width > picPreview1.label1.Size.Width - 20)
+            if (textSize.Width > picPreview1.label1.Size.Width - 20)
             {
                 // Drops one character at a time, each time measuring with the "..." suffix, until
                 // the text fits within the label width minus 20 pixels.
-                while (calkoType.Width > picPreview1.label1.Size.Width - 20)
+                while (textSize.Width > picPreview1.label1.Size.Width - 20)
                 {
                     tempText = tempText.Substring(0, tempText.Length - 1);
-                    calkoType = _tmspGraphics.MeasureString(tempText + "...", picPreview1.label1.Font);
+                    textSize = _tmspGraphics.MeasureString(tempText + "...", picPreview1.label1.Font);
                 }
                 tempText += "...";
             }
