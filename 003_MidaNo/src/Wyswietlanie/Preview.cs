@@ -66,8 +66,8 @@ namespace Wyswietlanie
         public string PicPath(string directory, string filename)
         {
             //wybieranie z mozliwych formatow
-            string fi_Path = @"S:aa.wer";
-            System.IO.FileInfo fi = new System.IO.FileInfo(fi_Path);
+            string fi_Path;
+            System.IO.FileInfo fi;
             foreach (string imgExt in new string[] { "wmf", "gif", "jpg", "png", "bmp" })
             {
                 fi_Path = directory + @"\" + filename + "." + imgExt;
@@ -113,7 +113,7 @@ namespace Wyswietlanie
                 }
                 ListViewButton tbs = new ListViewButton();
                 tbs.ArrText = new string[8];
-                Image x = Image.FromFile(thumbPath);
+                Image.FromFile(thumbPath);
                 tbs.PiBo.Image = imTemp;
                 tbs.BackColor = System.Drawing.Color.FromArgb(0, 163, 228);
                 picListView.AddButtonItem(tbs);
@@ -544,7 +544,7 @@ namespace Wyswietlanie
         /// </summary>
         private void GetPicPreview(ref Control c, ref Picture_Preview5 picView)
         {
-            if (c.GetType().Name.ToString() != "Panel_Wyswietlanie")
+            if (c.GetType().Name != "Panel_Wyswietlanie")
             {
                 Control s = c.Parent;
                 GetPicPreview(ref s, ref picView);
@@ -562,7 +562,7 @@ namespace Wyswietlanie
         public void tsb_MouseMove(Object sender, MouseEventArgs e)
         {
             ListViewButton a = (ListViewButton)sender;
-            Control c = (Control)a;
+            Control c = a;
             // The preview control is looked up once and cached in picPreview1.
             if (picPreview1 == null) { GetPicPreview(ref c, ref picPreview1); }
             string tempText = a.ArrText[2];
