@@ -171,8 +171,8 @@ namespace MidaNo
                     Image img1 = Image.FromFile(imagePath);
                     // Slider 0..300 maps to a factor of 0.0..3.0; the default 150 gives 1.5, so a
                     // 686x610 panel yields a 1029x915 picture box.
-                    double procen = (double)(trackBar1.Value / 100.0);
-                    Size nowyRozmiar = new Size((int)((double)panel2.Width * procen), (int)((double)panel2.Height * procen));
+                    double procen = trackBar1.Value / 100.0;
+                    Size nowyRozmiar = new Size((int)(panel2.Width * procen), (int)(panel2.Height * procen));
                     // The image is fitted by its longer side into the shorter side of the box, so
                     // it always fits whole. With a 1029x915 box and a 2000x1000 image, the scale
                     // is 915/2000 = 0.4575, giving 915x457.
@@ -181,7 +181,7 @@ namespace MidaNo
                     double proporcja = minScale / maxSzerWys;
                     try
                     {
-                        Size newSize = new Size((int)((double)img1.Width * proporcja), (int)((double)img1.Height * proporcja));
+                        Size newSize = new Size((int)(img1.Width * proporcja), (int)(img1.Height * proporcja));
                         Bitmap obrazek1 = new Bitmap(img1, newSize);
                         pictureBox1.Size = nowyRozmiar;
                         Image poprzedni = pictureBox1.Image;
@@ -199,14 +199,14 @@ namespace MidaNo
                         // of the scroll range instead of the top-left corner.
                         if ((!scrollVisible) & (panel2.VerticalScroll.Visible | panel2.HorizontalScroll.Visible))
                         {
-                            panel2.VerticalScroll.Value = panel2.VerticalScroll.Value + (int)((double)(panel2.VerticalScroll.Maximum) * 0.5);
-                            panel2.HorizontalScroll.Value = panel2.HorizontalScroll.Value + (int)((double)(panel2.HorizontalScroll.Maximum) * 0.5);
+                            panel2.VerticalScroll.Value = panel2.VerticalScroll.Value + (int)(panel2.VerticalScroll.Maximum * 0.5);
+                            panel2.HorizontalScroll.Value = panel2.HorizontalScroll.Value + (int)(panel2.HorizontalScroll.Maximum * 0.5);
 
                         }
                         else
                         {
-                            panel2.VerticalScroll.Value = panel2.VerticalScroll.Value + (int)((double)(panel2.VerticalScroll.Value) * procenV);
-                            panel2.HorizontalScroll.Value = panel2.HorizontalScroll.Value + (int)((double)(panel2.HorizontalScroll.Value) * procenH);
+                            panel2.VerticalScroll.Value = panel2.VerticalScroll.Value + (int)(panel2.VerticalScroll.Value * procenV);
+                            panel2.HorizontalScroll.Value = panel2.HorizontalScroll.Value + (int)(panel2.HorizontalScroll.Value * procenH);
                         }
                     }
                     catch { }
@@ -241,8 +241,6 @@ namespace MidaNo
                         pictureBox1.Image = bitmap1;
                         if (poprzedni != null) poprzedni.Dispose();
                         pictureBox1.Size = pictureBox1.Image.Size;
-                        double maxSzerWys2 = Math.Max(image1.Size.Width, image1.Size.Height);
-                        double proporcja2 = minScale / maxSzerWys2;
                         pictureBox1.Image = bitmap1;
                         if (pictureBox1.Size.Width < panel2.Width | pictureBox1.Size.Width < panel2.Width)
                         {
@@ -317,8 +315,6 @@ namespace MidaNo
                         Image poprzedni = pictureBox1.Image;
                         pictureBox1.Image = bitmap1;                        
                         if (poprzedni != null) poprzedni.Dispose();
-                        double maxSzerWys2 = Math.Max(image1.Size.Width, image1.Size.Height);
-                        double proporcja2 = minScale / maxSzerWys2;
                         pictureBox1.Image = bitmap1;
                         pictureBox1.Size = pictureBox1.Image.Size;
                         if (pictureBox1.Size.Width < panel2.Width | pictureBox1.Size.Width < panel2.Width)
