@@ -229,8 +229,8 @@ namespace MidaNo
                 if (f1.Exists)
                 {
                     Image image1 = Image.FromFile(imagePath);
-                    Size new2 = panel2.ClientSize;
-                    double minScale = Math.Min(new2.Width, new2.Height);
+                    Size rozmiarPanelu = panel2.ClientSize;
+                    double minScale = Math.Min(rozmiarPanelu.Width, rozmiarPanelu.Height);
                     double maxSzerWys = Math.Max(image1.Width, image1.Height);
                     double proporcja = minScale / maxSzerWys;
                     try
@@ -305,8 +305,8 @@ namespace MidaNo
                 if (f1.Exists)
                 {
                     Image image1 = Image.FromFile(imagePath);
-                    Size new2 = panel2.ClientSize;
-                    double minScale = Math.Min(new2.Width, new2.Height);
+                    Size rozmiarPanelu = panel2.ClientSize;
+                    double minScale = Math.Min(rozmiarPanelu.Width, rozmiarPanelu.Height);
                     double maxSzerWys = Math.Max(image1.Width, image1.Height);
                     double proporcja = minScale / maxSzerWys;
                     try
