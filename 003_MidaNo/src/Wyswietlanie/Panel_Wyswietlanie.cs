@@ -147,7 +147,6 @@ namespace Wyswietlanie
 			}
 			public bool Revit_Insert(string filePathOrg,string ext)
 			{
-				MidaNo.Rejestr r = new MidaNo.Rejestr();
 				IntPtr ptrCadLoc = new IntPtr();
 				ProgZew.ProgZew pZ = new ProgZew.ProgZew();
 				pZ.ProgramUruchomiony("Revit",ref ptrCadLoc);
@@ -238,7 +237,6 @@ namespace Wyswietlanie
 			}
 			private bool AutoCAD_InsertFromEXE(string filePathOrg,string ext,bool copyToTemp)
 			{
-				MidaNo.Rejestr r = new MidaNo.Rejestr();
 				ProgZew.ProgZew pZ = new ProgZew.ProgZew();
 				bool isAcadRunning = pZ.ACAD_Started();
 				if(isAcadRunning)	//	sprawdza czy AutoCAD jest odpalony
@@ -310,9 +308,9 @@ namespace Wyswietlanie
 				}
 			}
 			/// <summary>
-			/// Copies the file into the Temp folder as its name plus ext. An existing copy with the
-			/// same name is reused as it is and never overwritten. TempFolder is joined to the file
-			/// name without a separator, so it must end with one.
+			/// Copies the file into the Temp folder as its name plus ext, over an existing copy with
+			/// the same name. TempFolder is joined to the file name without a separator, so it must
+			/// end with one.
 			/// </summary>
 			public bool KopiujPlikDoWstawienia(string filePathOrg, ref string filePathCopy,string ext)
 			{
@@ -331,7 +329,6 @@ namespace Wyswietlanie
 					if(fi.Exists)
 					{
 						filePathCopy = Panel_Wyswietlanie.AppendFileExt(TempFolder+fi.Name,ext);
-						fi = new FileInfo(filePathCopy);
 						// The copy is made anew over an earlier one, so a changed original or
 						// another file of the same name is not inserted from an old copy.
 						File.Copy(filePathOrg, filePathCopy, true);
@@ -877,7 +874,7 @@ namespace Wyswietlanie
 						tbBkontr = (Picture_Lista)cp;
 						if( tbBkontr.flowLayoutPanel1!=null && tbBkontr.flowLayoutPanel1.Controls.Count >=1)
 						{
-							ListViewButton BTT = (ListViewButton)(object)tbBkontr.flowLayoutPanel1.Controls[0];		//pobiera przycisk
+							ListViewButton BTT = (ListViewButton)tbBkontr.flowLayoutPanel1.Controls[0];		//pobiera przycisk
 							this.picPreview1.SetImage(BTT.ArrText[3]);	//ustawia labele i
 							string str = BTT.ArrText[2];
 							if( BTT.ArrText[1]!=null)str = BTT.ArrText[2] + " - " +BTT.ArrText[1];
@@ -895,9 +892,7 @@ namespace Wyswietlanie
 
 		public TabPage Reklasyfikacja(long act_id, string id,bool robic_zakładki, string FullTreePath, bool EventMove, bool EventClick )
 		{
-			TabPage tp=null;
-			tp = ShowDataFromDatabase(act_id,id, robic_zakładki, FullTreePath, EventMove, EventClick);
-			return tp;
+			return ShowDataFromDatabase(act_id,id, robic_zakładki, FullTreePath, EventMove, EventClick);
 		}
 
 		private TabPage ShowDataFromDatabase(long act_id,string id, bool robic_zakładki, string FullTreePath, bool EventMove, bool EventClick)
@@ -1071,15 +1066,15 @@ namespace Wyswietlanie
 				SaveFileDialog SF = new SaveFileDialog();
 				SF.Title = "SYMEZA Archispace Assistant " + this.tekstyopisow.zapisz_jako;
 				ToolStripMenuItem TSMI = (ToolStripMenuItem) sender;
-				ContextMenuStrip CMS = (ContextMenuStrip)(object)TSMI.GetCurrentParent();
-				FlowLayoutPanel FLP = (FlowLayoutPanel)(object)(CMS.SourceControl ?? CMS.Tag);
+				ContextMenuStrip CMS = (ContextMenuStrip)TSMI.GetCurrentParent();
+				FlowLayoutPanel FLP = (FlowLayoutPanel)(CMS.SourceControl ?? CMS.Tag);
 			
 				for(int i=0;i<FLP.Controls.Count;i++)
 				{
 					// FLP.Tag holds the Name of the button that was right-clicked.
 					if(FLP.Controls[i].Name== (string)FLP.Tag)
 					{
-						ListViewButton LVB = (ListViewButton)(object)FLP.Controls[i];
+						ListViewButton LVB = (ListViewButton)FLP.Controls[i];
 						string sourceFile = LVB.ArrText[5] + "\\"+LVB.Name;
 						long objid = Convert.ToInt64(LVB.ArrText[6]);
 						//------------------
@@ -1281,15 +1276,15 @@ namespace Wyswietlanie
 			{//~if .Parent = null or returns not what is expected, the program crashes
 
 				ToolStripMenuItem TSMI = (ToolStripMenuItem) sender;
-				ContextMenuStrip CMS = (ContextMenuStrip)(object)TSMI.GetCurrentParent();
-				FlowLayoutPanel FLP = (FlowLayoutPanel)(object)(CMS.SourceControl ?? CMS.Tag);
+				ContextMenuStrip CMS = (ContextMenuStrip)TSMI.GetCurrentParent();
+				FlowLayoutPanel FLP = (FlowLayoutPanel)(CMS.SourceControl ?? CMS.Tag);
 			
 				for(int i=0;i<FLP.Controls.Count;i++)
 				{
 					if(FLP.Controls[i].Name== (string)FLP.Tag)
 						//Names of Controls Parent.Controls[Index] (FlowLayoutPanel) and CMS (CMS.SourceControl) as FlowLayoutPanel are the same, so Tag=name of Draw, that was clicked
 					{
-						ListViewButton LVB = (ListViewButton)(object)FLP.Controls[i];
+						ListViewButton LVB = (ListViewButton)FLP.Controls[i];
 						// A plain insert uses the block parameters stored in the registry. The
 						// parameter dialog below replaces them, and either value stays in
 						// blockParams until the next insert.
@@ -1306,15 +1301,15 @@ namespace Wyswietlanie
 			{//~if .Parent = null or returns not what is expected, the program crashes
 
 				ToolStripMenuItem TSMI = (ToolStripMenuItem) sender;
-				ContextMenuStrip CMS = (ContextMenuStrip)(object)TSMI.GetCurrentParent();
-				FlowLayoutPanel FLP = (FlowLayoutPanel)(object)(CMS.SourceControl ?? CMS.Tag);
+				ContextMenuStrip CMS = (ContextMenuStrip)TSMI.GetCurrentParent();
+				FlowLayoutPanel FLP = (FlowLayoutPanel)(CMS.SourceControl ?? CMS.Tag);
 			
 				for(int i=0;i<FLP.Controls.Count;i++)
 				{
 					if(FLP.Controls[i].Name== (string)FLP.Tag)
 						//Names of Controls Parent.Controls[Index] (FlowLayoutPanel) and CMS (CMS.SourceControl) as FlowLayoutPanel are the same, so Tag=name of Draw, that was clicked
 					{
-						ListViewButton LVB = (ListViewButton)(object)FLP.Controls[i];
+						ListViewButton LVB = (ListViewButton)FLP.Controls[i];
 						ProgZew.AutoCAD_Parametry acp = new ProgZew.AutoCAD_Parametry();
 						acp.ZapamietajUstawienia.Checked = false;
 						if(acp.ShowDialog()==DialogResult.OK)
@@ -1334,8 +1329,8 @@ namespace Wyswietlanie
 			{//~if .Parent = null or returns not what is expected, the program crashes
 
 				ToolStripMenuItem TSMI = (ToolStripMenuItem) sender;
-				ContextMenuStrip CMS = (ContextMenuStrip)(object)TSMI.GetCurrentParent();
-				FlowLayoutPanel FLP = (FlowLayoutPanel)(object)(CMS.SourceControl ?? CMS.Tag);
+				ContextMenuStrip CMS = (ContextMenuStrip)TSMI.GetCurrentParent();
+				FlowLayoutPanel FLP = (FlowLayoutPanel)(CMS.SourceControl ?? CMS.Tag);
 				
 				if(panel_ostatnio_uzywane!=null)
 				{
@@ -1347,7 +1342,7 @@ namespace Wyswietlanie
 				{
 					if(FLP.Controls[i].Name== (string)FLP.Tag)
 					{
-						ListViewButton LVB = (ListViewButton)(object)FLP.Controls[i];
+						ListViewButton LVB = (ListViewButton)FLP.Controls[i];
 						string name = LVB.ArrText[2];
 						if(LVB.ArrText[1]!=null)
 						{

@@ -66,8 +66,8 @@ namespace Wyswietlanie
         public string PicPath(string directory, string filename)
         {
             //wybieranie z mozliwych formatow
-            string fi_Path = @"S:aa.wer";
-            System.IO.FileInfo fi = new System.IO.FileInfo(fi_Path);
+            string fi_Path;
+            System.IO.FileInfo fi;
             foreach (string imgExt in new string[] { "wmf", "gif", "jpg", "png", "bmp" })
             {
                 fi_Path = directory + @"\" + filename + "." + imgExt;
@@ -113,7 +113,7 @@ namespace Wyswietlanie
                 }
                 ListViewButton tbs = new ListViewButton();
                 tbs.ArrText = new string[8];
-                Image x = Image.FromFile(thumbPath);
+                Image.FromFile(thumbPath);
                 tbs.PiBo.Image = imTemp;
                 tbs.BackColor = System.Drawing.Color.FromArgb(0, 163, 228);
                 picListView.AddButtonItem(tbs);
@@ -283,7 +283,7 @@ namespace Wyswietlanie
         /// Moves the reference up to the top-level control (one with no Parent); the recursion ends
         /// at that same control.
         /// </summary>
-        private void GetParent2(ref Control sender)
+        private void GetTopLevel(ref Control sender)
         {
             while (sender != null)
             {
@@ -292,7 +292,7 @@ namespace Wyswietlanie
                     break;
                 }
                 sender = sender.Parent;
-                GetParent2(ref sender);
+                GetTopLevel(ref sender);
             }
         }
 
@@ -357,10 +357,10 @@ namespace Wyswietlanie
             Control contr = (Control)sender;
             GetOwner(ref contr);
             Control cont2 = (Control)sender;
-            GetParent2(ref cont2);
+            GetTopLevel(ref cont2);
             // Inserts from a plain AutoCAD file happen only when the top-level form is of type 1
             // or 2; any other form leaves isInsert false.
-            int Temp_kontrolergo_nadzoru = GetAppTyp(ref cont2);
+            int appTyp = GetAppTyp(ref cont2);
 
             ownerForm = (Panel_Wyswietlanie)contr;
             if (m.Button != MouseButtons.Right)
@@ -415,7 +415,7 @@ namespace Wyswietlanie
                                 }
                                 else
                                 {
-                                    switch (Temp_kontrolergo_nadzoru)
+                                    switch (appTyp)
                                     {
                                         case 1:
                                             ownerForm.blockParams = ProgZew.ProgZew.GetBlockParametersFromRegistry();
@@ -544,7 +544,7 @@ namespace Wyswietlanie
         /// </summary>
         private void GetPicPreview(ref Control c, ref Picture_Preview5 picView)
         {
-            if (c.GetType().Name.ToString() != "Panel_Wyswietlanie")
+            if (c.GetType().Name != "Panel_Wyswietlanie")
             {
                 Control s = c.Parent;
                 GetPicPreview(ref s, ref picView);
@@ -562,7 +562,7 @@ namespace Wyswietlanie
         public void tsb_MouseMove(Object sender, MouseEventArgs e)
         {
             ListViewButton a = (ListViewButton)sender;
-            Control c = (Control)a;
+            Control c = a;
             // The preview control is looked up once and cached in picPreview1.
             if (picPreview1 == null) { GetPicPreview(ref c, ref picPreview1); }
             string tempText = a.ArrText[2];
@@ -575,16 +575,16 @@ namespace Wyswietlanie
             Graphics _tmspGraphics = _tempMeasureStringWidthPanel.CreateGraphics();
             // Text is measured on a Graphics from a new Panel so that the label's font width is
             // known before it is drawn.
-            SizeF calkoType = _tmspGraphics.MeasureString(tempText, picPreview1.label1.Font);
+            SizeF textSize = _tmspGraphics.MeasureString(tempText, picPreview1.label1.Font);
 
-            if (calkoType.Width > picPreview1.label1.Size.Width - 20)
+            if (textSize.Width > picPreview1.label1.Size.Width - 20)
             {
                 // Drops one character at a time, each time measuring with the "..." suffix, until
                 // the text fits within the label width minus 20 pixels.
-                while (calkoType.Width > picPreview1.label1.Size.Width - 20)
+                while (textSize.Width > picPreview1.label1.Size.Width - 20)
                 {
                     tempText = tempText.Substring(0, tempText.Length - 1);
-                    calkoType = _tmspGraphics.MeasureString(tempText + "...", picPreview1.label1.Font);
+                    textSize = _tmspGraphics.MeasureString(tempText + "...", picPreview1.label1.Font);
                 }
                 tempText += "...";
             }
