@@ -11,10 +11,6 @@ namespace MidaNo
     {
         public static void XML_Mail_Reading(ref DB_Mail mail_Info, ref UserAccout userAcc)
         {
-            XmlReaderSettings settings = new XmlReaderSettings();
-
-            settings.IgnoreWhitespace = true;
-
             string adress = Rejestr.AdresSerwisu("https://www.sync-service.example/as/mail");
             string parametrs = "sessId=" + userAcc.sessId + "&date=" + mail_Info.lastSyncTime;
             string data = PanelControl.NetConnection.SendData(adress, parametrs);
@@ -43,9 +39,6 @@ namespace MidaNo
 
         public static void XML_Reading(ref ArrayList lista, ref UserAccout userAcc)
         {
-            XmlReaderSettings settings = new XmlReaderSettings();
-            settings.IgnoreWhitespace = true;
-
             string adress = Rejestr.AdresSerwisu("https://www.sync-service.example/as/sync");
             string parametrs = "sessId=" + userAcc.sessId + "&date=" + userAcc.lastSyncData;
             string data = PanelControl.NetConnection.SendData(adress, parametrs);
@@ -103,9 +96,6 @@ namespace MidaNo
 
         public static void XML_Reading_Language_etc(ref ArrayList lista, ref UserAccout userAcc)
         {
-            XmlReaderSettings settings = new XmlReaderSettings();
-            settings.IgnoreWhitespace = true;
-
             string adress = Rejestr.AdresSerwisu("http://www.sync-service.example/as/getdicts");
             string parametrs = " ";
             string data = PanelControl.NetConnection.SendData(adress, parametrs);
