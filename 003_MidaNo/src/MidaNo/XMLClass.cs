@@ -351,14 +351,14 @@ namespace MidaNo
         {
             XmlDocument docXML = new XmlDocument();
             docXML.Load(innerReader);
-            XmlNodeList nodes_platformString = docXML.GetElementsByTagName("drawingTypeString");
-            foreach (XmlNode node in nodes_platformString)
+            XmlNodeList nodes_drawingTypeString = docXML.GetElementsByTagName("drawingTypeString");
+            foreach (XmlNode node in nodes_drawingTypeString)
             {
-                DB_drawingTypes_name plaform_name_toadd = new DB_drawingTypes_name();
-                plaform_name_toadd.value = node["value"].InnerText;
-                plaform_name_toadd.langid = node["langid"].InnerText;
-                plaform_name_toadd.lang = node["lang"].InnerText;
-                drawingTypes_object.name.Add(plaform_name_toadd);
+                DB_drawingTypes_name drawingType_name_toadd = new DB_drawingTypes_name();
+                drawingType_name_toadd.value = node["value"].InnerText;
+                drawingType_name_toadd.langid = node["langid"].InnerText;
+                drawingType_name_toadd.lang = node["lang"].InnerText;
+                drawingTypes_object.name.Add(drawingType_name_toadd);
             }
         }
 
@@ -813,7 +813,7 @@ namespace MidaNo
             DB_Stringi toadd = new DB_Stringi();
             string element = "";
             // Tej flagi uzywam bo czasem wysylane sa dwa noda objid
-            bool ObjidRecived = true;
+            bool pierwszyObjid = true;
             db_class.ArrLi_nody = new ArrayList();
             db_class.ArrLi_stringi = new ArrayList();
             while (innerReader.Read()) // Czytanie danego noda
@@ -833,10 +833,10 @@ namespace MidaNo
                             {
                                 case "objid":
                                     {
-                                        if (ObjidRecived)
+                                        if (pierwszyObjid)
                                         {
                                             db_class.objid = innerReader.ReadContentAsInt();
-                                            ObjidRecived = false;
+                                            pierwszyObjid = false;
                                         }
                                         else
                                         {
