@@ -35,8 +35,8 @@ namespace MidaNo
             ComboBoxExItem it;
             // Without an ImageList an item with an image index fails in the try block below and is
             // drawn as plain text.
-            Size bounds = imageList == null ? Size.Empty : imageList.ImageSize;
-            Rectangle bounds2 = ea.Bounds;
+            Size imageSize = imageList == null ? Size.Empty : imageList.ImageSize;
+            Rectangle bounds = ea.Bounds;
 
 
             StringFormat format = new StringFormat(StringFormatFlags.NoClip);
@@ -51,14 +51,14 @@ namespace MidaNo
                 it = (ComboBoxExItem)Items[ea.Index];
                 if (it.ImageIndex != -1)
                 {
-                    imageList.Draw(ea.Graphics, bounds2.Left, bounds2.Top, it.ImageIndex);
+                    imageList.Draw(ea.Graphics, bounds.Left, bounds.Top, it.ImageIndex);
                     // Text starts one image width to the right, e.g. 16 pixels after a 16x16
                     // image.
-                    ea.Graphics.DrawString(it.Text, ff, brush, bounds2.Left + bounds.Width, bounds2.Top, format);
+                    ea.Graphics.DrawString(it.Text, ff, brush, bounds.Left + imageSize.Width, bounds.Top, format);
                 }
                 else
                 {
-                    ea.Graphics.DrawString(it.Text, ea.Font, brush, bounds2.Left, bounds2.Top);
+                    ea.Graphics.DrawString(it.Text, ea.Font, brush, bounds.Left, bounds.Top);
                 }
             }
             catch
@@ -66,14 +66,14 @@ namespace MidaNo
                 if (ea.Index != -1)
                 {
                     ea.Graphics.DrawString(Items[ea.Index].ToString(), ea.Font, brush,
-                                           bounds2.Left, bounds2.Top);
+                                           bounds.Left, bounds.Top);
                 }
                 else
                 {
                     // Index -1 means no entry, such as the edit area, so the control's current
                     // text is drawn.
                     ea.Graphics.DrawString(this.Text, ea.Font,
-                                           brush, bounds2.Left, bounds2.Top);
+                                           brush, bounds.Left, bounds.Top);
                 }
             }
             ff.Dispose();
