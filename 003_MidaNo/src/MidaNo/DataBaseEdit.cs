@@ -400,14 +400,14 @@ namespace MidaNo
         /// </summary>
         public void AddDrawing(SQL sq, object[] KKP_OBJ)
         {
-            KKP_OBJ[0] = (int)434334;
+            KKP_OBJ[0] = 434334;
             KKP_OBJ[1] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             KKP_OBJ[2] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            KKP_OBJ[3] = (int)434333;   // typeid
-            KKP_OBJ[4] = (int)434333;   // priority
+            KKP_OBJ[3] = 434333;   // typeid
+            KKP_OBJ[4] = 434333;   // priority
             KKP_OBJ[5] = false;
             KKP_OBJ[6] = false;
-            KKP_OBJ[7] = (int)434333;
+            KKP_OBJ[7] = 434333;
             InsertDataInTo_DataBase(KKP_OBJ, "kkp_obj", sq);
         }
 
