@@ -175,13 +175,13 @@ namespace MidaNo
             DataTable tbl = new DataTable();
 
 
-            String gl_Str_LinkBase;
+            String query;
 
-            gl_Str_LinkBase = "SELECT *\r\n";
-            gl_Str_LinkBase = gl_Str_LinkBase + "FROM db_user u\r\n";
-            gl_Str_LinkBase = gl_Str_LinkBase + "WHERE u.user_login = @login";
+            query = "SELECT *\r\n";
+            query = query + "FROM db_user u\r\n";
+            query = query + "WHERE u.user_login = @login";
 
-            System.Data.SQLite.SQLiteCommand cmd = new System.Data.SQLite.SQLiteCommand(gl_Str_LinkBase, sq.sqlconn);
+            System.Data.SQLite.SQLiteCommand cmd = new System.Data.SQLite.SQLiteCommand(query, sq.sqlconn);
             cmd.Parameters.AddWithValue("@login", usacc.login ?? "");
             System.Data.SQLite.SQLiteDataAdapter ad = new System.Data.SQLite.SQLiteDataAdapter(cmd);
             ad.Fill(tbl);
