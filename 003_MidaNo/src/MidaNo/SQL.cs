@@ -564,8 +564,7 @@ WHERE s.field = 'desc' and s.objid = @id ORDER BY l.abbr = @lang desc LIMIT 1";
                 da.SelectCommand.Parameters.AddWithValue("@id", ObjID);
                 da.SelectCommand.Parameters.AddWithValue("@lang", this.ActualLang ?? "");
                 da.Fill(dt);
-                string newID = (string)dt.Rows[0][0];
-                return newID;
+                return (string)dt.Rows[0][0];
             }
             catch
             {
