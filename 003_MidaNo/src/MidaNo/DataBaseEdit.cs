@@ -175,13 +175,13 @@ namespace MidaNo
             DataTable tbl = new DataTable();
 
 
-            String gl_Str_LinkBase;
+            String query;
 
-            gl_Str_LinkBase = "SELECT *\r\n";
-            gl_Str_LinkBase = gl_Str_LinkBase + "FROM db_user u\r\n";
-            gl_Str_LinkBase = gl_Str_LinkBase + "WHERE u.user_login = @login";
+            query = "SELECT *\r\n";
+            query = query + "FROM db_user u\r\n";
+            query = query + "WHERE u.user_login = @login";
 
-            System.Data.SQLite.SQLiteCommand cmd = new System.Data.SQLite.SQLiteCommand(gl_Str_LinkBase, sq.sqlconn);
+            System.Data.SQLite.SQLiteCommand cmd = new System.Data.SQLite.SQLiteCommand(query, sq.sqlconn);
             cmd.Parameters.AddWithValue("@login", usacc.login ?? "");
             System.Data.SQLite.SQLiteDataAdapter ad = new System.Data.SQLite.SQLiteDataAdapter(cmd);
             ad.Fill(tbl);
@@ -400,14 +400,14 @@ namespace MidaNo
         /// </summary>
         public void AddDrawing(SQL sq, object[] KKP_OBJ)
         {
-            KKP_OBJ[0] = (int)434334;
+            KKP_OBJ[0] = 434334;
             KKP_OBJ[1] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             KKP_OBJ[2] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            KKP_OBJ[3] = (int)434333;   // typeid
-            KKP_OBJ[4] = (int)434333;   // priority
+            KKP_OBJ[3] = 434333;   // typeid
+            KKP_OBJ[4] = 434333;   // priority
             KKP_OBJ[5] = false;
             KKP_OBJ[6] = false;
-            KKP_OBJ[7] = (int)434333;
+            KKP_OBJ[7] = 434333;
             InsertDataInTo_DataBase(KKP_OBJ, "kkp_obj", sq);
         }
 

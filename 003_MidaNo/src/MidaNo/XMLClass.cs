@@ -11,10 +11,6 @@ namespace MidaNo
     {
         public static void XML_Mail_Reading(ref DB_Mail mail_Info, ref UserAccout userAcc)
         {
-            XmlReaderSettings settings = new XmlReaderSettings();
-
-            settings.IgnoreWhitespace = true;
-
             string adress = Rejestr.AdresSerwisu("https://www.sync-service.example/as/mail");
             string parametrs = "sessId=" + userAcc.sessId + "&date=" + mail_Info.lastSyncTime;
             string data = PanelControl.NetConnection.SendData(adress, parametrs);
@@ -43,9 +39,6 @@ namespace MidaNo
 
         public static void XML_Reading(ref ArrayList lista, ref UserAccout userAcc)
         {
-            XmlReaderSettings settings = new XmlReaderSettings();
-            settings.IgnoreWhitespace = true;
-
             string adress = Rejestr.AdresSerwisu("https://www.sync-service.example/as/sync");
             string parametrs = "sessId=" + userAcc.sessId + "&date=" + userAcc.lastSyncData;
             string data = PanelControl.NetConnection.SendData(adress, parametrs);
@@ -103,9 +96,6 @@ namespace MidaNo
 
         public static void XML_Reading_Language_etc(ref ArrayList lista, ref UserAccout userAcc)
         {
-            XmlReaderSettings settings = new XmlReaderSettings();
-            settings.IgnoreWhitespace = true;
-
             string adress = Rejestr.AdresSerwisu("http://www.sync-service.example/as/getdicts");
             string parametrs = " ";
             string data = PanelControl.NetConnection.SendData(adress, parametrs);
@@ -361,14 +351,14 @@ namespace MidaNo
         {
             XmlDocument docXML = new XmlDocument();
             docXML.Load(innerReader);
-            XmlNodeList nodes_platformString = docXML.GetElementsByTagName("drawingTypeString");
-            foreach (XmlNode node in nodes_platformString)
+            XmlNodeList nodes_drawingTypeString = docXML.GetElementsByTagName("drawingTypeString");
+            foreach (XmlNode node in nodes_drawingTypeString)
             {
-                DB_drawingTypes_name plaform_name_toadd = new DB_drawingTypes_name();
-                plaform_name_toadd.value = node["value"].InnerText;
-                plaform_name_toadd.langid = node["langid"].InnerText;
-                plaform_name_toadd.lang = node["lang"].InnerText;
-                drawingTypes_object.name.Add(plaform_name_toadd);
+                DB_drawingTypes_name drawingType_name_toadd = new DB_drawingTypes_name();
+                drawingType_name_toadd.value = node["value"].InnerText;
+                drawingType_name_toadd.langid = node["langid"].InnerText;
+                drawingType_name_toadd.lang = node["lang"].InnerText;
+                drawingTypes_object.name.Add(drawingType_name_toadd);
             }
         }
 
@@ -823,7 +813,7 @@ namespace MidaNo
             DB_Stringi toadd = new DB_Stringi();
             string element = "";
             // Tej flagi uzywam bo czasem wysylane sa dwa noda objid
-            bool ObjidRecived = true;
+            bool pierwszyObjid = true;
             db_class.ArrLi_nody = new ArrayList();
             db_class.ArrLi_stringi = new ArrayList();
             while (innerReader.Read()) // Czytanie danego noda
@@ -843,10 +833,10 @@ namespace MidaNo
                             {
                                 case "objid":
                                     {
-                                        if (ObjidRecived)
+                                        if (pierwszyObjid)
                                         {
                                             db_class.objid = innerReader.ReadContentAsInt();
-                                            ObjidRecived = false;
+                                            pierwszyObjid = false;
                                         }
                                         else
                                         {
