@@ -769,7 +769,7 @@ WHERE
             return "";
         }
 
-        public void H_12(ref string ObjID, ref System.Data.DataTable dt)
+        public void RysunkiPattern(ref string ObjID, ref System.Data.DataTable dt)
         {
             string CommandText =
 @"select lk.linkid,

@@ -462,7 +462,7 @@ namespace Wyswietlanie_Typy
                 be.EventMove = true;    //   Zdarzenie przemieszczenia myszy nad przyciskiem
                 be.EventRightButton = true; //   Zdarzenie przyciśnięcia prawego klawisza myszy nad przyciskiem
                 DataTable dtTypyUlosz_Pattern_2 = new DataTable();
-                sq.H_12(ref PatternId, ref dtTypyUlosz_Pattern_2);
+                sq.RysunkiPattern(ref PatternId, ref dtTypyUlosz_Pattern_2);
 
                 DataRowCollection MyRow2_2 = dtTypyUlosz_Pattern_2.Rows;
                 foreach (DataRow type in MyRow2_2)
